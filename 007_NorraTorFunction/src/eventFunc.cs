@@ -1,0 +1,4 @@
+namespace NorraTor.Function
+{
+    public delegate void eventFunc();
+}
