@@ -8,7 +8,6 @@ using CrawlerLibrary.Interface;
 using HtmlAgilityPack;
 using System.Collections;
 using System.Text.RegularExpressions;
-using CrawlerLibrary.Enum;
 using CrawlerLibrary.Utility;
 
 
