@@ -1,3 +1,5 @@
+using GarraVia.Entity;
+
 namespace NorraTor.Entity
 {
     /// <summary>
