@@ -8,6 +8,7 @@ namespace NorraTor.Entity
         SUCCESS,
         FAIL,
         PART_SUCCESS,
-        UNKNOWN
+        UNKNOWN,
+        SUCC = SUCCESS, Successful = SUCCESS, PARTSUCCESS = PART_SUCCESS, UNKOWN = UNKNOWN
     }
 }

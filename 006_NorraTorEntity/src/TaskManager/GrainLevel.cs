@@ -9,6 +9,7 @@ namespace NorraTor.Entity.TaskManager
         PLAN = 2,
         UNIT = 3,
         KEYWORD = 4,
-        IDEA = 5
+        IDEA = 5,
+        Level1 = ACCOUNT, Level2 = PLAN, Level3 = UNIT, Level4 = KEYWORD, Level5 = IDEA
     }
 }

@@ -8,6 +8,7 @@ namespace NorraTor.Entity.TaskManager
         ONCE = 1,
         DAILY = 2,
         WEEKLY = 3,
-        MONTHLY = 4
+        MONTHLY = 4,
+        Once = ONCE, Daily = DAILY, Weekly = WEEKLY, Monthly = MONTHLY
     }
 }
