@@ -1,0 +1,123 @@
+// Stand-in for the DevExpress WinForms controls (DevExpress.Utils: appearances, formats, image
+// collections, tool tips), built on WinForms and written from the program's callers only.
+// Appearance settings are plain holders: the Designers set them, nothing paints from them.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment { Default, Near, Center, Far }
+
+    public enum DefaultBoolean { True, False, Default }
+
+    public enum FormatType { None, Numeric, DateTime, Custom }
+
+    public class AppearanceOptions
+    {
+        public bool UseBackColor { get; set; }
+        public bool UseBorderColor { get; set; }
+        public bool UseFont { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseTextOptions { get; set; }
+    }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+    }
+
+    /// <summary>Colours, font and alignment the Designers set on a control or part of it.</summary>
+    public class AppearanceObject
+    {
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color BorderColor { get; set; }
+        public Color ForeColor { get; set; }
+        public Font Font { get; set; }
+        public LinearGradientMode GradientMode { get; set; }
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public TextOptions TextOptions { get; } = new TextOptions();
+    }
+
+    /// <summary>How a value is turned into display text (a .NET format string).</summary>
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+
+        public string Format(object value)
+        {
+            if (value == null) return string.Empty;
+            if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString) && value is IFormattable f)
+                return f.ToString(FormatString, null);
+            return value.ToString();
+        }
+    }
+
+    /// <summary>Serialized images of an ImageCollection, as a Designer resource holds them.</summary>
+    [Serializable]
+    public class ImageCollectionStreamer
+    {
+        public Image[] Images { get; set; } = new Image[0];
+        public string[] Keys { get; set; } = new string[0];
+    }
+
+    public class ImageCollectionImages : System.Collections.Generic.List<Image>
+    {
+        private readonly System.Collections.Generic.Dictionary<int, string> keys = new System.Collections.Generic.Dictionary<int, string>();
+
+        public void SetKeyName(int index, string name) { keys[index] = name; }
+    }
+
+    /// <summary>A list of images that buttons and trees pick by index.</summary>
+    public class ImageCollection : Component, ISupportInitialize
+    {
+        public ImageCollection() { }
+        public ImageCollection(IContainer container) { container?.Add(this); }
+
+        public ImageCollectionImages Images { get; } = new ImageCollectionImages();
+
+        public ImageCollectionStreamer ImageStream
+        {
+            get
+            {
+                var s = new ImageCollectionStreamer { Images = Images.ToArray() };
+                return s;
+            }
+            set
+            {
+                Images.Clear();
+                if (value?.Images != null) Images.AddRange(value.Images);
+            }
+        }
+
+        internal Image this[int index] => index >= 0 && index < Images.Count ? Images[index] : null;
+
+        internal ImageList ToImageList()
+        {
+            var list = new ImageList();
+            foreach (var img in Images) list.Images.Add(img);
+            return list;
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class ToolTipController : Component
+    {
+        public ToolTipController() { }
+        public ToolTipController(IContainer container) { container?.Add(this); }
+    }
+}
+
+namespace DevExpress.Utils.Localization
+{
+    /// <summary>Base of the localizers that give the controls' texts.</summary>
+    public abstract class XtraLocalizer
+    {
+    }
+}

@@ -1,0 +1,423 @@
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraEditors editors: TextEdit, MemoEdit,
+// SpinEdit, ComboBoxEdit, ImageComboBoxEdit, CheckEdit, HyperLinkEdit, ProgressBarControl,
+// PictureEdit), each built on its WinForms counterpart and written from the program's callers only.
+// EditValue is the value the editor holds; EditValueChanged is raised whenever it changes.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A text box whose EditValue is any object; shows Properties.NullText while it is null.</summary>
+    public class TextEdit : TextBox, INullTextEditor
+    {
+        private object editValue;
+        private bool setting, showingNull;
+        private Color normalForeColor;
+
+        public TextEdit() : this(new RepositoryItemTextEdit()) { }
+
+        protected TextEdit(RepositoryItemTextEdit properties)
+        {
+            Properties = properties;
+            properties.Owner = this;
+        }
+
+        public RepositoryItemTextEdit Properties { get; }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None
+                    : value == BorderStyles.Simple || value == BorderStyles.Flat ? System.Windows.Forms.BorderStyle.FixedSingle
+                    : System.Windows.Forms.BorderStyle.Fixed3D;
+            }
+        }
+        private BorderStyles borderStyle;
+
+        public event EventHandler EditValueChanged;
+
+        public object EditValue
+        {
+            get { return editValue; }
+            set
+            {
+                object old = editValue;
+                editValue = value;
+                LeaveNullText();
+                SetTextQuietly(value == null ? string.Empty : value.ToString());
+                ((INullTextEditor)this).ShowNullText();
+                if (!Equals(old, value)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public override string Text
+        {
+            get { return showingNull ? string.Empty : base.Text; }
+            set { LeaveNullText(); base.Text = value; }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            if (!setting)
+            {
+                object old = editValue;
+                editValue = base.Text;
+                if (!Equals(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+            base.OnTextChanged(e);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            if (showingNull) { LeaveNullText(); SetTextQuietly(string.Empty); }
+            base.OnEnter(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            if (editValue == null) ((INullTextEditor)this).ShowNullText();
+        }
+
+        void INullTextEditor.ShowNullText()
+        {
+            if (editValue != null || Focused || Properties.NullText.Length == 0) return;
+            if (!showingNull)
+            {
+                normalForeColor = ForeColor;
+                showingNull = true;
+                ForeColor = SystemColors.GrayText;
+            }
+            SetTextQuietly(Properties.NullText);
+        }
+
+        private void LeaveNullText()
+        {
+            if (!showingNull) return;
+            showingNull = false;
+            ForeColor = normalForeColor;
+        }
+
+        private void SetTextQuietly(string text)
+        {
+            setting = true;
+            try { base.Text = text; }
+            finally { setting = false; }
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit() : base(new RepositoryItemMemoEdit())
+        {
+            Multiline = true;
+            ScrollBars = ScrollBars.Vertical;
+        }
+
+        public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
+    }
+
+    /// <summary>A combo box whose item list is Properties.Items; EditValue is the text or picked item.</summary>
+    public class ComboBoxEdit : ComboBox
+    {
+        private object editValue;
+        private bool setting;
+
+        public ComboBoxEdit()
+        {
+            Properties = new RepositoryItemComboBox { Owner = this };
+            Properties.Items.ListChanged += (s, e) =>
+            {
+                setting = true;
+                try
+                {
+                    Items.Clear();
+                    foreach (var i in Properties.Items) Items.Add(i);
+                }
+                finally { setting = false; }
+            };
+        }
+
+        public RepositoryItemComboBox Properties { get; }
+
+        public event EventHandler EditValueChanged;
+
+        public object EditValue
+        {
+            get { return editValue; }
+            set
+            {
+                object old = editValue;
+                editValue = value;
+                setting = true;
+                try { Text = value == null ? string.Empty : value.ToString(); }
+                finally { setting = false; }
+                if (!Equals(old, value)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            if (!setting)
+            {
+                object old = editValue;
+                editValue = SelectedIndex >= 0 ? SelectedItem : Text;
+                if (!Equals(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+            base.OnTextChanged(e);
+        }
+    }
+
+    /// <summary>
+    /// A drop-down list of ImageComboBoxItems. EditValue is the picked item's Value; setting it picks
+    /// the item with that value (none if no item has it) and raises the selection events.
+    /// </summary>
+    public class ImageComboBoxEdit : ComboBox
+    {
+        private object editValue;
+        private bool syncing;
+
+        public ImageComboBoxEdit()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+            Properties = new RepositoryItemImageComboBox { Owner = this };
+            Properties.Items.ListChanged += (s, e) => SyncItems();
+        }
+
+        public RepositoryItemImageComboBox Properties { get; }
+
+        public bool ShowToolTips { get; set; } = true;
+
+        public event EventHandler EditValueChanged;
+
+        public object EditValue
+        {
+            get { return editValue; }
+            set
+            {
+                object old = editValue;
+                editValue = value;
+                int index = IndexOfValue(value);
+                syncing = true;
+                try { base.SelectedIndex = index; }
+                finally { syncing = false; }
+                if (index != lastIndex) { lastIndex = index; base.OnSelectedIndexChanged(EventArgs.Empty); }
+                if (!Equals(old, value)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+        private int lastIndex = -1;
+
+        public override int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            if (syncing) return;
+            int index = base.SelectedIndex;
+            object old = editValue;
+            editValue = index >= 0 ? Properties.Items[index].Value : null;
+            lastIndex = index;
+            base.OnSelectedIndexChanged(e);
+            if (!Equals(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            if (Properties.AllowMouseWheel) base.OnMouseWheel(e);
+            else if (e is HandledMouseEventArgs h) h.Handled = true;
+        }
+
+        private int IndexOfValue(object value)
+        {
+            for (int i = 0; i < Properties.Items.Count; i++)
+                if (Equals(Properties.Items[i].Value, value)) return i;
+            return -1;
+        }
+
+        private void SyncItems()
+        {
+            syncing = true;
+            try
+            {
+                foreach (ImageComboBoxItem i in Items) i.Changed -= ItemChanged;
+                Items.Clear();
+                foreach (var i in Properties.Items) { Items.Add(i); i.Changed += ItemChanged; }
+                int index = IndexOfValue(editValue);
+                base.SelectedIndex = index;
+                lastIndex = index;
+            }
+            finally { syncing = false; }
+        }
+
+        private void ItemChanged(object sender, EventArgs e)
+        {
+            int index = Items.IndexOf(sender);
+            if (index >= 0) RefreshItem(index);
+            Invalidate();
+        }
+    }
+
+    /// <summary>A number box; EditValue is a decimal, or null while Properties.NullText is shown.</summary>
+    public class SpinEdit : NumericUpDown
+    {
+        private bool isNull, setting;
+
+        public SpinEdit()
+        {
+            Properties = new RepositoryItemSpinEdit { Owner = this };
+            ApplyLimits();
+        }
+
+        public RepositoryItemSpinEdit Properties { get; }
+
+        public event EventHandler EditValueChanged;
+
+        public object EditValue
+        {
+            get { return isNull ? null : (object)Value; }
+            set
+            {
+                object old = EditValue;
+                setting = true;
+                try
+                {
+                    isNull = value == null;
+                    if (!isNull) Value = Clamp(Convert.ToDecimal(value));
+                    UpdateEditText();
+                }
+                finally { setting = false; }
+                if (!Equals(old, EditValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                decimal d;
+                if (decimal.TryParse(value, out d)) EditValue = d;
+                else base.Text = value;
+            }
+        }
+
+        protected override void OnValueChanged(EventArgs e)
+        {
+            base.OnValueChanged(e);
+            if (setting) return;
+            isNull = false;
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void UpdateEditText()
+        {
+            if (isNull) base.Text = Properties.NullText;
+            else base.UpdateEditText();
+        }
+
+        internal void ApplyLimits()
+        {
+            if (Properties == null) return;
+            bool limited = Properties.MinValue < Properties.MaxValue;
+            decimal v = Value;
+            Minimum = decimal.MinValue;
+            Maximum = decimal.MaxValue;
+            if (limited)
+            {
+                Maximum = Properties.MaxValue;
+                Minimum = Properties.MinValue;
+            }
+            Increment = Properties.Increment;
+            DecimalPlaces = Math.Max(DecimalPlaces, (decimal.GetBits(Properties.Increment)[3] >> 16) & 0xFF);
+            setting = true;
+            try { Value = Clamp(v); }
+            finally { setting = false; }
+            UpdateEditText();
+        }
+
+        private decimal Clamp(decimal d) => Math.Min(Maximum, Math.Max(Minimum, d));
+    }
+
+    /// <summary>A check box; EditValue is its Checked state and Properties.Caption its text.</summary>
+    public class CheckEdit : CheckBox
+    {
+        public CheckEdit()
+        {
+            Properties = new RepositoryItemCheckEdit { Owner = this };
+        }
+
+        public RepositoryItemCheckEdit Properties { get; }
+
+        public BarManager MenuManager { get; set; }
+
+        public event EventHandler EditValueChanged;
+
+        public object EditValue
+        {
+            get { return Checked; }
+            set { Checked = value is bool b && b; }
+        }
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>A link; EditValue is the text shown, and a click raises OpenLink.</summary>
+    public class HyperLinkEdit : LinkLabel
+    {
+        public HyperLinkEdit()
+        {
+            Properties = new RepositoryItemHyperLinkEdit { Owner = this };
+        }
+
+        public RepositoryItemHyperLinkEdit Properties { get; }
+
+        public event OpenLinkEventHandler OpenLink;
+
+        public object EditValue
+        {
+            get { return Text; }
+            set { Text = value == null ? string.Empty : value.ToString(); }
+        }
+
+        protected override void OnLinkClicked(LinkLabelLinkClickedEventArgs e)
+        {
+            base.OnLinkClicked(e);
+            OpenLink?.Invoke(this, new OpenLinkEventArgs(EditValue));
+        }
+    }
+
+    /// <summary>A progress bar; EditValue is its position.</summary>
+    public class ProgressBarControl : ProgressBar
+    {
+        public ProgressBarControl()
+        {
+            Properties = new RepositoryItemProgressBar { Owner = this };
+        }
+
+        public RepositoryItemProgressBar Properties { get; }
+
+        public object EditValue
+        {
+            get { return Value; }
+            set { Value = Math.Min(Maximum, Math.Max(Minimum, Convert.ToInt32(value))); }
+        }
+    }
+
+    public class PictureEdit : PictureBox
+    {
+    }
+}
