@@ -51,8 +51,9 @@ namespace DevExpress.Utils
         public string Format(object value)
         {
             if (value == null) return string.Empty;
-            if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString) && value is IFormattable f)
-                return f.ToString(FormatString, null);
+            if (FormatType == FormatType.None || string.IsNullOrEmpty(FormatString)) return value.ToString();
+            if (FormatString.Contains("{0")) return string.Format(FormatString, value);
+            if (value is IFormattable f) return f.ToString(FormatString, null);
             return value.ToString();
         }
     }
@@ -62,7 +63,6 @@ namespace DevExpress.Utils
     public class ImageCollectionStreamer
     {
         public Image[] Images { get; set; } = new Image[0];
-        public string[] Keys { get; set; } = new string[0];
     }
 
     public class ImageCollectionImages : System.Collections.Generic.List<Image>

@@ -1,0 +1,98 @@
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraEditors forms, panels, labels and
+// buttons), each built on its WinForms counterpart and written from the program's callers only.
+// Appearance and LookAndFeel are plain holders the Designers set.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+    public class XtraForm : Form
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+    }
+
+    public class XtraUserControl : UserControl
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+    }
+
+    public class LabelControl : Label
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+    }
+
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None
+                    : System.Windows.Forms.BorderStyle.FixedSingle;
+            }
+        }
+        private BorderStyles borderStyle;
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class SimpleButton : Button
+    {
+        private ImageCollection imageList;
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        /// <summary>When false, a click does not move the focus to the button.</summary>
+        public bool AllowFocus
+        {
+            get { return GetStyle(ControlStyles.Selectable); }
+            set { SetStyle(ControlStyles.Selectable, value); }
+        }
+
+        /// <summary>The images ImageIndex picks from.</summary>
+        public new ImageCollection ImageList
+        {
+            get { return imageList; }
+            set
+            {
+                int index = ImageIndex;
+                imageList = value;
+                base.ImageList = value?.ToImageList();
+                if (index >= 0) ImageIndex = index;
+            }
+        }
+    }
+
+    /// <summary>A button that shows DropDownControl under itself when clicked and hides it on the next click.</summary>
+    public class DropDownButton : SimpleButton
+    {
+        public PopupControlContainer DropDownControl { get; set; }
+        public BarManager MenuManager { get; set; }
+        public bool ShowArrowButton { get; set; } = true;
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            var popup = DropDownControl;
+            if (popup == null || popup.Parent == null) return;
+            if (popup.Visible) { popup.Visible = false; return; }
+            Point below = popup.Parent.PointToClient(PointToScreen(new Point(0, Height)));
+            popup.Location = below;
+            popup.BringToFront();
+            popup.Visible = true;
+        }
+    }
+}

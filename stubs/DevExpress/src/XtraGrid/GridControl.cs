@@ -1,0 +1,224 @@
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraGrid.GridControl), built on the
+// WinForms DataGridView in virtual mode and written from the program's callers only. The grid
+// shows its MainView's columns and rows; values are read from the bound list when painted.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraPrinting;
+
+namespace DevExpress.XtraGrid
+{
+    public class ViewRepositoryCollection : List<BaseView>
+    {
+        public void AddRange(BaseView[] views) => base.AddRange(views);
+    }
+
+    public class GridControl : DataGridView
+    {
+        private BaseView mainView;
+        private object dataSource;
+        private bool quiet;
+
+        public GridControl()
+        {
+            VirtualMode = true;
+            ReadOnly = true;
+            AutoGenerateColumns = false;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            AllowUserToResizeRows = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            BackgroundColor = SystemColors.Window;
+        }
+
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
+
+        private GridView View => mainView as GridView;
+
+        public BaseView MainView
+        {
+            get { return mainView; }
+            set
+            {
+                mainView = value;
+                if (value != null && value.GridControl != this) value.GridControl = this;
+                View?.SetList(dataSource);
+                LayoutColumns();
+            }
+        }
+
+        /// <summary>The bound list (List&lt;T&gt;, IList&lt;T&gt;, BindingList&lt;T&gt; ...); a BindingList's changes show at once.</summary>
+        public new object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                if (dataSource is IBindingList old) old.ListChanged -= BoundListChanged;
+                dataSource = value;
+                if (value is IBindingList now) now.ListChanged += BoundListChanged;
+                RefreshDataSource();
+            }
+        }
+
+        /// <summary>Reads the bound list again (after the program changed it).</summary>
+        public void RefreshDataSource()
+        {
+            View?.SetList(dataSource);
+            RefreshRows();
+        }
+
+        public void ExportToXlsx(string filePath, XlsxExportOptions options) => View?.ExportToXlsx(filePath, options);
+
+        private void BoundListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (InvokeRequired) BeginInvoke(new MethodInvoker(RefreshDataSource));
+            else RefreshDataSource();
+        }
+
+        /// <summary>Shows the view's row count again, keeping the selected rows that still exist.</summary>
+        internal void RefreshRows()
+        {
+            var view = View;
+            int[] selected = view == null ? new int[0] : view.GetSelectedRows();
+            int focused = CurrentCellAddress.Y;
+            quiet = true;
+            try
+            {
+                RowCount = 0;
+                if (view == null || ColumnCount == 0) return;
+                RowCount = view.RowCount;
+                if (RowCount == 0) return;
+                CurrentCell = this[FirstDisplayedColumnIndex(), focused >= 0 && focused < RowCount ? focused : 0];
+                if (selected.Length > 0) ClearSelection();
+                foreach (int h in selected.Where(h => h < RowCount)) Rows[h].Selected = true;
+            }
+            finally { quiet = false; }
+            Invalidate();
+        }
+
+        private int FirstDisplayedColumnIndex() => Columns.GetFirstColumn(DataGridViewElementStates.Visible)?.Index ?? 0;
+
+        /// <summary>Builds the shown columns from the view's visible GridColumns, in VisibleIndex order.</summary>
+        internal void LayoutColumns()
+        {
+            var view = View;
+            quiet = true;
+            try
+            {
+                RowCount = 0;
+                Columns.Clear();
+                if (view == null) return;
+                MultiSelect = view.OptionsSelection.MultiSelect;
+                RowHeadersVisible = view.OptionsView.ShowIndicator;
+                if (view.ColumnPanelRowHeight > 0) ColumnHeadersHeight = view.ColumnPanelRowHeight;
+                AutoSizeColumnsMode = view.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                if (view.Appearance.Row.Options.UseFont && view.Appearance.Row.Font != null) DefaultCellStyle.Font = view.Appearance.Row.Font;
+                if (view.OptionsView.EnableAppearanceEvenRow && view.Appearance.EvenRow.Options.UseBackColor)
+                    AlternatingRowsDefaultCellStyle.BackColor = view.Appearance.EvenRow.BackColor;
+                foreach (GridColumn c in view.VisibleColumns)
+                {
+                    DataGridViewColumn dc = c.ColumnEdit is RepositoryItemHyperLinkEdit
+                        ? (DataGridViewColumn)new DataGridViewLinkColumn() : new DataGridViewTextBoxColumn();
+                    dc.Tag = c;
+                    dc.Name = c.Name;
+                    dc.HeaderText = c.Caption;
+                    dc.MinimumWidth = Math.Max(2, c.MinWidth);
+                    dc.Width = Math.Max(dc.MinimumWidth, c.Width);
+                    dc.FillWeight = Math.Max(1, c.Width);
+                    dc.SortMode = DataGridViewColumnSortMode.Programmatic;
+                    if (c.AppearanceCell.Options.UseTextOptions) dc.DefaultCellStyle.Alignment = Align(c.AppearanceCell.TextOptions.HAlignment);
+                    else if (view.Appearance.Row.Options.UseTextOptions) dc.DefaultCellStyle.Alignment = Align(view.Appearance.Row.TextOptions.HAlignment);
+                    if (c.AppearanceCell.Options.UseForeColor) dc.DefaultCellStyle.ForeColor = c.AppearanceCell.ForeColor;
+                    if (c.AppearanceHeader.Options.UseTextOptions) dc.HeaderCell.Style.Alignment = Align(c.AppearanceHeader.TextOptions.HAlignment);
+                    ColumnSortOrder so = view.SortOrderOf(c);
+                    dc.HeaderCell.SortGlyphDirection = so == ColumnSortOrder.Ascending ? SortOrder.Ascending
+                        : so == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
+                    Columns.Add(dc);
+                }
+            }
+            finally { quiet = false; }
+            RefreshRows();
+        }
+
+        private static DataGridViewContentAlignment Align(HorzAlignment a) =>
+            a == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter
+            : a == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight
+            : DataGridViewContentAlignment.MiddleLeft;
+
+        private GridColumn ColumnAt(int index) => index >= 0 && index < ColumnCount ? Columns[index].Tag as GridColumn : null;
+
+        protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
+        {
+            base.OnCellValueNeeded(e);
+            var column = ColumnAt(e.ColumnIndex);
+            if (View != null && column != null && e.RowIndex < View.RowCount)
+                e.Value = View.GetDisplayText(View.ListIndex(e.RowIndex), column);
+        }
+
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            base.OnCellFormatting(e);
+            var view = View;
+            var column = ColumnAt(e.ColumnIndex);
+            if (view == null || column == null || e.RowIndex < 0 || e.RowIndex >= view.RowCount) return;
+            int li = view.ListIndex(e.RowIndex);
+            foreach (StyleFormatCondition f in view.FormatConditions)
+            {
+                if (f.Column != null && f.Column != column) continue;
+                if (!f.IsMet(name => view.GetFieldValue(li, name))) continue;
+                if (f.Appearance.Options.UseBackColor) e.CellStyle.BackColor = f.Appearance.BackColor;
+                if (f.Appearance.Options.UseForeColor) e.CellStyle.ForeColor = f.Appearance.ForeColor;
+            }
+        }
+
+        protected override void OnSelectionChanged(EventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            if (!quiet) View?.OnSelectionChanged();
+        }
+
+        protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
+        {
+            // A right click on a row that is not selected selects it alone, as the menu acts on the selection.
+            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && !Rows[e.RowIndex].Selected)
+            {
+                ClearSelection();
+                CurrentCell = this[e.ColumnIndex, e.RowIndex];
+                Rows[e.RowIndex].Selected = true;
+            }
+            base.OnCellMouseDown(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Right) View?.OnPopupMenuShowing(new PopupMenuShowingEventArgs(e.Location));
+        }
+
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+            var column = ColumnAt(e.ColumnIndex);
+            if (e.RowIndex >= 0 && column != null)
+                View?.OnRowCellClick(new RowCellClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex, column));
+        }
+
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnColumnHeaderMouseClick(e);
+            var column = ColumnAt(e.ColumnIndex);
+            if (e.Button == MouseButtons.Left && column != null) View?.ToggleSort(column);
+        }
+    }
+}
