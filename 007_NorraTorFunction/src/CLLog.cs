@@ -7,7 +7,7 @@ namespace NorraTor.Function
     /// <summary>
     ///  日志管理类库
     /// </summary>
-    public class CLLog
+    public partial class CLLog
     {
         public static ILog log = null;
         private static bool _logSysInfo = false;
@@ -21,6 +21,7 @@ namespace NorraTor.Function
         {
             if (log == null)
             {
+                ConfigureLogFile();
                 log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
                 IsLogSysInfo();

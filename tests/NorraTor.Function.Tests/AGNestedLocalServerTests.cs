@@ -1,0 +1,44 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using NorraTor.Function.Tools;
+using Xunit;
+
+namespace NorraTor.Function.Tests
+{
+    public class AGNestedLocalServerTests
+    {
+        [Fact]
+        public void ServesASavedPageFromItsDataFolder()
+        {
+            string dataPath = Path.Combine(Path.GetTempPath(), "agnested-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            File.WriteAllText(Path.Combine(dataPath, "snap.html"), "<p>saved rank page</p>");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            var server = new AGNestedLocalServer(port, dataPath);
+            server.Start();
+            try
+            {
+                var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + port + "/snap.html");
+                request.Host = "localhost:" + port;
+                request.Accept = "text/html";
+                request.Timeout = 10000;
+                using (var response = (HttpWebResponse)request.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                    Assert.Equal("<p>saved rank page</p>", reader.ReadToEnd().Trim());
+                }
+            }
+            finally
+            {
+                server.Close();
+                Directory.Delete(dataPath, true);
+            }
+        }
+    }
+}
