@@ -51,5 +51,19 @@ namespace FennoRix.Tests
             Assert.Equal("", s.GetVal("missing"));
             Assert.Equal("log_" + DateTime.Now.AddDays(-1).ToString("yyyyMMdd") + ".txt", Settings.replacePathDateString("log_{yyyyMMdd(-1)}.txt"));
         }
+        [Fact]
+        public void AGTrackingURL_AddsTrackingParamsAndWrapsInEntryForMonitoring()
+        {
+            var kw = new Keyword { Cid = 12, Accid = 34, Des1 = "计划", Des2 = "单元", Des3 = "鲜花", MatchType = Keyword.MATCH_TYPE.EXACT, Url = "http://a.test/p?x=1" };
+            var site = new EncodeOption { UseBaiduPPC = true, UseGA = true, GAParams = new GAParams { UTM_Source = "baidu", UTM_Term = "鲜花" } };
+            Assert.Equal("http://a.test/p?x=1&src=Baidu&medium=PPC&Network={mediatype}&kw={keywordid}&ad={creative}&site={placement}"
+                + "&utm_source=baidu&utm_medium=&utm_term=%E9%B2%9C%E8%8A%B1&utm_content=&utm_campaign=", AGTrackingURL.EncodeTrackingURL(kw, site));
+
+            string tid = Utility.GenTid(12, 34, Utility.GenUKey(12, 34, "计划", "单元", "鲜花", 1));
+            var monitor = new EncodeOption { UseAGKWID = true, AGTrackingMode = (int)AGAGLinkDomain.Monitoring, AGTrackingEntry = "http://t.test/tt.aspx" };
+            string url = AGTrackingURL.EncodeTrackingURL(kw, monitor);
+            Assert.StartsWith("http://t.test/tt.aspx?tid=" + tid + "&d=", url);
+            Assert.Equal("http://a.test/p?x=1&ag_kwid=" + tid, Uri.UnescapeDataString(url.Substring(url.LastIndexOf("&d=") + 3)));
+        }
     }
 }

@@ -40,7 +40,8 @@ namespace FennoRix.Entity
             /// <summary>
             /// Returned by every parser and lookup below when the input is not recognised.
             /// </summary>
-            UNKNOWN = -1                    //未知
+            UNKNOWN = -1,                   //未知
+            NULL = UNKNOWN
         }
         /// <summary>
         /// Engine codes used across the program; SPECIAL (99) matches the banner match type code.

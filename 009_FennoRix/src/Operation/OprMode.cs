@@ -27,5 +27,15 @@ namespace FennoRix.Operation
         /// known ads are updated, stale ads are deleted. 
         /// </summary>
         ForceRefresh,
+
+        /// <summary>
+        /// Links are built by the online service.
+        /// </summary>
+        Online,
+
+        /// <summary>
+        /// Links are built by the desktop client.
+        /// </summary>
+        RunModeClient,
     }
 }
