@@ -1,4 +1,3 @@
-using NorraTor.Color;
 using NorraTor.Entity;
 using NorraTor.Function;
 using Microsoft.Win32;
