@@ -82,25 +82,29 @@ namespace DevExpress.Utils
 
         public ImageCollectionStreamer ImageStream
         {
-            get
-            {
-                var s = new ImageCollectionStreamer { Images = Images.ToArray() };
-                return s;
-            }
+            get { return new ImageCollectionStreamer { Images = Images.ToArray() }; }
             set
             {
                 Images.Clear();
                 if (value?.Images != null) Images.AddRange(value.Images);
+                if (imageList != null) Fill(imageList);
             }
         }
 
-        internal Image this[int index] => index >= 0 && index < Images.Count ? Images[index] : null;
+        private ImageList imageList;
 
+        /// <summary>The images as one WinForms ImageList, kept up to date when ImageStream is set.</summary>
         internal ImageList ToImageList()
         {
-            var list = new ImageList();
+            if (imageList == null) { imageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit }; Fill(imageList); }
+            return imageList;
+        }
+
+        private void Fill(ImageList list)
+        {
+            list.Images.Clear();
+            if (Images.Count > 0) list.ImageSize = Images[0].Size;
             foreach (var img in Images) list.Images.Add(img);
-            return list;
         }
 
         public void BeginInit() { }

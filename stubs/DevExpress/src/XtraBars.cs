@@ -49,7 +49,7 @@ namespace DevExpress.XtraBars
         internal override ToolStripItem CreateItem()
         {
             var label = new ToolStripStatusLabel(Caption);
-            if (Alignment == BarItemLinkAlignment.Right) label.Alignment = ToolStripItemAlignment.Right;
+            if (TextAlignment == StringAlignment.Far) label.TextAlign = ContentAlignment.MiddleRight;
             return label;
         }
     }
@@ -127,10 +127,17 @@ namespace DevExpress.XtraBars
         {
             if (StatusBar == null || Form == null || strip != null) return;
             strip = new StatusStrip { Dock = DockStyle.Bottom, SizingGrip = false };
+            bool right = false;
             foreach (var link in StatusBar.LinksPersistInfo)
             {
                 var item = link.Item.CreateItem();
                 if (item == null) continue;
+                // Items aligned right follow a label that takes up the free width.
+                if (!right && (link.Item as BarStaticItem)?.Alignment == BarItemLinkAlignment.Right)
+                {
+                    right = true;
+                    strip.Items.Add(new ToolStripStatusLabel { Spring = true });
+                }
                 link.Item.Item = item;
                 strip.Items.Add(item);
             }

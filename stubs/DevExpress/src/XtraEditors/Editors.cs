@@ -270,7 +270,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A number box; EditValue is a decimal, or null while Properties.NullText is shown.</summary>
     public class SpinEdit : NumericUpDown
     {
-        private bool isNull, setting;
+        private bool isNull, setting, updating;
 
         public SpinEdit()
         {
@@ -306,7 +306,7 @@ namespace DevExpress.XtraEditors
             set
             {
                 decimal d;
-                if (decimal.TryParse(value, out d)) EditValue = d;
+                if (!updating && decimal.TryParse(value, out d)) EditValue = d;
                 else base.Text = value;
             }
         }
@@ -321,8 +321,13 @@ namespace DevExpress.XtraEditors
 
         protected override void UpdateEditText()
         {
-            if (isNull) base.Text = Properties.NullText;
-            else base.UpdateEditText();
+            updating = true;
+            try
+            {
+                if (isNull) base.Text = Properties.NullText;
+                else base.UpdateEditText();
+            }
+            finally { updating = false; }
         }
 
         internal void ApplyLimits()

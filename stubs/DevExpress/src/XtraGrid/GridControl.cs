@@ -72,11 +72,7 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>Reads the bound list again (after the program changed it).</summary>
-        public void RefreshDataSource()
-        {
-            View?.SetList(dataSource);
-            RefreshRows();
-        }
+        public void RefreshDataSource() => Reorder(() => View?.SetList(dataSource));
 
         public void ExportToXlsx(string filePath, XlsxExportOptions options) => View?.ExportToXlsx(filePath, options);
 
@@ -86,25 +82,76 @@ namespace DevExpress.XtraGrid
             else RefreshDataSource();
         }
 
-        /// <summary>Shows the view's row count again, keeping the selected rows that still exist.</summary>
-        internal void RefreshRows()
+        /// <summary>Shows the view's rows again, keeping the focused and selected row objects that are still there.</summary>
+        internal void Reorder(Action change)
         {
-            var view = View;
-            int[] selected = view == null ? new int[0] : view.GetSelectedRows();
-            int focused = CurrentCellAddress.Y;
+            var saved = SaveSelection();
+            change();
+            RefreshRows(saved);
+        }
+
+        private void RefreshRows(Tuple<object, object[]> saved)
+        {
             quiet = true;
             try
             {
                 RowCount = 0;
-                if (view == null || ColumnCount == 0) return;
-                RowCount = view.RowCount;
-                if (RowCount == 0) return;
-                CurrentCell = this[FirstDisplayedColumnIndex(), focused >= 0 && focused < RowCount ? focused : 0];
-                if (selected.Length > 0) ClearSelection();
-                foreach (int h in selected.Where(h => h < RowCount)) Rows[h].Selected = true;
+                if (View != null && ColumnCount > 0) RowCount = View.RowCount;
+                foreach (DataGridViewColumn dc in Columns)
+                {
+                    ColumnSortOrder so = View.SortOrderOf((GridColumn)dc.Tag);
+                    dc.HeaderCell.SortGlyphDirection = so == ColumnSortOrder.Ascending ? SortOrder.Ascending
+                        : so == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
+                }
+                RestoreSelection(saved);
             }
             finally { quiet = false; }
             Invalidate();
+        }
+
+        // The WinForms grid binds again and moves to its first row when its window is made or its
+        // binding context changes; the rows in focus and selected stay as they were.
+        protected override void OnHandleCreated(EventArgs e) => KeepSelection(() => base.OnHandleCreated(e));
+
+        protected override void OnBindingContextChanged(EventArgs e) => KeepSelection(() => base.OnBindingContextChanged(e));
+
+        private void KeepSelection(Action action)
+        {
+            var saved = SaveSelection();
+            bool wasQuiet = quiet;
+            quiet = true;
+            try
+            {
+                action();
+                RestoreSelection(saved);
+            }
+            finally { quiet = wasQuiet; }
+        }
+
+        private Tuple<object, object[]> SaveSelection()
+        {
+            var view = View;
+            if (view == null || RowCount == 0) return Tuple.Create((object)null, new object[0]);
+            return Tuple.Create(view.GetFocusedRow(), view.GetSelectedRows().Select(h => view.GetRow(h)).ToArray());
+        }
+
+        private void RestoreSelection(Tuple<object, object[]> saved)
+        {
+            var view = View;
+            if (view == null || RowCount == 0 || ColumnCount == 0) return;
+            var handles = new Dictionary<object, int>();
+            for (int h = RowCount - 1; h >= 0; h--)
+            {
+                object row = view.GetRow(h);
+                if (row != null) handles[row] = h;
+            }
+            int focused, h2;
+            focused = saved.Item1 != null && handles.TryGetValue(saved.Item1, out h2) ? h2 : 0;
+            CurrentCell = this[FirstDisplayedColumnIndex(), focused];
+            var still = saved.Item2.Where(r => r != null && handles.ContainsKey(r)).Select(r => handles[r]).ToList();
+            if (still.Count == 0) return;
+            ClearSelection();
+            foreach (int h in still) Rows[h].Selected = true;
         }
 
         private int FirstDisplayedColumnIndex() => Columns.GetFirstColumn(DataGridViewElementStates.Visible)?.Index ?? 0;
@@ -113,6 +160,7 @@ namespace DevExpress.XtraGrid
         internal void LayoutColumns()
         {
             var view = View;
+            var saved = SaveSelection();
             quiet = true;
             try
             {
@@ -141,14 +189,11 @@ namespace DevExpress.XtraGrid
                     else if (view.Appearance.Row.Options.UseTextOptions) dc.DefaultCellStyle.Alignment = Align(view.Appearance.Row.TextOptions.HAlignment);
                     if (c.AppearanceCell.Options.UseForeColor) dc.DefaultCellStyle.ForeColor = c.AppearanceCell.ForeColor;
                     if (c.AppearanceHeader.Options.UseTextOptions) dc.HeaderCell.Style.Alignment = Align(c.AppearanceHeader.TextOptions.HAlignment);
-                    ColumnSortOrder so = view.SortOrderOf(c);
-                    dc.HeaderCell.SortGlyphDirection = so == ColumnSortOrder.Ascending ? SortOrder.Ascending
-                        : so == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
                     Columns.Add(dc);
                 }
             }
             finally { quiet = false; }
-            RefreshRows();
+            RefreshRows(saved);
         }
 
         private static DataGridViewContentAlignment Align(HorzAlignment a) =>

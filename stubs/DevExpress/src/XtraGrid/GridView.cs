@@ -151,7 +151,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView()
         {
             Columns = new GridColumnCollection(this);
-            SortInfo.Changed += (s, e) => { ApplySort(); GridControl?.RefreshRows(); };
+            SortInfo.Changed += (s, e) =>
+            {
+                if (GridControl != null) GridControl.Reorder(ApplySort);
+                else ApplySort();
+            };
         }
 
         public GridColumnCollection Columns { get; }
