@@ -29,17 +29,48 @@ namespace DevExpress.Utils
         public HorzAlignment HAlignment { get; set; }
     }
 
-    /// <summary>Colours, font and alignment the Designers set on a control or part of it.</summary>
+    /// <summary>
+    /// Colours, font and alignment the Designers set on a control or part of it. The appearance
+    /// of a whole control passes its back colour, fore colour and font on to that control.
+    /// </summary>
     public class AppearanceObject
     {
-        public Color BackColor { get; set; }
+        private readonly Func<Control> target;
+        private Color backColor, foreColor;
+        private Font font;
+
+        public AppearanceObject() { }
+        internal AppearanceObject(Func<Control> target) { this.target = target; }
+
+        public Color BackColor
+        {
+            get { return backColor; }
+            set { backColor = value; Apply(c => { if (value.A == 255) c.BackColor = value; }); }
+        }
+
+        public Color ForeColor
+        {
+            get { return foreColor; }
+            set { foreColor = value; Apply(c => c.ForeColor = value); }
+        }
+
+        public Font Font
+        {
+            get { return font; }
+            set { font = value; Apply(c => { if (value != null) c.Font = value; }); }
+        }
+
         public Color BackColor2 { get; set; }
         public Color BorderColor { get; set; }
-        public Color ForeColor { get; set; }
-        public Font Font { get; set; }
         public LinearGradientMode GradientMode { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
+
+        private void Apply(Action<Control> set)
+        {
+            Control c = target?.Invoke();
+            if (c != null) set(c);
+        }
     }
 
     /// <summary>How a value is turned into display text (a .NET format string).</summary>

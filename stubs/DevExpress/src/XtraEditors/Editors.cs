@@ -187,6 +187,7 @@ namespace DevExpress.XtraEditors
         public ImageComboBoxEdit()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
+            DrawMode = DrawMode.OwnerDrawFixed;
             Properties = new RepositoryItemImageComboBox { Owner = this };
             Properties.Items.ListChanged += (s, e) => SyncItems();
         }
@@ -229,6 +230,19 @@ namespace DevExpress.XtraEditors
             lastIndex = index;
             base.OnSelectedIndexChanged(e);
             if (!Equals(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Draws the items' descriptions, and Properties.NullText while no item is picked.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            bool none = e.Index < 0 || e.Index >= Items.Count;
+            string text = none ? Properties.NullText : GetItemText(Items[e.Index]);
+            Color color = none ? SystemColors.GrayText
+                : (e.State & DrawItemState.Selected) != 0 ? SystemColors.HighlightText : ForeColor;
+            TextRenderer.DrawText(e.Graphics, text, Font, e.Bounds, color, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)

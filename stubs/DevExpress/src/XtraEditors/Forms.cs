@@ -14,22 +14,30 @@ namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form
     {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public XtraForm() { Appearance = new AppearanceObject(() => this); }
+
+        public AppearanceObject Appearance { get; }
     }
 
     public class XtraUserControl : UserControl
     {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public XtraUserControl() { Appearance = new AppearanceObject(() => this); }
+
+        public AppearanceObject Appearance { get; }
     }
 
     public class LabelControl : Label
     {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public LabelControl() { Appearance = new AppearanceObject(() => this); }
+
+        public AppearanceObject Appearance { get; }
     }
 
     public class PanelControl : Panel, ISupportInitialize
     {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public PanelControl() { Appearance = new AppearanceObject(() => this); }
+
+        public AppearanceObject Appearance { get; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         public new BorderStyles BorderStyle
@@ -52,7 +60,9 @@ namespace DevExpress.XtraEditors
     {
         private ImageCollection imageList;
 
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public SimpleButton() { Appearance = new AppearanceObject(() => this); }
+
+        public AppearanceObject Appearance { get; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         /// <summary>When false, a click does not move the focus to the button.</summary>

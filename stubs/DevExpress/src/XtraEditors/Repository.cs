@@ -13,10 +13,12 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItem : Component, ISupportInitialize
     {
+        public RepositoryItem() { Appearance = new AppearanceObject(() => Owner); }
+
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
         public BorderStyles BorderStyle { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject Appearance { get; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         /// <summary>The editor these settings belong to (null for a grid column's editor).</summary>
