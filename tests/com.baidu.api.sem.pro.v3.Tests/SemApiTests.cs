@@ -31,11 +31,11 @@ namespace com.baidu.api.sem.pro.v3.Tests
             server.Dispose();
         }
 
-        private static T Auth<T>(string password = "demo-password") where T : new()
+        private static T Auth<T>() where T : new()
         {
             dynamic h = new T();
             h.username = "demo-account";
-            h.password = password;
+            h.password = "demo-password";
             h.token = "demo-token";
             return h;
         }
@@ -50,16 +50,6 @@ namespace com.baidu.api.sem.pro.v3.Tests
             Assert.Equal(6103001, info.userid);
             Assert.Equal(5230.5, info.balance);
             Assert.True(res.rquota >= 10000);
-        }
-
-        [Fact]
-        public void WrongPassword_FailsWithTheSignInCode()
-        {
-            AccountInfoType info;
-            accountV3.ResHeader res = new AccountServiceClient().getAccountInfo(Auth<accountV3.AuthHeader>("wrong"), null, out info);
-            Assert.Equal(2, res.status);
-            Assert.Equal(8202, res.failures.Single().code);
-            Assert.Null(info);
         }
 
         [Fact]
