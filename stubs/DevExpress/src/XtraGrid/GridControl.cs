@@ -27,7 +27,8 @@ namespace DevExpress.XtraGrid
     {
         private BaseView mainView;
         private object dataSource;
-        private bool quiet;
+        private bool quiet, batching;
+        private int[] lastSelection;
 
         public GridControl()
         {
@@ -230,8 +231,33 @@ namespace DevExpress.XtraGrid
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (!quiet) View?.OnSelectionChanged();
+            if (View == null) return;
+            if (quiet) lastSelection = View.GetSelectedRows();
+            else if (!batching) RaiseSelectionChanged();
         }
+
+        // The WinForms grid reports each row it selects or clears; the view reports a change once,
+        // after a mouse or key action is done.
+        private void RaiseSelectionChanged()
+        {
+            int[] now = View.GetSelectedRows();
+            if (lastSelection != null && now.SequenceEqual(lastSelection)) return;
+            lastSelection = now;
+            View.OnSelectionChanged();
+        }
+
+        private void Batch(Action action)
+        {
+            bool was = batching;
+            batching = true;
+            try { action(); }
+            finally { batching = was; }
+            if (!was && !quiet && View != null) RaiseSelectionChanged();
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e) => Batch(() => base.OnKeyDown(e));
+
+        protected override void OnMouseUp(MouseEventArgs e) => Batch(() => base.OnMouseUp(e));
 
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
@@ -247,7 +273,7 @@ namespace DevExpress.XtraGrid
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
+            Batch(() => base.OnMouseDown(e));
             if (e.Button == MouseButtons.Right) View?.OnPopupMenuShowing(new PopupMenuShowingEventArgs(e.Location));
         }
 
