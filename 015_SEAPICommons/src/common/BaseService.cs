@@ -12,7 +12,7 @@ using System.Configuration;
 
 namespace SEAPICommons.common
 {
-    public class BaseService
+    public partial class BaseService
     {
         #region Log
         static string logger = null;
@@ -96,7 +96,7 @@ namespace SEAPICommons.common
         }
 
         #region 360
-        protected static string host_qihoo = "https://api.e.360.cn/1.0";
+        protected static string host_qihoo = ConfigurationManager.AppSettings["QihooApiHost"] + "/1.0";
 
         protected Dictionary<string, string> GetSystemParams_Qihoo(SEAuthHeader seheader)
         {
@@ -178,7 +178,7 @@ namespace SEAPICommons.common
             string iv = seheader.AgentPassword.Substring(16);
             string encPasswd = EncryptAES(GetMD5Str(System.Text.Encoding.UTF8,seheader.Password), key, iv);
 
-            string url = "https://api.e.360.cn/account/clientLogin";
+            string url = ConfigurationManager.AppSettings["QihooApiHost"] + "/account/clientLogin";
             string serveToken = GetServeToken();
             Dictionary<string, string> systemParams = new Dictionary<string, string>(); 
             systemParams.Add("apiKey", seheader.AgentUserName);

@@ -1,7 +1,4 @@
-using SEAPICommons.common.Entity.atom;
-using SEAPICommons.common.Entity.baidu;
 using SEAPICommons.common.Entity.baiduV3;
-using SEAPICommons.common.Entity.google;
 
 namespace SEAPICommons.common
 {

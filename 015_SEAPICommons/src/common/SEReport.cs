@@ -1,14 +1,10 @@
 namespace SEAPICommons.common{
-	using SEAPICommons.Utils;
 
 	using Google.Api.Ads.AdWords.Lib;
 	using Google.Api.Ads.Common.Lib;
-	using Google.Api.Ads.AdWords.Config;					
 	using Google.Api.Ads.Common.Util.Reports;				
 	using Google.Api.Ads.AdWords.Util.Reports;	
-	using Google.Api.Ads.AdWords.Util.Reports.v201109;
 
-	using GoogleAPI = Google.Api.Ads.AdWords.v201109;
     
     using System;
 

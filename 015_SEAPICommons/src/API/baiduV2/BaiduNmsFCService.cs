@@ -3,8 +3,6 @@ using com.baidu.api;
 using log4net;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
-using NMSAPIV2.Common;
-using NMSAPIV2.ReportService;
 
 namespace SEAPICommons.API.baiduV2
 {

@@ -8,7 +8,7 @@ namespace SEAPICommons.API.baiduV3
     /// Account operations for one set of credentials; every call builds a fresh client and sends
     /// the header built once in the constructor.
     /// </summary>
-    public class BaiduV3AccountService : BaseService, IAccountService
+    public partial class BaiduV3AccountService : BaseService, IAccountService
     {
         private com.baidu.api.sem.pro.v3.accountV3.AuthHeader header = null;
         private IAPIInfoService apiInfoService = null;

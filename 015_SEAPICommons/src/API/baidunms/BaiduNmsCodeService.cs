@@ -2,7 +2,6 @@ using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using SEAPICommons.common.Interface.baidunms;
 using System;
-using Wrapper;
 using NMSAPIV2.CodeService;
 
 namespace SEAPICommons.API.baidunms

@@ -4,7 +4,6 @@ using NMSAPIV2.AdService;
 using log4net;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
-using NMSAPIV2.Common;
 
 namespace SEAPICommons.API.baidunms
 {

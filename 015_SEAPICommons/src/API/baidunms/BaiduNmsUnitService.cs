@@ -1,7 +1,6 @@
 namespace SEAPICommons.API.baidunms{
 	using SEAPICommons.common;
 	using SEAPICommons.common.Entity;
-	using SEAPICommons.Utils;
 	using log4net;
 	using System;
 	using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Web;
 using Google.Api.Ads.AdWords.Lib;
 using Google.Api.Ads.AdWords.v201306;
 
-using SEAPICommons.dataservice;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using log4net;

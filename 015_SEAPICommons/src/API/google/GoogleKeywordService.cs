@@ -3,7 +3,6 @@ using Google.Api.Ads.AdWords.v201306;
 using Google.Api.Ads.Common.Lib;
 using Google.Api.Ads.Common.Util.Reports;
 using SEAPICommons.common;
-using SEAPICommons.util;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Google.Api.Ads.AdWords.Lib;
 using Google.Api.Ads.AdWords.Util.Reports;
-using Google.Api.Ads.AdWords.Util.Reports.v201306;
 using Google.Api.Ads.Common.Lib;
 using Google.Api.Ads.AdWords.v201306;
 using Google.Api.Ads.Common.Util;

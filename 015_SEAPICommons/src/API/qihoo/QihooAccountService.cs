@@ -1,10 +1,8 @@
 using SEAPICommons.common;
-using SEAPICommons.common.Exception;
 using SEAPICommons.common.Interface.baidunms;
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Wrapper;
 using Entity = SEAPICommons.common.Entity;
 
 namespace SEAPICommons.API.qihoo

@@ -1,5 +1,4 @@
 using System;
-using FennoRix;
 using System.Net;
 using System.IO;
 using log4net;

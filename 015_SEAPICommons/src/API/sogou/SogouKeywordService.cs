@@ -304,7 +304,7 @@ namespace SEAPICommons.API.sogou
                 AdjustKeywordMap(keyWords);
             }
 
-            oresult.Code = apiInfoService.GetAGStatus(resHeader.status);
+            oresult.Code = (AGSTATUS)apiInfoService.GetAGStatus(resHeader.status);
             oresult.Rquota = resHeader.rquota;
 
             oresult.Obj = BuildSEKeyword(keyWords);
@@ -364,7 +364,7 @@ namespace SEAPICommons.API.sogou
                 log.Error(msg);
             }
             oresult.Rquota = resHeader.rquota;
-            oresult.Code = apiInfoService.GetAGStatus(resHeader.status);
+            oresult.Code = (AGSTATUS)apiInfoService.GetAGStatus(resHeader.status);
             oresult.Svalue = string.Empty;
 
             oresult.Obj = BuildSEKeyword(keyWords);

@@ -4,7 +4,6 @@ using SEAPICommons.common.Interface;
 using SEAPICommons.common.Entity;
 using log4net;
 using Newtonsoft.Json;
-using SEAPICommons.Service;
 
 
 namespace SEAPICommons.API.sogou

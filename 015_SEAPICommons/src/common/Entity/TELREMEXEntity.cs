@@ -19,6 +19,6 @@ namespace SEAPICommons.common.Entity
         /// PENDING and PROCESS are pinned to 3 and 4 so that they follow FAIL; any member added
         /// must not reuse these values.
         /// </summary>
-        SUCESS,PARTIAL_FAIL,FAIL,UNKNOWN=-1,PENDING=3,PROCESS=4
+        SUCESS,PARTIAL_FAIL,FAIL,UNKNOWN=-1,PENDING=3,PROCESS=4,SUCCESS=SUCESS
     }
 }
