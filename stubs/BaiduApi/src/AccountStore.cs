@@ -60,10 +60,13 @@ namespace BaiduApi
             Rows.Add(row);
         }
 
-        /// <summary>Copies what an update sends onto a stored object, and sets its status from pause.</summary>
+        /// <summary>
+        /// Copies what an update sends onto a stored object (its id and parent stay), and sets
+        /// its status from pause.
+        /// </summary>
         public void Merge(object row, object sent)
         {
-            Copy(row, sent, id);
+            Copy(row, sent, id, parentId);
             SetStatus(row);
         }
 
@@ -71,11 +74,11 @@ namespace BaiduApi
         /// Copies value fields only when their xxxSpecified flag is set, other fields when they
         /// are not null. A word list of the one value "$" empties the list.
         /// </summary>
-        public static void Copy(object row, object sent, FieldInfo keep)
+        public static void Copy(object row, object sent, params FieldInfo[] keep)
         {
             foreach (FieldInfo f in row.GetType().GetFields())
             {
-                if (f.Name.EndsWith("Specified") || f == keep) continue;
+                if (f.Name.EndsWith("Specified") || keep.Contains(f)) continue;
                 FieldInfo specified = row.GetType().GetField(f.Name + "Specified");
                 object value = f.GetValue(sent);
                 if (specified != null)
@@ -99,17 +102,13 @@ namespace BaiduApi
             status.SetValue(row, paused ? EnabledStatus + 1 : EnabledStatus);
         }
 
-        /// <summary>Removes the rows and, level by level, everything under them; returns how many rows of this level went.</summary>
-        public int Delete(IEnumerable<long> keys, IEnumerable<Table> below)
+        /// <summary>Removes the rows and everything under them; returns how many rows of this level went.</summary>
+        public int Delete(IEnumerable<long> keys, IEnumerable<Table> levels)
         {
             HashSet<long> gone = new HashSet<long>(keys);
             int count = Rows.RemoveAll(r => gone.Contains(Id(r)));
-            foreach (Table child in below)
-            {
-                List<object> rows = child.Rows.Where(r => gone.Contains(child.ParentId(r))).ToList();
-                child.Rows.RemoveAll(rows.Contains);
-                foreach (object r in rows) gone.Add(child.Id(r));
-            }
+            foreach (Table child in levels.Where(t => t.Parent == this))
+                child.Delete(child.Rows.Where(r => gone.Contains(child.ParentId(r))).Select(child.Id).ToList(), levels);
             return count;
         }
     }

@@ -166,7 +166,7 @@ namespace BaiduApi
                     call.Out("accountInfoType", store.Account);
                     break;
                 case "AccountService/updateAccountInfo":
-                    Table.Copy(store.Account, Soap.One<AccountInfoType>(w, "accountInfoType"), null);
+                    Table.Copy(store.Account, Soap.One<AccountInfoType>(w, "accountInfoType"));
                     call.Out("accountInfoType", store.Account);
                     break;
 
@@ -350,8 +350,7 @@ namespace BaiduApi
             call.Items = ids.Length;
             for (int i = 0; i < ids.Length; i++)
                 if (table.Find(ids[i]) == null) call.Fail(table.NotFoundCode, name + "[" + i + "]", ids[i]);
-            List<Table> below = store.Levels.SkipWhile(t => t != table).Skip(1).ToList();
-            return table.Delete(ids, below);
+            return table.Delete(ids, store.Levels);
         }
 
         // type 0: keyword ids, 1: campaign ids, 2: ad group ids.
