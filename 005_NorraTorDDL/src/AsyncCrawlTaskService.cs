@@ -24,7 +24,7 @@ namespace NorraTor.DDL
             int requestTime = 2;
             List<string> idList = null;
             string[] idStringList = null;
-            CrawTaskService service = new CrawTaskService();
+            AsynchCrawlTaskService.CrawTaskService service = new AsynchCrawlTaskService.CrawTaskService();
             // keywordRequestList must not be null. It is read here, before the try block, so a
             // null list throws without being logged.
             var requestList = new KeywordRequest[keywordRequestList.Count]; 
@@ -101,7 +101,7 @@ namespace NorraTor.DDL
         {
             Dictionary<string, PageRecord> pageRecordDic = new Dictionary<string, PageRecord>();
             KeywordResult[] resultSet = null;
-            CrawTaskService service = new CrawTaskService();
+            AsynchCrawlTaskService.CrawTaskService service = new AsynchCrawlTaskService.CrawTaskService();
             try
             {
                 // A null idList throws inside the try, so it is logged and rethrown like a service
@@ -273,7 +273,7 @@ namespace NorraTor.DDL
         internal string GetCrawlResult(NorraTor.Entity.KeywordRequest keywordRequest)
         {
             string CrawlResult = string.Empty;
-            CrawTaskService service = new CrawTaskService();
+            AsynchCrawlTaskService.CrawTaskService service = new AsynchCrawlTaskService.CrawTaskService();
             KeywordRequest request= tranToCrawTaskServiceKeywordRequestV2(keywordRequest);
             if (request != null)
             {
@@ -291,10 +291,10 @@ namespace NorraTor.DDL
             if (keywordRequest != null)
             {
                 request = new KeywordRequest();
-                request.Agent=keywordRequest.Agent;
+                request.Agent = keywordRequest.Agent switch { GarraVia.Entity.Agent.BeiJing => AsynchCrawlTaskService.Agent.BEIJING, GarraVia.Entity.Agent.GuangZhou => AsynchCrawlTaskService.Agent.GUANGZHOU, GarraVia.Entity.Agent.ShangHai => AsynchCrawlTaskService.Agent.SHANGHAI, _ => AsynchCrawlTaskService.Agent.OTHER };
                 request.KwName=keywordRequest.KwName;
                 request.PageNo = keywordRequest.PageNo;
-                request.SeType=keywordRequest.SeType;
+                request.SeType=(SE_TYPE)keywordRequest.SeType;
             }
             return request;
         }

@@ -5,15 +5,9 @@ using NorraTor.Entity;
 using NorraTor.Entity.TaskManager;
 using NorraTor.Function;
 using NorraTor.Common;
-using NorraTor.DDL.aGReportDownloadWebService;
 using NorraTor.DDL.revService;
-using NorraTor.DDL.kernelService;
-using NorraTor.DDL.accountService;
 using NorraTor.DDL.customerReportService;
-using NorraTor.DDL.crawlTaskService;
-using NorraTor.DDL.asyncJobService;
 using ICSharpCode.SharpZipLib.Zip;
-using NorraTor.DDL.asyncCrawlService;
 using System.ComponentModel;
 
 namespace NorraTor.DDL
