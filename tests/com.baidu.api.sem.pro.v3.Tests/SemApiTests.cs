@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using BaiduApi;
 using com.baidu.api.sem.pro.v3.accountV3;
@@ -14,14 +15,18 @@ using Xunit;
 
 namespace com.baidu.api.sem.pro.v3.Tests
 {
-    // The v3 clients against the Baidu SEM API stand-in, started on the port of the clients' address setting.
+    // The v3 clients against the Baidu SEM API stand-in, on a free port of 127.0.0.1 that the clients' address setting is pointed at.
     public class SemApiTests : IDisposable
     {
         private readonly ApiServer server;
 
         public SemApiTests()
         {
-            int port = new Uri(new CampaignServiceSoap().Url).Port;
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Properties.Settings.Default["SmsV3Url"] = "http://127.0.0.1:" + port + "/sem/sms/v3/";
             server = new ApiServer(port, AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml")));
             server.Start();
         }
