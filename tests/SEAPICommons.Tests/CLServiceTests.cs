@@ -1,23 +1,28 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using BaiduApi;
-using com.baidu.api.sem.pro.v3.campaignV3;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using Xunit;
 
 namespace SEAPICommons.Tests
 {
-    // CLService for a Baidu account (Se 1) against the Baidu SEM API stand-in, started on the port of the v3 clients' address setting.
+    // CLService for a Baidu account (Se 1) against the Baidu SEM API stand-in, on a free port of 127.0.0.1 that the v3 clients' address setting is pointed at.
     public class CLServiceTests : IDisposable
     {
         private readonly ApiServer server;
 
         public CLServiceTests()
         {
-            int port = new Uri(new CampaignServiceSoap().Url).Port;
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = "http://127.0.0.1:" + port + "/sem/sms/v3/";
             server = new ApiServer(port, AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml")));
             server.Start();
         }

@@ -130,7 +130,7 @@ namespace Google.Api.Ads.AdWords.Util.Reports
                         rows.Add(new Dictionary<string, object> { { "CampaignId", g == null ? 0 : g.campaignId }, { "CampaignName", g == null ? null : g.campaignName },
                             { "AdGroupId", k.adGroupId }, { "AdGroupName", g == null ? null : g.name }, { "Id", k.criterion == null ? 0 : k.criterion.id },
                             { "KeywordText", kw == null ? null : kw.text }, { "KeywordMatchType", kw == null ? (object)null : kw.matchType },
-                            { "DestinationUrl", b == null ? null : b.destinationUrl }, { "Status", b == null ? (object)null : b.userStatus },
+                            { "DestinationUrl", b == null ? null : b.destinationUrl }, { "Status", b == null ? null : ReportStatus(b.userStatus) },
                             { "MaxCpc", bid == null || bid.bid == null ? 0 : bid.bid.microAmount }, { "IsNegative", (k is NegativeAdGroupCriterion).ToString().ToUpperInvariant() },
                             { "CampaignStatus", c == null ? (object)null : c.status }, { "AdGroupStatus", g == null ? (object)null : g.status },
                             { "AdNetworkType1", "SEARCH" } });
@@ -158,6 +158,12 @@ namespace Google.Api.Ads.AdWords.Util.Reports
                 }
                 else file.Write(data, 0, data.Length);
             }
+        }
+
+        /// <summary>Keyword status as reports name it: ACTIVE, PAUSED or DELETED.</summary>
+        private static string ReportStatus(UserStatus status)
+        {
+            return status == UserStatus.ENABLED ? "ACTIVE" : status == UserStatus.REMOVED ? "DELETED" : "PAUSED";
         }
 
         private static bool Passes(Dictionary<string, object> row, Predicate p)

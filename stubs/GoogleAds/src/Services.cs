@@ -132,7 +132,7 @@ namespace Google.Api.Ads.AdWords.v201306
                 else if (v != null)
                 {
                     object current = fi.GetValue(target);
-                    if (current != null && current.GetType() == v.GetType() && !(v is string) && !(v is Array))
+                    if (current != null && current.GetType() == v.GetType() && !(v is string) && !(v is Array) && !(v is Budget))
                         Merge(current, v);
                     else
                         fi.SetValue(target, v);
@@ -215,8 +215,16 @@ namespace Google.Api.Ads.AdWords.v201306
             return new CampaignPage { entries = entries, totalNumEntries = total };
         }
 
+        /// <summary>A campaign names its shared budget by budgetId; it is kept pointing at that budget.</summary>
         public CampaignReturnValue mutate(CampaignOperation[] operations)
         {
+            foreach (CampaignOperation op in operations)
+            {
+                if (op.operand == null || op.operand.budget == null) continue;
+                Budget budget;
+                lock (Store.Budgets) { budget = Store.Budgets.FirstOrDefault(b => b.budgetId == op.operand.budget.budgetId); }
+                if (budget != null) op.operand.budget = budget;
+            }
             List<Campaign> value = ServiceLogic.Mutate(Store.Campaigns, operations, o => ((CampaignOperation)o).operand,
                 c => c.id, (c, id) => c.id = id, "id", null);
             return new CampaignReturnValue { value = value.ToArray() };

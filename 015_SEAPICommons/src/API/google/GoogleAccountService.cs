@@ -193,7 +193,7 @@ namespace SEAPICommons.API.google
                 }
             }
 
-            if (fileNames[5] != null)
+            if (fileNames.Length > 5 && fileNames[5] != null)
             {
                 result = downloadGoogleNetWorkReport(startTime, endTime, fileNames[5]);
                 if (result.Code != AGSTATUS.SUCESS)
