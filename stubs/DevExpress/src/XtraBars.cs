@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -97,15 +98,14 @@ namespace DevExpress.XtraBars
     public class BarDockControl : Panel
     {
         public BarDockControl() { Height = 0; }
-
-        public BarManager Manager { get; set; }
     }
 
     public class BarDockControls : List<BarDockControl> { }
 
     /// <summary>
     /// Holds the bars of a form. The status bar (the only bar the program has) is shown as a
-    /// StatusStrip docked at the bottom of Form, made from the bar's item links on EndInit.
+    /// StatusStrip made from the bar's item links on EndInit, inside the bottom dock control
+    /// (or at the bottom of Form when there is none).
     /// </summary>
     public class BarManager : Component, ISupportInitialize
     {
@@ -126,7 +126,8 @@ namespace DevExpress.XtraBars
         public void EndInit()
         {
             if (StatusBar == null || Form == null || strip != null) return;
-            strip = new StatusStrip { Dock = DockStyle.Bottom, SizingGrip = false };
+            Control host = DockControls.FirstOrDefault(d => d.Dock == DockStyle.Bottom);
+            strip = new StatusStrip { Dock = host == null ? DockStyle.Bottom : DockStyle.Fill, SizingGrip = false };
             bool right = false;
             foreach (var link in StatusBar.LinksPersistInfo)
             {
@@ -141,7 +142,7 @@ namespace DevExpress.XtraBars
                 link.Item.Item = item;
                 strip.Items.Add(item);
             }
-            Form.Controls.Add(strip);
+            (host ?? Form).Controls.Add(strip);
         }
     }
 

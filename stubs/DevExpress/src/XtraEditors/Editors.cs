@@ -316,7 +316,7 @@ namespace DevExpress.XtraEditors
 
         public override string Text
         {
-            get { return base.Text; }
+            get { return isNull && !updating ? string.Empty : base.Text; }
             set
             {
                 decimal d;
@@ -419,9 +419,11 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A progress bar; EditValue is its position.</summary>
+    /// <summary>A progress bar; EditValue is the number set, the bar shows it within Minimum..Maximum.</summary>
     public class ProgressBarControl : ProgressBar
     {
+        private object editValue = 0;
+
         public ProgressBarControl()
         {
             Properties = new RepositoryItemProgressBar { Owner = this };
@@ -431,9 +433,17 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get { return Value; }
-            set { Value = Math.Min(Maximum, Math.Max(Minimum, Convert.ToInt32(value))); }
+            get { return editValue; }
+            set
+            {
+                editValue = value;
+                Value = Math.Min(Maximum, Math.Max(Minimum, value == null ? 0 : Convert.ToInt32(value)));
+            }
         }
+
+        public new void Increment(int value) => EditValue = Convert.ToInt32(editValue ?? 0) + value;
+
+        public new void PerformStep() => Increment(Step);
     }
 
     public class PictureEdit : PictureBox

@@ -133,7 +133,14 @@ namespace DevExpress.XtraEditors.Repository
     {
         private string caption;
 
-        public bool AutoWidth { get; set; }
+        private bool autoWidth;
+
+        /// <summary>When true the box is as wide as its caption.</summary>
+        public bool AutoWidth
+        {
+            get { return autoWidth; }
+            set { autoWidth = value; if (Owner != null) Owner.AutoSize = value; }
+        }
 
         /// <summary>The text shown beside the box.</summary>
         public string Caption

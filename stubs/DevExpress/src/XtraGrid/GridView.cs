@@ -4,6 +4,7 @@
 // shown (sorted) order, ListSourceRowIndex its place in the list.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -146,7 +147,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private IList list = new object[0];
         private int[] order;
-        private readonly Dictionary<Tuple<Type, string>, PropertyInfo> properties = new Dictionary<Tuple<Type, string>, PropertyInfo>();
+        private readonly ConcurrentDictionary<Tuple<Type, string>, PropertyInfo> properties = new ConcurrentDictionary<Tuple<Type, string>, PropertyInfo>();
 
         public GridView()
         {
@@ -222,15 +223,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private PropertyInfo Property(Type type, string name)
         {
-            var key = Tuple.Create(type, name);
-            PropertyInfo p;
-            if (!properties.TryGetValue(key, out p))
+            // The export reads values on the program's export thread while the grid paints.
+            return properties.GetOrAdd(Tuple.Create(type, name), key =>
             {
-                p = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-                if (p != null && (!p.CanRead || p.GetIndexParameters().Length > 0)) p = null;
-                properties[key] = p;
-            }
-            return p;
+                PropertyInfo p = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+                return p != null && p.CanRead && p.GetIndexParameters().Length == 0 ? p : null;
+            });
         }
 
         private void ApplySort()
