@@ -2,7 +2,7 @@
 // plain holders that change nothing on WinForms. Written from the program's callers only.
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
+    public enum LookAndFeelStyle { Flat, UltraFlat, Skin }
 
     public class UserLookAndFeel
     {

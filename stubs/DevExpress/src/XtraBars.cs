@@ -12,11 +12,11 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { Top, Bottom }
 
-    public enum BarCanDockStyle { Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+    public enum BarCanDockStyle { All, Bottom }
 
-    public enum BarItemLinkAlignment { Default, Left, Right }
+    public enum BarItemLinkAlignment { Default, Right }
 
     public class BarItem : Component
     {

@@ -48,13 +48,8 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
-        {
-            PrevPage = prevPage;
-            Page = page;
-        }
+        public TabPageChangedEventArgs(XtraTabPage page) { Page = page; }
 
-        public XtraTabPage PrevPage { get; }
         public XtraTabPage Page { get; }
     }
 
@@ -119,9 +114,8 @@ namespace DevExpress.XtraTab
         {
             var now = SelectedTab as XtraTabPage;
             if (now == selected) return;
-            var prev = selected;
             selected = now;
-            SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prev, now));
+            SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(now));
         }
 
         public void BeginInit() { }

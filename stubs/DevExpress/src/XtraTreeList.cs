@@ -43,13 +43,8 @@ namespace DevExpress.XtraTreeList
 
     public class FocusedNodeChangedEventArgs : EventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node)
-        {
-            OldNode = oldNode;
-            Node = node;
-        }
+        public FocusedNodeChangedEventArgs(TreeListNode node) { Node = node; }
 
-        public TreeListNode OldNode { get; }
         public TreeListNode Node { get; }
     }
 
@@ -106,7 +101,7 @@ namespace DevExpress.XtraTreeList
             base.OnAfterSelect(e);
             var old = focused;
             focused = e.Node as TreeListNode;
-            if (old != focused) FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, focused));
+            if (old != focused) FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(focused));
         }
 
         private void BuildNodes()
@@ -189,8 +184,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         internal TreeListNodes(TreeNodeCollection nodes) { this.nodes = nodes; }
 
-        public int Count => nodes.Count;
-        public TreeListNode this[int index] => (TreeListNode)nodes[index];
         public TreeListNode FirstNode => nodes.Count > 0 ? (TreeListNode)nodes[0] : null;
 
         public IEnumerator GetEnumerator() => nodes.GetEnumerator();

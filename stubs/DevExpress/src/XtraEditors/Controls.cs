@@ -6,9 +6,9 @@ using System.Collections.ObjectModel;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat }
 
-    public enum ButtonPredefines { Ellipsis, Combo, SpinUp, SpinDown, Glyph }
+    public enum ButtonPredefines { Ellipsis, Combo }
 
     /// <summary>A button drawn inside an editor; the WinForms counterparts draw their own.</summary>
     public class EditorButton
@@ -82,23 +82,20 @@ namespace DevExpress.XtraEditors.Controls
     {
         public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
 
-        public object EditValue { get; set; }
-        public bool Handled { get; set; }
+        public object EditValue { get; }
     }
 
     public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
 
+    /// <summary>Argument of a handler the program has for an editor button; nothing raises it.</summary>
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button) { Button = button; }
-
-        public EditorButton Button { get; }
     }
 }
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, Numeric, DateTime, RegEx, Simple, Regular }
+    public enum MaskType { None, Numeric }
 
     /// <summary>Input mask settings; the editors here take any text and the program checks it.</summary>
     public class MaskProperties

@@ -274,7 +274,7 @@ namespace DevExpress.XtraGrid
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Batch(() => base.OnMouseDown(e));
-            if (e.Button == MouseButtons.Right) View?.OnPopupMenuShowing(new PopupMenuShowingEventArgs(e.Location));
+            if (e.Button == MouseButtons.Right) View?.OnPopupMenuShowing(new PopupMenuShowingEventArgs());
         }
 
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
@@ -282,7 +282,7 @@ namespace DevExpress.XtraGrid
             base.OnCellMouseClick(e);
             var column = ColumnAt(e.ColumnIndex);
             if (e.RowIndex >= 0 && column != null)
-                View?.OnRowCellClick(new RowCellClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex, column));
+                View?.OnRowCellClick(new RowCellClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), column));
         }
 
         protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)

@@ -20,7 +20,7 @@ using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum ScrollVisibility { Never, Always, Auto }
+    public enum ScrollVisibility { Auto, Always }
 
     public abstract class BaseView : Component, ISupportInitialize
     {
@@ -45,19 +45,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CustomColumnDataEventArgs : EventArgs
     {
-        internal CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object row, bool isGetData)
+        internal CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex)
         {
             Column = column;
             ListSourceRowIndex = listSourceRowIndex;
-            Row = row;
-            IsGetData = isGetData;
         }
 
         public GridColumn Column { get; }
         public int ListSourceRowIndex { get; }
-        public object Row { get; }
-        public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
+
+        /// <summary>Always true: the grid here only asks for values, it does not edit them.</summary>
+        public bool IsGetData => true;
         public object Value { get; set; }
     }
 
@@ -66,7 +64,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public enum DetailExpandButtonMode { Default, AlwaysEnabled, CheckAllDetails, CheckDefaultDetail }
+    public enum DetailExpandButtonMode { Default, AlwaysEnabled }
 
     public class GridViewAppearances
     {
@@ -119,14 +117,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class RowCellClickEventArgs : MouseEventArgs
     {
-        internal RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column)
+        internal RowCellClickEventArgs(MouseEventArgs e, GridColumn column)
             : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
         {
-            RowHandle = rowHandle;
             Column = column;
         }
 
-        public int RowHandle { get; }
         public GridColumn Column { get; }
     }
 
@@ -134,10 +130,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        internal PopupMenuShowingEventArgs(Point point) { Point = point; }
-
-        public Point Point { get; }
-        public bool Allow { get; set; } = true;
     }
 
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
@@ -204,7 +196,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             object row = list[listIndex];
             PropertyInfo p = row == null ? null : Property(row.GetType(), column.FieldName);
             if (p != null) return p.GetValue(row, null);
-            var e = new CustomColumnDataEventArgs(column, listIndex, row, true);
+            var e = new CustomColumnDataEventArgs(column, listIndex);
             CustomUnboundColumnData?.Invoke(this, e);
             return e.Value;
         }
@@ -324,7 +316,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         internal void OnSelectionChanged() =>
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, -1));
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
 
         internal void OnRowCellClick(RowCellClickEventArgs e) => RowCellClick?.Invoke(this, e);
 
