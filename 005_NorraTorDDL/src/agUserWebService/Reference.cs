@@ -20,8 +20,8 @@ namespace NorraTor.DDL.agUserWebService {
     [XmlType(Namespace = "http://tempuri.org/")]
     public enum ErrCode {
         INCORRECT_PWD,
-        UNKNOWN,
         USER_NOT_EXIST,
+        UNKNOWN,
     }
 
     [Serializable]
@@ -66,9 +66,9 @@ namespace NorraTor.DDL.agUserWebService {
     [Serializable]
     [XmlType(Namespace = "http://tempuri.org/")]
     public enum StatusCode {
-        FAIL,
-        PartialSuccess,
         SUCCESS,
+        PartialSuccess,
+        FAIL,
         UNKNOWN,
     }
 

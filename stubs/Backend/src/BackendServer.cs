@@ -1,0 +1,147 @@
+// Stand-in for the product's own backend web services (the SOAP 1.1 services NorraTor.DDL calls),
+// on http://127.0.0.1:<port>/<folder>/<Service>.asmx. Requests are routed by their SOAPAction
+// ("http://tempuri.org/<operation>"). It answers:
+// - ValidateUserWithProduct (agUserWebService): from the users of its UserStore; a licence it gives is
+//   never effective.
+// - GetAGDefaultAccount (zallaBexService): the accounts of the signed-in user's customer with the asked
+//   media and channel, read through FennoRix's AccountOperator from MariaDB.
+// Any other operation, or a sign-in header that names no user, gets a SOAP fault.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using FennoRix.Operation;
+using NorraTor.DDL.zallaBexService;
+
+namespace Backend
+{
+    public class BackendServer : IDisposable
+    {
+        public const string EnvelopeNs = "http://schemas.xmlsoap.org/soap/envelope/";
+        public const string ServiceNs = "http://tempuri.org/";
+        private readonly HttpListener listener = new HttpListener();
+        private readonly UserStore users;
+        private static readonly System.Collections.Generic.Dictionary<string, XmlSerializer> serializers = new System.Collections.Generic.Dictionary<string, XmlSerializer>();
+
+        public BackendServer(int port, UserStore users)
+        {
+            this.users = users;
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        }
+
+        public void Start()
+        {
+            listener.Start();
+            new Thread(Listen) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+
+        private void Listen()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Handle(context));
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            string reply;
+            try
+            {
+                string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
+                XElement envelope = XDocument.Load(context.Request.InputStream).Root;
+                XElement header = envelope.Elements().Where(e => e.Name.LocalName == "Header").Elements()
+                    .FirstOrDefault(e => e.Name.LocalName == "MySoapHeader");
+                XElement wrapper = envelope.Elements().First(e => e.Name.LocalName == "Body").Elements().First();
+                string operation = action.Substring(action.LastIndexOf('/') + 1);
+                reply = Reply(operation, Dispatch(operation, Value(header, "Username"), Value(header, "Password"), wrapper));
+                context.Response.StatusCode = 200;
+            }
+            catch (Exception ex)
+            {
+                reply = Fault(ex.Message);
+                context.Response.StatusCode = 500;
+            }
+            byte[] body = Encoding.UTF8.GetBytes(reply);
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        private object Dispatch(string operation, string userName, string password, XElement wrapper)
+        {
+            switch (operation)
+            {
+                case "ValidateUserWithProduct":
+                    return users.Validate(userName, password);
+                case "GetAGDefaultAccount":
+                    UserStore.User user = users.Find(userName, password);
+                    if (user == null)
+                        throw new InvalidOperationException("authentication failed");
+                    int mediaId = int.Parse(Value(wrapper, "mediaId"));
+                    int channelId = int.Parse(Value(wrapper, "channelId"));
+                    return new AccountOperator().GetAllAccount(user.Cid)
+                        .Where(a => a.MediaId == mediaId && a.ChannelId == channelId)
+                        .Select(a => new Account
+                        {
+                            Cid = a.Cid, Accid = a.Accid, AccName = a.AccName, AccPass = a.AccPass, Token = a.Token, DevToken = a.DevToken,
+                            MediaId = a.MediaId, ChannelId = a.ChannelId, ClientId = a.ClientId, MccName = a.MccName, MccPass = a.MccPass,
+                            MccClientId = a.MccClientId, Pause = a.Pause, DeleteFlag = a.DeleteFlag
+                        }).ToArray();
+                default:
+                    throw new NotSupportedException("operation not served here: " + operation);
+            }
+        }
+
+        private static string Value(XElement parent, string name)
+        {
+            XElement e = parent == null ? null : parent.Elements().FirstOrDefault(x => x.Name.LocalName == name);
+            return e == null ? null : e.Value;
+        }
+
+        /// <summary>The reply envelope: the operation's response wrapper holding its result element.</summary>
+        private static string Reply(string operation, object result)
+        {
+            StringBuilder text = new StringBuilder();
+            using (XmlWriter w = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                w.WriteStartElement("soap", "Envelope", EnvelopeNs);
+                w.WriteStartElement("Body", EnvelopeNs);
+                w.WriteStartElement(operation + "Response", ServiceNs);
+                XmlSerializer serializer;
+                lock (serializers)
+                {
+                    // each serializer builds an assembly: one per operation
+                    if (!serializers.TryGetValue(operation, out serializer))
+                        serializers[operation] = serializer = new XmlSerializer(result.GetType(), new XmlRootAttribute(operation + "Result") { Namespace = ServiceNs });
+                }
+                serializer.Serialize(w, result);
+                w.WriteEndElement();
+                w.WriteEndElement();
+                w.WriteEndElement();
+            }
+            return text.ToString();
+        }
+
+        private static string Fault(string message)
+        {
+            return new XElement(XName.Get("Envelope", EnvelopeNs), new XAttribute(XNamespace.Xmlns + "soap", EnvelopeNs),
+                new XElement(XName.Get("Body", EnvelopeNs), new XElement(XName.Get("Fault", EnvelopeNs),
+                    new XElement("faultcode", "soap:Server"), new XElement("faultstring", message)))).ToString();
+        }
+    }
+}
