@@ -746,7 +746,7 @@ namespace CrawlerLibrary.Common
 
             foreach (RankInfo t in rankInfoSet)
             {
-                t.semNum = semNum;
+                t.semNum = semPos;
                 // Removes only one trailing slash: "a.com/" becomes "a.com", but "a.com//" becomes
                 // "a.com/". The empty check avoids indexing at -1.
                 if (t.url != "")
