@@ -9,7 +9,6 @@ namespace NorraTor.RENTETIX.Operate
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using FennoRix.Db;
     using FennoRix.Entity;
     using FennoRix.Operation;
     using FennoRix.Util;

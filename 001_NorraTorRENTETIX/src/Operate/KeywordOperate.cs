@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NorraTor.Entity;
 using SEAPICommons.common;
-using NorraTor.Function.MediaAdapt;
-using FennoRix.CLEnum;
 using NorraTor.Function;
 
 #endregion
@@ -558,7 +556,7 @@ namespace NorraTor.RENTETIX.Operate
                 errMsg += "URL不能为空，";
             }
             string errPrex = string.Empty;
-            RENTETIX api = RENTETIXCache.GetAPIPro(data.AccName, out errPrex);
+            RENTETIX api = RENTETIXCache.GetAPIPro(data.AccName, ref errPrex);
             if (api == null)
             {
                 errMsg = errPrex + "，";
@@ -721,7 +719,7 @@ namespace NorraTor.RENTETIX.Operate
             keyword = data.Name;
             pause = data.Pause;
             string errPrex = string.Empty;
-            RENTETIX api = RENTETIXCache.GetAPIPro(data.AccName, out errPrex);
+            RENTETIX api = RENTETIXCache.GetAPIPro(data.AccName, ref errPrex);
             if (api == null)
             {
                 errMsg = errPrex + "，";
@@ -876,7 +874,7 @@ namespace NorraTor.RENTETIX.Operate
             keyword = data.Name;
             matchType = data.MatchType;
             string errPrex = string.Empty;
-            RENTETIX api = RENTETIXCache.GetAPIPro(data.AccName, out errPrex);
+            RENTETIX api = RENTETIXCache.GetAPIPro(data.AccName, ref errPrex);
             if (api == null)
             {
                 errMsg = errPrex + "，";
@@ -929,7 +927,7 @@ namespace NorraTor.RENTETIX.Operate
                 {
                     data.OldPrice = so1.Price.ToString("F2");
                     // GetPrice turns the Bid text into the new price.
-                    if (!NorraTor.Function.CLFunction.GetPrice(data.Bid, out OldPrice))
+                    if (!NorraTor.Function.CLFunction.GetPrice(data.Bid, ref OldPrice))
                     {
                         data.OperateResult = "忽略";
                         data.OperateMsg = "出价设置不正确";

@@ -1,0 +1,9 @@
+namespace NorraTor.RENTETIX.Operate
+{
+    /// <summary>
+    /// 操作历史
+    /// </summary>
+    public class OperateHistory
+    {
+    }
+}
