@@ -38,11 +38,18 @@ namespace NorraTor.RENTETIX.Tests
                 CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, cid);
             string users = Path.Combine(Path.GetTempPath(), "rentetix-users-" + cid + ".txt");
             File.WriteAllText(users, "admin\tYOUR_DEFAULT_ACCOUNT_PASSWORD\t1\t" + cid + "\tdefault\t1\n");
-            backend = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users)
+            // it exits at once while the port is taken (another test project's backend): wait and start again
+            for (int i = 0; backend == null && i < 60; i++)
             {
-                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true
-            });
-            backend.StandardOutput.ReadLine();
+                Process p = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users)
+                {
+                    WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+                });
+                if (p.StandardOutput.ReadLine() != null)
+                    backend = p;
+                else
+                    Thread.Sleep(1000);
+            }
 
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
