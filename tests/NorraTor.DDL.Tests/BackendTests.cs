@@ -37,11 +37,18 @@ namespace NorraTor.DDL.Tests
 
             string users = Path.Combine(Path.GetTempPath(), "backend-users-" + Cid + ".txt");
             File.WriteAllText(users, "admin\tYOUR_DEFAULT_ACCOUNT_PASSWORD\t1\t" + Cid + "\tdefault\t1\nuser1\tpw1\t7\t" + Cid + "\tcustomer\t2\n");
-            backend = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users)
+            // it exits at once while the port is taken (another test project's backend): wait and start again
+            for (int i = 0; backend == null && i < 60; i++)
             {
-                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true
-            });
-            backend.StandardOutput.ReadLine();   // the line it writes once it listens
+                Process p = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users)
+                {
+                    WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+                });
+                if (p.StandardOutput.ReadLine() != null)   // the line it writes once it listens
+                    backend = p;
+                else
+                    Thread.Sleep(1000);
+            }
         }
 
         public void Dispose()
