@@ -105,7 +105,7 @@ namespace NorraTor.DataController
         {
             // Every lookup below indexes AccountTreeData by curName without a check, so CurName
             // must be set to an account present there or the indexer throws.
-            Dictionary<string, NorraTor.Entity.Plan> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
+            Dictionary<string, NorraTor.Entity.PlanInfo> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
             foreach (string planIDKey in planMap.Keys)
             {
                 // Names match ignoring case under the current culture, and the first match in
@@ -130,8 +130,8 @@ namespace NorraTor.DataController
             string unitID = null;
             string unitIDKey = null;
 
-            Dictionary<string, NorraTor.Entity.Unit> unitMap = AccTreeData.AccountTreeData[curName].UnitMap;
-            Dictionary<string, NorraTor.Entity.Plan> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
+            Dictionary<string, NorraTor.Entity.UnitInfo> unitMap = AccTreeData.AccountTreeData[curName].UnitMap;
+            Dictionary<string, NorraTor.Entity.PlanInfo> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
             Dictionary<string, List<string>> planUnitMap = AccTreeData.AccountTreeData[curName].PlanUnitMap;
 
             // The loop keeps going after a matching plan that has no matching unit, so another
@@ -179,9 +179,9 @@ namespace NorraTor.DataController
             string keywordID = null;
             string keywordIDKey = null;
 
-            Dictionary<string, NorraTor.Entity.Unit> unitMap = AccTreeData.AccountTreeData[curName].UnitMap;
-            Dictionary<string, NorraTor.Entity.Plan> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
-            Dictionary<string, NorraTor.Entity.Keyword> keywordMap = AccTreeData.AccountTreeData[curName].KeywordMap;
+            Dictionary<string, NorraTor.Entity.UnitInfo> unitMap = AccTreeData.AccountTreeData[curName].UnitMap;
+            Dictionary<string, NorraTor.Entity.PlanInfo> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
+            Dictionary<string, NorraTor.Entity.KeyWordInfo> keywordMap = AccTreeData.AccountTreeData[curName].KeywordMap;
             Dictionary<string, List<string>> keywordUnitMap = AccTreeData.AccountTreeData[curName].UnitKeywordMap;
             Dictionary<string, List<string>> planUnitMap = AccTreeData.AccountTreeData[curName].PlanUnitMap;
 
@@ -234,9 +234,9 @@ namespace NorraTor.DataController
             string creativeID;
             string creativeIDKey;
 
-            Dictionary<string, NorraTor.Entity.Unit> unitMap = AccTreeData.AccountTreeData[curName].UnitMap;
-            Dictionary<string, NorraTor.Entity.Plan> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
-            Dictionary<string, NorraTor.Entity.Creative> creativeMap = AccTreeData.AccountTreeData[curName].CreativeMap;
+            Dictionary<string, NorraTor.Entity.UnitInfo> unitMap = AccTreeData.AccountTreeData[curName].UnitMap;
+            Dictionary<string, NorraTor.Entity.PlanInfo> planMap = AccTreeData.AccountTreeData[curName].PlanMap;
+            Dictionary<string, NorraTor.Entity.CreativeInfo> creativeMap = AccTreeData.AccountTreeData[curName].CreativeMap;
             Dictionary<string, List<string>> creativeUnitMap = AccTreeData.AccountTreeData[curName].UnitCreativeMap;
             Dictionary<string, List<string>> planUnitMap = AccTreeData.AccountTreeData[curName].PlanUnitMap;
 

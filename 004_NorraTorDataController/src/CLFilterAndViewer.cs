@@ -14,8 +14,6 @@ using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
-using NorraTor.Entity.AccData;
-using CustomerReportWebService;
 using NorraTor.DDL;
 using NorraTor.Common;
 using NorraTor.Function;

@@ -254,7 +254,7 @@ namespace NorraTor.DataController.AccData
             {
                 foreach (PlanInfo planInfo in planList)
                 {
-                    if (!AccData.AccTreeData.AccNameDic.ContainsKey(planInfo.AccName))
+                    if (!AccTreeData.AccNameDic.ContainsKey(planInfo.AccName))
                     {
                         continue;
                     }
@@ -391,7 +391,7 @@ namespace NorraTor.DataController.AccData
 
                 foreach (UnitInfo unitInfo in unitList)
                 {
-                    if (!AccData.AccTreeData.AccNameDic.ContainsKey(unitInfo.AccName))
+                    if (!AccTreeData.AccNameDic.ContainsKey(unitInfo.AccName))
                     {
                         continue;
                     }
@@ -561,7 +561,7 @@ namespace NorraTor.DataController.AccData
                 UnitInfo unitInfo;
                 foreach (KeyWordInfo keyWordInfo in keywordList)
                 {
-                    if (!AccData.AccTreeData.AccNameDic.ContainsKey(keyWordInfo.AccName))
+                    if (!AccTreeData.AccNameDic.ContainsKey(keyWordInfo.AccName))
                     {
                         continue;
                     }
@@ -748,7 +748,7 @@ namespace NorraTor.DataController.AccData
                 UnitInfo unitInfo;
                 foreach (CreativeInfo crtInfo in creativeList)
                 {
-                    if (!AccData.AccTreeData.AccNameDic.ContainsKey(crtInfo.AccName))
+                    if (!AccTreeData.AccNameDic.ContainsKey(crtInfo.AccName))
                     {
                         continue;
                     }
@@ -893,7 +893,7 @@ namespace NorraTor.DataController.AccData
             List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
             foreach (UnitInfo unitInfo in unitList)
             {
-                if (!AccData.AccTreeData.AccNameDic.ContainsKey(unitInfo.AccName))
+                if (!AccTreeData.AccNameDic.ContainsKey(unitInfo.AccName))
                 {
                     continue;
                 }
@@ -954,7 +954,7 @@ namespace NorraTor.DataController.AccData
             List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
             foreach (PlanInfo planInfo in planList)
             {
-                if (!AccData.AccTreeData.AccNameDic.ContainsKey(planInfo.AccName))
+                if (!AccTreeData.AccNameDic.ContainsKey(planInfo.AccName))
                 {
                     continue;
                 }
@@ -1007,7 +1007,7 @@ namespace NorraTor.DataController.AccData
             List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
             foreach (PlanInfo planInfo in planList)
             {
-                if (!AccData.AccTreeData.AccNameDic.ContainsKey(planInfo.AccName))
+                if (!AccTreeData.AccNameDic.ContainsKey(planInfo.AccName))
                 {
                     continue;
                 }
@@ -1084,7 +1084,7 @@ namespace NorraTor.DataController.AccData
             List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
             foreach (UnitInfo unitInfo in unitList)
             {
-                if (!AccData.AccTreeData.AccNameDic.ContainsKey(unitInfo.AccName))
+                if (!AccTreeData.AccNameDic.ContainsKey(unitInfo.AccName))
                 {
                     continue;
                 }
@@ -1157,7 +1157,7 @@ namespace NorraTor.DataController.AccData
             List<OperateInfo> updateList = new List<OperateInfo>();
             foreach (KeyWordInfo keyWordInfo in keywordList)
             {
-                if (!AccData.AccTreeData.AccNameDic.ContainsKey(keyWordInfo.AccName))
+                if (!AccTreeData.AccNameDic.ContainsKey(keyWordInfo.AccName))
                 {
                     continue;
                 }
@@ -1349,7 +1349,7 @@ namespace NorraTor.DataController.AccData
             List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
             foreach (CreativeInfo creativeInfo in creativeList)
             {
-                if (!AccData.AccTreeData.AccNameDic.ContainsKey(creativeInfo.AccName))
+                if (!AccTreeData.AccNameDic.ContainsKey(creativeInfo.AccName))
                 {
                     continue;
                 }

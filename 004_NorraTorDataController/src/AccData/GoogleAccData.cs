@@ -76,10 +76,10 @@ namespace NorraTor.DataController.AccData
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
 
             string[] files = new string[5];
-            files[0] = filepath + "\\" + Function.GetReportFileName(curAccname, "计划", dateStr);
-            files[1] = filepath + "\\" + Function.GetReportFileName(curAccname, "单元", dateStr);
-            files[2] = filepath + "\\" + Function.GetReportFileName(curAccname, "关键词", dateStr);
-            files[3] = filepath + "\\" + Function.GetReportFileName(curAccname, "创意", dateStr);
+            files[0] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "计划", dateStr);
+            files[1] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "单元", dateStr);
+            files[2] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "关键词", dateStr);
+            files[3] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "创意", dateStr);
             // The fifth slot is left null, so only four report files are requested.
             files[4] = null;
 
@@ -118,7 +118,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Function.GetReportFileName(curAccname, "计划", dateStr);
+            string curFile = Common.Function.GetReportFileName(curAccname, "计划", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
@@ -197,7 +197,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Function.GetReportFileName(curAccname, "单元", dateStr);
+            string curFile = Common.Function.GetReportFileName(curAccname, "单元", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
@@ -264,7 +264,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Function.GetReportFileName(curAccname, "关键词", dateStr);
+            string curFile = Common.Function.GetReportFileName(curAccname, "关键词", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
@@ -304,7 +304,7 @@ namespace NorraTor.DataController.AccData
                         price = price / curvalue;
                     }
                     string url = sArray[6];
-                    string realurl = Function.DecodeURL(url);
+                    string realurl = Common.Function.DecodeURL(url);
                     bool stateflag = sArray[13].ToLower().Trim() == "paused";
                     float value = 0;
                     float.TryParse(sArray[12], out value);
@@ -365,7 +365,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Function.GetReportFileName(curAccname, "创意", dateStr);
+            string curFile = Common.Function.GetReportFileName(curAccname, "创意", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 

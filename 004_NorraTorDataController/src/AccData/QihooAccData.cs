@@ -151,7 +151,7 @@ namespace NorraTor.DataController.AccData
                     // skipped.
                     while ((line = sr.ReadLine()) != null)
                     {
-                        arrStr = line.DevideCSVString();
+                        arrStr = CLFunction.DevideCSVString(line);
                         // The first line is the header row and is skipped.
                         if (num == 0)
                         {

@@ -558,7 +558,7 @@ namespace NorraTor.DataController.Condition
         {
             customCols.Clear();
 
-            AGConditionReportConfig rptConfig = new AGConditionReportConfig();
+            ReportConfig rptConfig = new ReportConfig();
             ReportSettings reportSettings = rptConfig.AllReportSettings["客户系统", "5","关键词"];
 
             initCustomColumns(reportSettings);

@@ -29,7 +29,7 @@ namespace NorraTor.DataController.Graph
             // Keyword rows at monthly granularity take a separate path built from summed keyword
             // report data; every other key or time level reads per-row data through the data
             // reader.
-            if (timeLevel == customerReportService.TIME_LEVEL.enumonthly && key.ToLower() == "keyword")
+            if (timeLevel == customerReportService.TIME_LEVEL.MONTH && key.ToLower() == "keyword")
             {
                 getKeywordSumReport(dt, accids, startDate, endDate, out grainIDs);
             }

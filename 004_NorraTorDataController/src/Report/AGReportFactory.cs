@@ -1,5 +1,4 @@
 using NorraTor.Interface;
-using NorraTor.Common.Report;
 namespace NorraTor.DataController.Report
 {
     public class AGReportFactory

@@ -198,7 +198,8 @@ namespace NorraTor.DataController.Report
             // Same rule using only the job count. For example 3 jobs give 85 / 3 = 28 per job.
             return Math.Max(1, count == 0 ? 0 : 85 / count);
         }
-        protected string g = Application.StartupPath + "\\BaiduReport\\";
+        protected string filePath = Application.StartupPath + "\\BaiduReport\\";
+        protected string DOWNLOAD_FILE_NAME = UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + "\\BaiduReport\\";
 
         /// <summary>
         /// 写文件头

@@ -6,10 +6,7 @@ using NorraTor.Entity;
 using NorraTor.Common;
 using SpreadsheetGear;
 using NorraTor.Function;
-using NorraTor.Control.DataGridView;
 using NorraTor.RENTETIX;
-using NorraTor.DataController.Manage.SEM;
-using NorraTor.DataController.SEMEngine;
 using SpreadsheetGear.Windows.Forms;
 using NorraTor.DataController.SEMTool;
 

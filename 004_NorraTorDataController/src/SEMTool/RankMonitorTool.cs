@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using NorraTor.APISetting;
 using NorraTor.Common;
 using NorraTor.DataController;
-using NorraTor.DataController.IO;
 using NorraTor.Entity;
 using NorraTor.Function;
 using NorraTor.Interface;

@@ -13,7 +13,7 @@ namespace SEAPICommons.common
     /// 服务在第一次使用时创建，构造本身不访问网络。
     /// 名称查找先查各服务的缓存，查不到时读取上一级下的全部对象来填充缓存后再查。
     /// </summary>
-    public class CLService
+    public partial class CLService
     {
         private readonly SEAuthHeader header;
         private IAccountService accountService;

@@ -5,7 +5,7 @@ using SpreadsheetGear.Data;
 
 namespace SpreadsheetGear
 {
-    public interface IRange
+    public partial interface IRange
     {
         /// <summary>The cell at row and column (from 0), counted from this range's top left cell.</summary>
         IRange this[int row, int column] { get; }
@@ -14,7 +14,7 @@ namespace SpreadsheetGear
         void CopyFromDataTable(DataTable dataTable, SetDataFlags flags);
     }
 
-    internal class Range : IRange
+    internal partial class Range : IRange
     {
         private readonly Worksheet sheet;
         private readonly int row;

@@ -9,13 +9,13 @@ using NPOI.XSSF.UserModel;
 
 namespace SpreadsheetGear
 {
-    public interface IWorkbook
+    public partial interface IWorkbook
     {
         IWorksheet ActiveWorksheet { get; }
         void SaveAs(string filename, FileFormat fileFormat);
     }
 
-    internal class Workbook : IWorkbook
+    internal partial class Workbook : IWorkbook
     {
         private readonly List<Worksheet> worksheets = new List<Worksheet>();
 

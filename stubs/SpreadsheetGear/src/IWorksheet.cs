@@ -6,13 +6,13 @@ using NPOI.SS.UserModel;
 
 namespace SpreadsheetGear
 {
-    public interface IWorksheet
+    public partial interface IWorksheet
     {
         /// <summary>All cells of the sheet; index it with [row, column] (from 0).</summary>
         IRange Cells { get; }
     }
 
-    internal class Worksheet : IWorksheet
+    internal partial class Worksheet : IWorksheet
     {
         private readonly SortedDictionary<int, SortedDictionary<int, object>> rows = new SortedDictionary<int, SortedDictionary<int, object>>();
 

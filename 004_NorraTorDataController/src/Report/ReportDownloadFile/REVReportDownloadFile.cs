@@ -12,7 +12,6 @@ using NorraTor.RENTETIX;
 using NorraTor.Common;
 using NorraTor.Common.Config;
 using NorraTor.DataController.BackGroundPro;
-using NorraTor.DataController.Report.Common;
 using NorraTor.DDL;
 using NorraTor.Entity;
 using NorraTor.Function;

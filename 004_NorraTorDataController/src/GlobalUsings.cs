@@ -1,0 +1,1 @@
+global using customerReportService = NorraTor.DDL.customerReportService;
