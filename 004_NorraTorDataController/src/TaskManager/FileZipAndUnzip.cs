@@ -48,7 +48,7 @@ namespace NorraTor.DataController.TaskManager
 
 		public string fileName = "";
 		int cid = UserInfoHelper.GetInstance().Account.UserCID;
-		string downloadFileServerURL = "http://203.0.113.10:2093/DownLoad.aspx/";
+		string downloadFileServerURL = Properties.Settings.Default.NorraTor_DataController_DownLoadFileServer;
 		public bool XmlToZipAndWeb(AGTask task, bool checkForm, List<AGTaskScope> getTaskScopeFromText)
 		{
 			bool result = true;
