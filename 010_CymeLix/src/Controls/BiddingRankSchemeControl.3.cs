@@ -4,20 +4,13 @@ using NorraTor.Function;
 using NorraTor.DataController;
 using NorraTor.Common;
 using NorraTor.RENTETIX;
-using NorraTor.Target;
-using NorraTor.UserControls;
-using NorraTor.Common.ControlUtils;
-using NorraTor.Forms;
-using NorraTor.Task;
 using CymeLix.Controls;
 using CymeLix.Entity;
-using CymeLix.Forms;
 using CymeLix.Dao;
 using CymeLix.Utils.Common;
 using CymeLix.view;
 using CymeLix.view.Controls;
 using CymeLix.view.Forms;
-using NorraTor.DataProvider;
 using NorraTor.DDL;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -35,10 +28,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
 using System.Web;
-using SEAPICommons.baidu.api.UtilityService.Request;
 using SEAPICommons.common;
-using Common.AGCommon;
-using NorraTor.SEAPI;
 
 namespace CymeLix.Controls
 {

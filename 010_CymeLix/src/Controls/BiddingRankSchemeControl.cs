@@ -8,22 +8,13 @@ using DevExpress.Utils;
 using DevExpress.XtraTab;
 using DevExpress.XtraWaitForm;
 
-using CymeLix.model;
-using CymeLix.Interface;
-using CymeLix.DataController;
 using CymeLix.Properties;
 using CymeLix.view;
 using CymeLix.view.Controls;
-using CymeLix.Tools;
 using NorraTor.Interface;
 
-using Baidu.RankMonitor.Constant;
-using Baidu.RankMonitor;
-using Baidu.RankMonitor.Model;
 using log4net;
-using SEAPIUtilities;
 using NorraTor.RENTETIX;
-using Baidu.RankMonitor.Util;
 
 namespace CymeLix.Controls
 {

@@ -8,7 +8,7 @@ namespace CymeLix.Controls
     /// <summary>
     /// 消息框
     /// </summary>
-    public class SmbMessageBox
+    public partial class SmbMessageBox
     {
         /// <summary>
         /// 构造函数

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using NorraTor.RENTETIX;
-using NorraTor.Dao;
 using NorraTor.Entity;
 using SQLite;
 using NorraTor.Common;

@@ -1,4 +1,3 @@
-using NorraTor.Common.Interface;
 using NorraTor.Common;
 using NorraTor.Login;
 using NorraTor.Function;

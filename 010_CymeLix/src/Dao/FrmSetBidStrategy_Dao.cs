@@ -1,4 +1,3 @@
-using NorraTor.Common.Interface;
 using NorraTor.Common;
 using NorraTor.Login;
 using NorraTor.Function;
@@ -13,7 +12,6 @@ using System.Data;
 using CymeLix.Entity;
 using System.Collections;
 using CymeLix.Utils.Common;
-using NorraTor.Common.Function;
 
 namespace CymeLix.Dao
 {

@@ -3,7 +3,7 @@ namespace CymeLix.Entity
     /// <summary>
     /// Outcome of one bid. All flags start false and BidCnt starts at 0.
     /// </summary>
-    public class BidResult
+    public partial class BidResult
     {
         bool isBidSuccess = false;
         bool isNeedRetry = false;

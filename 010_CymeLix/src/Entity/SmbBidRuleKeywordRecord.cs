@@ -4,7 +4,6 @@ using CymeLix.Utils.Common;
 using NorraTor.RENTETIX;
 using NorraTor.Function;
 using NorraTor.Common;
-using CymeLix.Utils.RENTETIXHelper;
 using BaiduServerCrawler;
 
 namespace CymeLix.Entity

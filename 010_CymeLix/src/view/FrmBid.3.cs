@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
-using AGSemCommons.util;
 using NorraTor.Function;
 using System.Web;
 using System.Threading;
@@ -16,7 +15,6 @@ using CymeLix.Localization;
 using CymeLix.Controls;
 using CymeLix.config;
 using DevExpress.XtraEditors;
-using CymeLix.Utils.Biz.Task;
 
 namespace CymeLix.view
 {

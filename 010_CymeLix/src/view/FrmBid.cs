@@ -28,14 +28,11 @@ using CymeLix.config;
 using CymeLix.Controls;
 using CymeLix.Entity;
 using CymeLix.Dao;
-using CymeLix.Dto;
 using CymeLix.Utils.Biz;
 using CymeLix.Utils.Biz.Bid;
 using CymeLix.Utils.Common;
-using CymeLix.Utils.MessageBox;
 using GarraVia.Entity;
 using GarraVia;
-using CymeLix.Utils.Biz.BatchBid;
 
 namespace CymeLix.view
 {

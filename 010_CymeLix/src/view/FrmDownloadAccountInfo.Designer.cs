@@ -283,7 +283,7 @@ namespace CymeLix.view
         private DevExpress.XtraTab.XtraTabControl xtraTabControl;
         private DevExpress.XtraTab.XtraTabPage pageFirst;
         private DevExpress.XtraWaitForm.ProgressPanel progressPanel;
-        private Controls.CheckAccountList checkAccount;
+        private CymeLix.Controls.CheckAccountList checkAccount;
         private DevExpress.XtraTab.XtraTabPage pageSecond;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label lblNotice;

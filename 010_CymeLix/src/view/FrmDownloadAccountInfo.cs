@@ -148,7 +148,7 @@ namespace CymeLix.view
         /// </summary>
         private void GetallAccount()
         {
-            Function.ReInitCurUserAccountInfo();
+            NorraTor.Login.Function.ReInitCurUserAccountInfo();
 
             // Binding and event wiring must run on the UI thread because this method runs on
             // threadGetAccount.

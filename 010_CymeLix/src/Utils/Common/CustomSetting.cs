@@ -184,7 +184,7 @@ namespace CymeLix.Utils.Common
             {
                 for (int i = 0; i < accountList.Count; ++i)
                 {
-                    if (accountList[i].SE != SearchEngine.Baidu) continue;
+                    if (accountList[i].SE != (int)SearchEngine.Baidu) continue;
                     foreach (string file in localFileArray)
                     {
                         if (Function.IsCurAccNameReportFile(file, filePath, accountList[i].Accname))

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using CymeLix.Utils.Common;
-using CymeLix.Exception;
 using NorraTor.Function;
-using CymeLix.Business;
 
 namespace CymeLix.view.Controls
 {

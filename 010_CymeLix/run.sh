@@ -1,0 +1,42 @@
+#!/usr/bin/env bash
+# Starts the program (CymeLix.exe, on Mono) with its stand-ins on 127.0.0.1: the backend (stubs/Backend,
+# sign-in and accounts, over the local MariaDB), the Baidu SEM API (stubs/BaiduApi), the search-results
+# pages (stubs/SearchPages) and the Baidu console sign-in (stubs/BaiduConsole). Sign in as demo / demo;
+# its Baidu account demo-account is added to MariaDB if missing. The stand-ins stop when the program ends.
+# Without an X display the program runs under xvfb-run.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
+export MONO_IOMAP=all
+
+for p in 010_CymeLix/CymeLix.csproj stubs/Backend/Backend.csproj stubs/BaiduApi/BaiduApi.csproj \
+         stubs/SearchPages/SearchPages.csproj stubs/BaiduConsole/BaiduConsole.csproj; do
+  dotnet build "$p" -nologo -v q
+done
+
+# MariaDB with 009's schema, its user and the demo customer's Baidu account (customer 2 of stubs/Backend/data/users.txt)
+if ! mysqladmin ping >/dev/null 2>&1; then
+  $SUDO service mariadb start || ($SUDO mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &)
+  for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
+fi
+$SUDO mysql < 009_FennoRix/schema.sql
+for h in localhost 127.0.0.1; do
+  $SUDO mysql -e "CREATE USER IF NOT EXISTS 'fennorix'@'$h' IDENTIFIED BY 'fennorix'; GRANT ALL ON AD_MEDIA.* TO 'fennorix'@'$h'; GRANT ALL ON AD_BASE.* TO 'fennorix'@'$h';"
+done
+$SUDO mysql -e "INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,pause,deleteflag,createtime,updatetime)
+  SELECT 2,6103001,'demo-account','demo-password','demo-token','demo-token',1,1,0,0,NOW(),NOW() FROM DUAL
+  WHERE NOT EXISTS (SELECT 1 FROM AD_BASE.Account WHERE cid=2 AND accname='demo-account');"
+
+pids=()
+trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT
+for s in Backend BaiduApi SearchPages BaiduConsole; do
+  (cd "stubs/$s/bin/Debug" && exec mono "$s.exe") &
+  pids+=($!)
+done
+sleep 3
+
+if [ -n "${DISPLAY:-}" ]; then
+  mono 010_CymeLix/bin/Debug/CymeLix.exe
+else
+  xvfb-run -a mono 010_CymeLix/bin/Debug/CymeLix.exe
+fi

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using NorraTor.Common;
+using NorraTor.Common.Config;
+using NorraTor.Entity;
+using NorraTor.Function;
+using NorraTor.Login;
+using CymeLix.Dao;
+using CymeLix.Utils.Common;
+using CymeLix.view;
+
+namespace CymeLix
+{
+    static class Program
+    {
+        /// <summary>
+        /// 程序入口：日志、登录、本地数据库、账户、设置、历史清理、地域，然后主窗口。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            CLLog.InitLog();
+            GarraVia.Logger.InitLog(CLLog.log);
+            try
+            {
+                InitAppInfo();
+
+                using (FrmLogin frmLogin = new FrmLogin(GlobalSetting.VersionStr))
+                {
+                    if (frmLogin.ShowDialog() != DialogResult.OK) return;
+                }
+
+                AGDBConfig dbConfig = UserInfoHelper.GetInstance().Custom.DBConfig;
+                dbConfig.CreateAGSettingDB();
+                dbConfig.CreateAGDataDB();
+
+                GlobalSetting.InitAccountList();
+                if (GlobalSetting.AccountList == null || GlobalSetting.AccountList.Count == 0)
+                {
+                    new FrmInitAccount().ShowDialog();
+                    return;
+                }
+
+                new Setting_Dao().GetValsaTiaSettings();
+                if (string.IsNullOrEmpty(CustomSetting.GetInstance().Domain))
+                {
+                    if (new FrmSetCorpSite().ShowDialog() != DialogResult.OK) return;
+                }
+
+                GlobalSetting.InitCkey();
+                new Setting_Dao().InsertExcuteTimeInfo();
+                GlobalSetting.DelHistoryFile();
+
+                CustomSetting.GetInstance().InitRemoteRegionList();
+
+                FrmMain frmMain = new FrmMain();
+                frmMain.SchemeControl.CreateDataTable();
+                frmMain.SchemeControl.InitSchemeItems();
+                frmMain.SchemeControl.InitUI();
+                Application.Run(frmMain);
+            }
+            catch (Exception ex)
+            {
+                CLLog.Error(ex.Message, ex);
+                MessageBox.Show(ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// 程序信息：已安装时读 AGConfig\CymeLix.config，否则以程序目录下的 Data 为数据目录并保存。
+        /// </summary>
+        private static void InitAppInfo()
+        {
+            AGApplicationConfig appConfig = new AGApplicationConfig();
+            AGApplicationInfo appInfo = appConfig.GetAGApplicationInfoFromXml();
+            bool isNew = appInfo == null;
+            if (isNew)
+            {
+                appInfo = new AGApplicationInfo();
+                appInfo.Version = GlobalSetting.CurVersion;
+                appInfo.UpdateTime = DateTime.Now;
+                appInfo.InstallPath = Application.StartupPath;
+                appInfo.DataPath = Path.Combine(Application.StartupPath, "Data");
+            }
+            UserInfoHelper.GetInstance().Custom.AppInfo = appInfo;
+            if (!Directory.Exists(appInfo.DataPath)) Directory.CreateDirectory(appInfo.DataPath);
+            if (isNew) appConfig.SaveAGApplicationInfoToXml();
+        }
+    }
+}
