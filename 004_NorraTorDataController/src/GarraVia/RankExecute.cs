@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using CrawlerLibrary.Common;
-using CrawlerLibrary.Entity;
-using CrawlerLibrary.Interface;
 using GarraVia.Common;
 using GarraVia.Entity;
 using NorraTor.DDL;
+using NorraTor.Entity.Parser;
 
 namespace GarraVia
 {
@@ -84,7 +82,8 @@ namespace GarraVia
     }
 
     /// <summary>
-    /// Crawls the result pages on this machine.
+    /// Crawls the result pages on this machine, through the SEM tools' Parser (and so through its
+    /// agent proxy when one is set).
     /// </summary>
     public class LocalRankExecute : RankExecuteBase
     {
@@ -97,52 +96,37 @@ namespace GarraVia
             foreach (KeywordRecord record in records)
             {
                 if (Stopped) return;
+                string localFile;
+                int se = record.Se == SearchEngine.GOOGLE ? 2 : (record.Se == SearchEngine.SOUGOU ? 3 : 1);
+                ParserResult result = Parser.GetPositions(record.Keyword, se, 1, Settings.GetInstance().IsSave, Parser.LocalAgent, out localFile);
                 PageRecord page = new PageRecord();
                 page.Keyword = record.Keyword;
                 page.Se = record.Se;
                 page.PageNo = 1;
-                try
+                page.Code = result.Code;
+                page.Description = result.Description;
+                page.LocalFilePath = localFile;
+                List<RecordItem> items = new List<RecordItem>();
+                if (result.allPositions != null)
                 {
-                    Keyword kw = new Keyword();
-                    kw.KwName = record.Keyword;
-                    kw.SeType = record.Se == SearchEngine.GOOGLE ? SE_TYPE.GOOGLE : (record.Se == SearchEngine.SOUGOU ? SE_TYPE.SOGOU : SE_TYPE.BAIDU);
-                    ICrawler crawler = CrawlerFactory.CreateCralwer(kw.SeType);
-                    string html = crawler.Crawl(kw, 1);
-                    if (string.IsNullOrEmpty(html))
+                    foreach (SEPosition pos in result.allPositions)
                     {
-                        page.Description = PageRecord.HtmlNullError;
-                    }
-                    else
-                    {
-                        List<RecordItem> items = new List<RecordItem>();
-                        KeywordResult result = crawler.Parse(html);
-                        if (result != null && result.RankInfoSet != null)
-                        {
-                            foreach (RankInfo info in result.RankInfoSet)
-                            {
-                                RecordItem item = new RecordItem();
-                                item.Website = info.webName;
-                                item.Url = info.url;
-                                item.Title = info.Title;
-                                item.Idea = info.Idea;
-                                item.Position = info.position;
-                                item.Seopos = info.seoPos;
-                                item.SemPos = info.semPos;
-                                item.SemNum = info.semNum;
-                                item.IsLeft = info.isLeft == 1;
-                                item.RedWords = info.RedWords;
-                                items.Add(item);
-                            }
-                        }
-                        page.Code = 1;
-                        page.RecordItems = items.ToArray();
+                        RecordItem item = new RecordItem();
+                        item.Website = pos.website;
+                        item.Url = pos.url;
+                        item.Title = pos.title;
+                        item.Idea = pos.idea;
+                        item.Position = pos.position;
+                        item.Seopos = pos.seopos;
+                        item.SemPos = pos.semPos;
+                        item.SemNum = pos.semNum;
+                        item.IsLeft = pos.isLeft;
+                        item.RedWords = pos.redWords;
+                        item.LocalFilePath = localFile;
+                        items.Add(item);
                     }
                 }
-                catch (Exception e)
-                {
-                    Logger.Error(e.Message, e);
-                    page.Description = PageRecord.downloadError;
-                }
+                page.RecordItems = items.ToArray();
                 show(record, page);
             }
         }
