@@ -144,6 +144,17 @@ namespace NorraTor.DataController.Tests
         }
 
         [Fact]
+        public void BaiduDownload_RefusedSignIn_GivesNoFilesAndTheReason()
+        {
+            string[] urls = null;
+            string errMsg = "old";
+            IAccountTreeData download = AccDataFactory.GetInstance().CreateAccountTreeData(1);
+            Assert.False(download.DownLoad(ref urls, ref errMsg, "unknown-account", DateTime.Now));
+            Assert.Null(urls);
+            Assert.Contains("不在您AG系统链接的账户列表里", errMsg);
+        }
+
+        [Fact]
         public void DownDateTime_IsReadFromTheFileName()
         {
             Assert.Equal(new DateTime(2026, 12, 1, 8, 30, 5), AccTreeData.GetDownDateTime("alice_demo-account_计划_20261201083005.txt"));
