@@ -2,7 +2,7 @@
 # Starts the program (CymeLix.exe, on Mono) with its stand-ins on 127.0.0.1: the backend (stubs/Backend,
 # sign-in and accounts, over the local MariaDB), the Baidu SEM API (stubs/BaiduApi), the search-results
 # pages (stubs/SearchPages) and the Baidu console sign-in (stubs/BaiduConsole). Sign in as demo / demo;
-# its Baidu account demo-account is added to MariaDB if missing. The stand-ins stop when the program ends.
+# its Baidu account demo-account (the account of stubs/BaiduApi) is written to MariaDB. The stand-ins stop when the program ends.
 # Without an X display the program runs under xvfb-run.
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -23,9 +23,10 @@ $SUDO mysql < 009_FennoRix/schema.sql
 for h in localhost 127.0.0.1; do
   $SUDO mysql -e "CREATE USER IF NOT EXISTS 'fennorix'@'$h' IDENTIFIED BY 'fennorix'; GRANT ALL ON AD_MEDIA.* TO 'fennorix'@'$h'; GRANT ALL ON AD_BASE.* TO 'fennorix'@'$h';"
 done
-$SUDO mysql -e "INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,pause,deleteflag,createtime,updatetime)
-  SELECT 2,6103001,'demo-account','demo-password','demo-token','demo-token',1,1,0,0,NOW(),NOW() FROM DUAL
-  WHERE NOT EXISTS (SELECT 1 FROM AD_BASE.Account WHERE cid=2 AND accname='demo-account');"
+$SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=2 AND accname='demo-account';
+  INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,
+    budget,balance,errcode,errmsg,quota,pause,deleteflag,createtime,updatetime)
+  VALUES (2,6103001,'demo-account','demo-password','demo-token','demo-token',1,1,'','','','',300,5230.5,0,'',50000,0,0,NOW(),NOW());"
 
 pids=()
 trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT

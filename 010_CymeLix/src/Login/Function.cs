@@ -13,16 +13,6 @@ namespace NorraTor.Login
     public class Function
     {
         /// <summary>
-        /// 百度的媒体ID
-        /// </summary>
-        public const int BaiduMediaId = 1;
-
-        /// <summary>
-        /// 搜索推广渠道ID
-        /// </summary>
-        public const int SemChannelId = 1;
-
-        /// <summary>
         /// 版本号文字：1.91 显示为 1.9.1
         /// </summary>
         public static string GetVersion(float version)
@@ -32,15 +22,13 @@ namespace NorraTor.Login
         }
 
         /// <summary>
-        /// 从服务器重新读取当前用户的百度账户，放入 UserInfoHelper 的 CurUserAccountInfo
+        /// 从服务器重新读取当前用户的账户，放入 UserInfoHelper 的 CurUserAccountInfo
         /// </summary>
         public static void ReInitCurUserAccountInfo()
         {
             UserAccount account = UserInfoHelper.GetInstance().Account;
-            // the reader keeps the accounts of each media; drop them so they are read again
-            account.SuperAccoutInfo.Remove(BaiduMediaId);
-            List<ZallaBexInfo> accounts = new DataReader().GetAGDefaultAccount(BaiduMediaId, SemChannelId);
-            account.CurUserAccountInfo = accounts ?? new List<ZallaBexInfo>();
+            ZallaBexInfo[] accounts = new DataReader().GetAllAccount();
+            account.CurUserAccountInfo = accounts == null ? new List<ZallaBexInfo>() : new List<ZallaBexInfo>(accounts);
             CLLog.Info(string.Format("用户{0}的账户数：{1}", account.UserName, account.CurUserAccountInfo.Count));
         }
     }

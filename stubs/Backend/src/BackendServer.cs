@@ -5,6 +5,7 @@
 //   never effective.
 // - GetAGDefaultAccount (zallaBexService): the accounts of the signed-in user's customer with the asked
 //   media and channel, read through FennoRix's AccountOperator from MariaDB.
+// - GetAllAccount (zallaBexService): all the accounts of the signed-in user's customer, read the same way.
 // Any other operation, or a sign-in header that names no user, gets a SOAP fault.
 using System;
 using System.IO;
@@ -88,14 +89,16 @@ namespace Backend
             {
                 case "ValidateUserWithProduct":
                     return users.Validate(userName, password);
+                case "GetAllAccount":
                 case "GetAGDefaultAccount":
                     UserStore.User user = users.Find(userName, password);
                     if (user == null)
                         throw new InvalidOperationException("authentication failed");
-                    int mediaId = int.Parse(Value(wrapper, "mediaId"));
-                    int channelId = int.Parse(Value(wrapper, "channelId"));
+                    bool all = operation == "GetAllAccount";
+                    int mediaId = all ? 0 : int.Parse(Value(wrapper, "mediaId"));
+                    int channelId = all ? 0 : int.Parse(Value(wrapper, "channelId"));
                     return new AccountOperator().GetAllAccount(user.Cid)
-                        .Where(a => a.MediaId == mediaId && a.ChannelId == channelId)
+                        .Where(a => all || a.MediaId == mediaId && a.ChannelId == channelId)
                         .Select(a => new Account
                         {
                             Cid = a.Cid, Accid = a.Accid, AccName = a.AccName, AccPass = a.AccPass, Token = a.Token, DevToken = a.DevToken,
