@@ -19,11 +19,11 @@ namespace FennoRix.Tests
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
         }
 
-        /// <summary>Writes rows that no FennoRix operator writes (units), or seeds a table.</summary>
+        /// <summary>Writes rows that no FennoRix operator writes (units), or seeds a table; @cid is this run's cid.</summary>
         public static void Exec(string sql)
         {
             var conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.Write, Cid);
-            try { MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, null); }
+            try { MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, new MySql.Data.MySqlClient.MySqlParameter("@cid", Cid)); }
             finally { conn.Close(); }
         }
     }
