@@ -1,8 +1,11 @@
 #!/usr/bin/env bash
 # Starts the program (CymeLix.exe, on Mono) with its stand-ins on 127.0.0.1: the backend (stubs/Backend,
 # sign-in and accounts, over the local MariaDB), the Baidu SEM API (stubs/BaiduApi), the search-results
-# pages (stubs/SearchPages) and the Baidu console sign-in (stubs/BaiduConsole). Sign in as demo / demo;
-# its Baidu account demo-account (the account of stubs/BaiduApi) is written to MariaDB. The stand-ins stop when the program ends.
+# pages (stubs/SearchPages, answering from 010_CymeLix/run-results.txt) and the Baidu console sign-in
+# (stubs/BaiduConsole). Sign in as demo / demo; its Baidu account demo-account (the account of
+# stubs/BaiduApi) is written to MariaDB. On the first start enter the promoted domain example.com and
+# download the account (账户 → 下载账户数据); the crawl's console sign-in is demo-account / demo-password.
+# The stand-ins stop when the program ends.
 # Without an X display the program runs under xvfb-run.
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -31,7 +34,8 @@ $SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=2 AND accname='demo-accoun
 pids=()
 trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT
 for s in Backend BaiduApi SearchPages BaiduConsole; do
-  (cd "stubs/$s/bin/Debug" && exec mono "$s.exe") &
+  args=""; [ "$s" = SearchPages ] && args="8092 $PWD/010_CymeLix/run-results.txt"
+  (cd "stubs/$s/bin/Debug" && exec mono "$s.exe" $args) &
   pids+=($!)
 done
 sleep 3

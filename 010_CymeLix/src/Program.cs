@@ -57,11 +57,7 @@ namespace CymeLix
 
                 CustomSetting.GetInstance().InitRemoteRegionList();
 
-                FrmMain frmMain = new FrmMain();
-                frmMain.SchemeControl.CreateDataTable();
-                frmMain.SchemeControl.InitSchemeItems();
-                frmMain.SchemeControl.InitUI();
-                Application.Run(frmMain);
+                Application.Run(new FrmMain());
             }
             catch (Exception ex)
             {
@@ -71,24 +67,22 @@ namespace CymeLix
         }
 
         /// <summary>
-        /// 程序信息：已安装时读 AGConfig\CymeLix.config，否则以程序目录下的 Data 为数据目录并保存。
+        /// 程序信息：已安装时读 AGConfig\CymeLix.config，否则以程序目录为数据目录。
         /// </summary>
         private static void InitAppInfo()
         {
             AGApplicationConfig appConfig = new AGApplicationConfig();
             AGApplicationInfo appInfo = appConfig.GetAGApplicationInfoFromXml();
-            bool isNew = appInfo == null;
-            if (isNew)
+            if (appInfo == null)
             {
                 appInfo = new AGApplicationInfo();
                 appInfo.Version = GlobalSetting.CurVersion;
                 appInfo.UpdateTime = DateTime.Now;
                 appInfo.InstallPath = Application.StartupPath;
-                appInfo.DataPath = Path.Combine(Application.StartupPath, "Data");
+                appInfo.DataPath = Application.StartupPath;
             }
             UserInfoHelper.GetInstance().Custom.AppInfo = appInfo;
             if (!Directory.Exists(appInfo.DataPath)) Directory.CreateDirectory(appInfo.DataPath);
-            if (isNew) appConfig.SaveAGApplicationInfoToXml();
         }
     }
 }

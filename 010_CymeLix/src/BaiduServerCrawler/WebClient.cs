@@ -22,6 +22,8 @@ namespace BaiduServerCrawler
         private string session = null;
         private bool isBidding = false;
         private bool isInNewForm = false;
+        // the login page was asked to show (and the user has not closed it)
+        private bool wantVisible = false;
         private Dictionary<int, string> grabAreaDic = null;
 
         private readonly Form browserForm;
@@ -40,6 +42,7 @@ namespace BaiduServerCrawler
             browserForm.FormBorderStyle = FormBorderStyle.FixedDialog;
             browserForm.StartPosition = FormStartPosition.CenterScreen;
             browserForm.ShowInTaskbar = false;
+            browserForm.TopMost = true;
             browserForm.MaximizeBox = false;
             browserForm.MinimizeBox = false;
             browserForm.Controls.Add(new Label() { Text = "用户名", Location = new Point(20, 22), AutoSize = true });
@@ -52,7 +55,7 @@ namespace BaiduServerCrawler
             {
                 userName = txtUserName.Text.Trim();
                 passWord = txtPassWord.Text;
-                if (Login()) browserForm.Hide();
+                if (Login()) SetVisible(false);
             };
             browserForm.Controls.Add(txtUserName);
             browserForm.Controls.Add(txtPassWord);
@@ -64,6 +67,7 @@ namespace BaiduServerCrawler
                 if (e.CloseReason == CloseReason.UserClosing)
                 {
                     e.Cancel = true;
+                    wantVisible = false;
                     browserForm.Hide();
                 }
             };
@@ -166,27 +170,21 @@ namespace BaiduServerCrawler
             return status() == "ready";
         }
 
+        /// <summary>
+        /// 登录页面是否打开着（用户关闭页面后为 false）
+        /// </summary>
         public bool IsVisible()
         {
-            bool visible = false;
-            ui(() => visible = browserForm.Visible);
-            return visible;
+            return wantVisible;
         }
 
         /// <summary>
-        /// 显示或隐藏登录页面；页面只有移到独立窗口后才能显示
+        /// 显示或隐藏登录页面；页面在浏览器移到独立窗口后才显示出来
         /// </summary>
         public void SetVisible(bool visible)
         {
-            ui(() =>
-            {
-                if (visible && isInNewForm)
-                {
-                    browserForm.Show();
-                    browserForm.Activate();
-                }
-                else browserForm.Hide();
-            });
+            wantVisible = visible;
+            showPage();
         }
 
         /// <summary>
@@ -195,6 +193,7 @@ namespace BaiduServerCrawler
         public void MoveWebBrowserToNewForm()
         {
             isInNewForm = true;
+            showPage();
         }
 
         /// <summary>
@@ -203,7 +202,20 @@ namespace BaiduServerCrawler
         public void BackWebBrowserParentForm()
         {
             isInNewForm = false;
-            SetVisible(false);
+            showPage();
+        }
+
+        private void showPage()
+        {
+            ui(() =>
+            {
+                if (wantVisible && isInNewForm)
+                {
+                    browserForm.Show();
+                    browserForm.Activate();
+                }
+                else browserForm.Hide();
+            });
         }
 
         // "ready" when signed in and the live results may be crawled, "logined" when only signed in,

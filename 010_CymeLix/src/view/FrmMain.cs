@@ -25,12 +25,12 @@ namespace CymeLix.view
             InitializeComponent();
         }
 
-        /// <summary>
-        /// 竞价/账户界面
-        /// </summary>
-        public BiddingRankSchemeControl SchemeControl
+        // the control marshals its drawing onto the window's thread, so it is filled once the window exists
+        private void FrmMain_Load(object sender, EventArgs e)
         {
-            get { return biddingRankSchemeControl; }
+            biddingRankSchemeControl.CreateDataTable();
+            biddingRankSchemeControl.InitSchemeItems();
+            biddingRankSchemeControl.InitUI();
         }
 
         private void InitializeComponent()
@@ -72,6 +72,7 @@ namespace CymeLix.view
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Name = "FrmMain";
             this.Text = "AG竞价助手 " + GlobalSetting.VersionStr;
+            this.Load += new EventHandler(this.FrmMain_Load);
             this.Shown += (s, e) => { showTimingPromote(); promoteTimer.Start(); };
             this.FormClosed += (s, e) => CrawlUtil.GetInstance().Stop();
             this.ResumeLayout(false);
