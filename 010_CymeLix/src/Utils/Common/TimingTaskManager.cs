@@ -1,7 +1,10 @@
 using System;
+using System.Data.SQLite;
 using System.Threading;
 using System.Windows.Forms;
+using NorraTor.Common;
 using NorraTor.Function;
+using CymeLix.Dao;
 using CymeLix.Entity;
 using CymeLix.view.Forms;
 
@@ -120,13 +123,35 @@ namespace CymeLix.Utils.Common
         }
 
         /// <summary>
-        /// 执行完一次后，计算下次运行时间并重新启动计时器
+        /// 执行完一次后，保存上次运行时间，计算下次运行时间并重新启动计时器
         /// </summary>
         public void TimerChangeNextRunningTime()
         {
             if (timingTaskInfo == null) return;
+            saveLastRunTime();
             timingTaskInfo.RunningTime = timingTaskInfo.GetNextRunTime();
             TimerStart();
+        }
+
+        // the next start then knows this run was not missed
+        private void saveLastRunTime()
+        {
+            SQLite.SQLite db = null;
+            try
+            {
+                db = CommonDaoUtil.GetInstance().getSQLiteByDBName(Const.DB_AGBIDDINGRANKDATA);
+                string sql = string.Format("update {0} set lastRunTime=@lastRunTime where id=@id", GlobalSetting.TimingBidTaskTable);
+                db.Transaction(new string[] { sql }, new SQLiteParameter[][] { new SQLiteParameter[] {
+                    new SQLiteParameter("lastRunTime", timingTaskInfo.LastRunTime), new SQLiteParameter("id", timingTaskInfo.Id) } });
+            }
+            catch (Exception ex)
+            {
+                CLLog.Error(ex.Message, ex);
+            }
+            finally
+            {
+                if (db != null) db.CloseDB(Const.DB_AGBIDDINGRANKDATA, Const.DB_PASSWORD);
+            }
         }
 
         /// <summary>
