@@ -84,7 +84,7 @@ namespace NorraTor.Login
             this.MinimizeBox = false;
             this.Name = "FrmLogin";
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "AG竞价助手 - 登录";
+            this.Text = "登录";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -71,7 +71,7 @@ namespace CymeLix.view
             this.ClientSize = new Size(1300, 640);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Name = "FrmMain";
-            this.Text = "AG竞价助手 " + GlobalSetting.VersionStr;
+            this.Text = "竞价 " + GlobalSetting.VersionStr;
             this.Load += new EventHandler(this.FrmMain_Load);
             this.Shown += (s, e) => { showTimingPromote(); promoteTimer.Start(); };
             this.FormClosed += (s, e) => CrawlUtil.GetInstance().Stop();
