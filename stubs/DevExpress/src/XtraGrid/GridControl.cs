@@ -27,7 +27,7 @@ namespace DevExpress.XtraGrid
     {
         private BaseView mainView;
         private object dataSource;
-        private bool quiet, batching;
+        private bool quiet, batching, closing;
         private int[] lastSelection;
 
         public GridControl()
@@ -231,9 +231,16 @@ namespace DevExpress.XtraGrid
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (View == null) return;
+            if (View == null || closing) return;
             if (quiet) lastSelection = View.GetSelectedRows();
             else if (!batching) RaiseSelectionChanged();
+        }
+
+        // The WinForms grid clears its selection when disposed: the view reports no change then.
+        protected override void Dispose(bool disposing)
+        {
+            closing = true;
+            base.Dispose(disposing);
         }
 
         // The WinForms grid reports each row it selects or clears; the view reports a change once,
