@@ -83,6 +83,8 @@ namespace CymeLix
             }
             UserInfoHelper.GetInstance().Custom.AppInfo = appInfo;
             if (!Directory.Exists(appInfo.DataPath)) Directory.CreateDirectory(appInfo.DataPath);
+            // 账户下载文件目录（同步检查在首次下载之前就读取它）
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "BatchData", "local"));
         }
     }
 }
