@@ -224,7 +224,7 @@ namespace CymeLix.view.Controls
         /// is exactly "0". Leaving e.Handled true swallows the key, and the return value is ignored
         /// by the caller.
         /// </summary>
-        private bool checkNumericFormat(Control tb, KeyPressEventArgs e)
+        private bool checkNumericFormat(DevExpress.XtraEditors.TextEdit tb, KeyPressEventArgs e)
         {
             e.Handled = true;
             if (e.KeyChar == 8)

@@ -196,7 +196,7 @@ namespace CymeLix.view.Controls
             }
         }
 
-        private bool checkNumericFormat(Control tb, KeyPressEventArgs e)
+        private bool checkNumericFormat(DevExpress.XtraEditors.TextEdit tb, KeyPressEventArgs e)
         {
             // Every key is blocked unless one of the checks below lets it through.
             e.Handled = true;

@@ -68,11 +68,14 @@ namespace DevExpress.XtraEditors
             if (!setting)
             {
                 object old = editValue;
-                editValue = base.Text;
+                editValue = ParseText(base.Text);
                 if (!Equals(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
             }
             base.OnTextChanged(e);
         }
+
+        /// <summary>The EditValue for the text the user typed.</summary>
+        protected virtual object ParseText(string text) => text;
 
         protected override void OnEnter(EventArgs e)
         {
@@ -281,90 +284,48 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A number box; EditValue is a decimal, or null while Properties.NullText is shown.</summary>
-    public class SpinEdit : NumericUpDown
+    /// <summary>A number box; EditValue is a decimal, or null while Properties.NullText is shown.
+    /// The Up and Down keys step it by Properties.Increment.</summary>
+    public class SpinEdit : TextEdit
     {
-        private bool isNull, setting, updating;
+        public SpinEdit() : base(new RepositoryItemSpinEdit()) { }
 
-        public SpinEdit()
+        public new RepositoryItemSpinEdit Properties => (RepositoryItemSpinEdit)base.Properties;
+
+        /// <summary>The number held (0 while null); kept within MinValue..MaxValue while MinValue is below MaxValue.</summary>
+        public decimal Value
         {
-            Properties = new RepositoryItemSpinEdit { Owner = this };
-            ApplyLimits();
-        }
-
-        public RepositoryItemSpinEdit Properties { get; }
-
-        public event EventHandler EditValueChanged;
-
-        public object EditValue
-        {
-            get { return isNull ? null : (object)Value; }
+            get { return EditValue == null ? 0 : Convert.ToDecimal(EditValue); }
             set
             {
-                object old = EditValue;
-                setting = true;
-                try
-                {
-                    isNull = value == null;
-                    if (!isNull) Value = Clamp(Convert.ToDecimal(value));
-                    UpdateEditText();
-                }
-                finally { setting = false; }
-                if (!Equals(old, EditValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
+                if (Properties.MinValue < Properties.MaxValue)
+                    value = Math.Min(Properties.MaxValue, Math.Max(Properties.MinValue, value));
+                EditValue = value;
             }
         }
 
-        public override string Text
+        protected override object ParseText(string text)
         {
-            get { return isNull && !updating ? string.Empty : base.Text; }
-            set
+            decimal d;
+            return decimal.TryParse(text, out d) ? (object)d : null;
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
-                decimal d;
-                if (!updating && decimal.TryParse(value, out d)) EditValue = d;
-                else base.Text = value;
+                Value += e.KeyCode == Keys.Up ? Properties.Increment : -Properties.Increment;
+                SelectionStart = Text.Length;
+                e.Handled = true;
             }
+            base.OnKeyDown(e);
         }
 
-        protected override void OnValueChanged(EventArgs e)
+        protected override void OnLeave(EventArgs e)
         {
-            base.OnValueChanged(e);
-            if (setting) return;
-            isNull = false;
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            if (EditValue != null) Value = Value;
+            base.OnLeave(e);
         }
-
-        protected override void UpdateEditText()
-        {
-            updating = true;
-            try
-            {
-                if (isNull) base.Text = Properties.NullText;
-                else base.UpdateEditText();
-            }
-            finally { updating = false; }
-        }
-
-        internal void ApplyLimits()
-        {
-            if (Properties == null) return;
-            bool limited = Properties.MinValue < Properties.MaxValue;
-            decimal v = Value;
-            Minimum = decimal.MinValue;
-            Maximum = decimal.MaxValue;
-            if (limited)
-            {
-                Maximum = Properties.MaxValue;
-                Minimum = Properties.MinValue;
-            }
-            Increment = Properties.Increment;
-            DecimalPlaces = Math.Max(DecimalPlaces, (decimal.GetBits(Properties.Increment)[3] >> 16) & 0xFF);
-            setting = true;
-            try { Value = Clamp(v); }
-            finally { setting = false; }
-            UpdateEditText();
-        }
-
-        private decimal Clamp(decimal d) => Math.Min(Maximum, Math.Max(Minimum, d));
     }
 
     /// <summary>A check box; EditValue is its Checked state and Properties.Caption its text.</summary>

@@ -91,26 +91,12 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
-        private decimal increment = 1, minValue, maxValue;
-
-        public decimal Increment
-        {
-            get { return increment; }
-            set { increment = value; (Owner as SpinEdit)?.ApplyLimits(); }
-        }
+        public decimal Increment { get; set; } = 1;
 
         /// <summary>Lowest value; while MinValue is not below MaxValue the value is not limited.</summary>
-        public decimal MinValue
-        {
-            get { return minValue; }
-            set { minValue = value; (Owner as SpinEdit)?.ApplyLimits(); }
-        }
+        public decimal MinValue { get; set; }
 
-        public decimal MaxValue
-        {
-            get { return maxValue; }
-            set { maxValue = value; (Owner as SpinEdit)?.ApplyLimits(); }
-        }
+        public decimal MaxValue { get; set; }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
