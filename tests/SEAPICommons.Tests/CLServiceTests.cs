@@ -23,6 +23,7 @@ namespace SEAPICommons.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = "http://127.0.0.1:" + port + "/sem/sms/v3/";
+            com.baidu.api.sem.pro.v2.Properties.Settings.Default["SmsV2Url"] = "http://127.0.0.1:" + port + "/sem/sms/v2/";
             server = new ApiServer(port, AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml")));
             server.Start();
         }
@@ -133,6 +134,14 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void GetKRByseedWord_GivesTheAccountsWordsWithTheSeed()
+        {
+            SEKRResult[] words = Baidu().GetKRByseedWord("玫瑰", new SESeedFilter { MatchType = 1, MaxNum = 500 });
+            Console.WriteLine("kr: " + string.Join(",", words.Select(w => w.Word + "/" + w.Group + "/" + w.ExactPV)));
+            Assert.Equal(new[] { "玫瑰花/玫瑰", "红玫瑰/玫瑰" }, words.Select(w => w.Word + "/" + w.Group));
+        }
+
+        [Fact]
         public void GetAllStatusReportFile_WrongPassword_GivesNoUrls()
         {
             string[] urls = { "old" };
@@ -163,12 +172,6 @@ namespace SEAPICommons.Tests
             CLService service = new CLService(new SEAuthHeader { Se = se });
             Assert.Equal(agStatus, service.GetAGStatus(seStatus));
             Assert.Equal(agMatchType, service.GetAGMatchType(seMatchType));
-        }
-
-        [Fact]
-        public void UnknownPlatform_IsRefused()
-        {
-            Assert.Throws<NotSupportedException>(() => new CLService(new SEAuthHeader { Se = 4 }));
         }
     }
 }

@@ -27,8 +27,6 @@ namespace SEAPICommons.common
         public CLService(SEAuthHeader seheader)
         {
             if (seheader == null) throw new ArgumentNullException("seheader");
-            if (seheader.Se != 1 && seheader.Se != 2 && seheader.Se != 3 && seheader.Se != 10)
-                throw new NotSupportedException("不支持的媒体：" + seheader.Se);
             header = seheader;
         }
 

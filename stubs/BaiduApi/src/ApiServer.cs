@@ -1,8 +1,9 @@
-// Stand-in for the Baidu SEM API (api.baidu.com/sem/sms/v3): SOAP 1.1 over HTTP on 127.0.0.1.
+// Stand-in for the Baidu SEM API (api.baidu.com/sem/sms/v3, and the v2 KRService): SOAP 1.1 over HTTP on 127.0.0.1.
 // Requests are routed by their SOAPAction (".../<Service>/<operation>"), checked against the
 // account's user name, password and token, and answered from the AccountStore, which keeps what
 // the adds, updates and deletes send. The bulk job writes the account files and this server
-// hands them out over GET /bulk/<fileId>/<file>.
+// hands them out over GET /bulk/<fileId>/<file>. Keyword research answers a seed word with the
+// account's keywords that contain it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,7 @@ using com.baidu.api.sem.pro.v3.adgroupV3;
 using com.baidu.api.sem.pro.v3.campaignV3;
 using com.baidu.api.sem.pro.v3.creativeV3;
 using com.baidu.api.sem.pro.v3.keywordV3;
+using com.baidu.api.sem.pro.v2.krV2;
 using Failure = com.baidu.api.sem.pro.v3.campaignV3.Failure;
 using ResHeader = com.baidu.api.sem.pro.v3.campaignV3.ResHeader;
 
@@ -145,7 +147,7 @@ namespace BaiduApi
                 quota = 1,
                 rquota = store.RemainingQuota
             };
-            return Soap.Reply(operation, header, call.Outputs);
+            return Soap.Reply(operation, header, call.Outputs, w.Name.NamespaceName);
         }
 
         private bool Authenticate(XElement auth, Call call)
@@ -268,9 +270,24 @@ namespace BaiduApi
                         call.Out(kind + "FilePath", "http://" + authority + "/bulk/" + Soap.One<string>(w, "fileId") + "/" + files[kind]);
                     break;
 
+                case "KRService/getKRbySeedWord":
+                    call.Out("krResult", RelatedWords(Soap.One<string>(w, "seedWord"), Soap.One<SeedFilter>(w, "seedFilter")));
+                    break;
+
                 default:
                     throw new NotSupportedException("The stand-in does not answer " + operation);
             }
+        }
+
+        // The account's keywords that contain the seed, once each, grouped by their ad group, at most
+        // maxNum of them. The stand-in keeps no search volumes or competition: those stay 0.
+        private KRResult[] RelatedWords(string seed, SeedFilter filter)
+        {
+            IEnumerable<KRResult> words = store.Keywords.Rows.Cast<KeywordType>()
+                .Where(k => !string.IsNullOrEmpty(seed) && k.keyword != null && k.keyword.IndexOf(seed, StringComparison.OrdinalIgnoreCase) >= 0)
+                .GroupBy(k => k.keyword)
+                .Select(g => new KRResult { word = g.Key, group = ((AdgroupType)store.Adgroups.Find(g.First().adgroupId)).adgroupName });
+            return (filter != null && filter.maxNum > 0 ? words.Take(filter.maxNum) : words).ToArray();
         }
 
         private Dictionary<string, string> BulkJob(XElement w, Call call)

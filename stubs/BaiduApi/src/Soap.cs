@@ -1,4 +1,4 @@
-// Stand-in for the Baidu SEM API: SOAP 1.1 envelopes as the SEM v3 clients read and write them.
+// Stand-in for the Baidu SEM API: SOAP 1.1 envelopes as the SEM v3 (and v2 KR) clients read and write them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +12,6 @@ namespace BaiduApi
     public static class Soap
     {
         public const string EnvelopeNs = "http://schemas.xmlsoap.org/soap/envelope/";
-        public const string ApiNs = "https://api.baidu.com/sem/sms/v3";
         private static readonly Dictionary<string, XmlSerializer> serializers = new Dictionary<string, XmlSerializer>();
 
         /// <summary>A serializer of type under the element name/ns (cached: each one builds an assembly).</summary>
@@ -46,8 +45,9 @@ namespace BaiduApi
         /// <summary>
         /// The reply envelope: the ResHeader in the SOAP header, and in the body the operation's
         /// response wrapper holding each output as unqualified elements (an array as repeated elements).
+        /// Both are in ns, the API namespace the request came in.
         /// </summary>
-        public static string Reply(string operation, object resHeader, IEnumerable<KeyValuePair<string, object>> outputs)
+        public static string Reply(string operation, object resHeader, IEnumerable<KeyValuePair<string, object>> outputs, string ns)
         {
             StringBuilder text = new StringBuilder();
             XmlSerializerNamespaces none = new XmlSerializerNamespaces();
@@ -56,10 +56,10 @@ namespace BaiduApi
             {
                 w.WriteStartElement("soap", "Envelope", EnvelopeNs);
                 w.WriteStartElement("Header", EnvelopeNs);
-                Serializer(resHeader.GetType(), "ResHeader", ApiNs).Serialize(w, resHeader, none);
+                Serializer(resHeader.GetType(), "ResHeader", ns).Serialize(w, resHeader, none);
                 w.WriteEndElement();
                 w.WriteStartElement("Body", EnvelopeNs);
-                w.WriteStartElement(operation + "Response", ApiNs);
+                w.WriteStartElement(operation + "Response", ns);
                 foreach (KeyValuePair<string, object> output in outputs)
                 {
                     if (output.Value == null) continue;

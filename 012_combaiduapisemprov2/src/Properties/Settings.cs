@@ -1,0 +1,30 @@
+namespace com.baidu.api.sem.pro.v2.Properties {
+    
+    
+    /// <summary>
+    /// Address settings of the SEM v2 clients, read from the applicationSettings section of the
+    /// program's config. SmsV2Url is the base address; each client appends its service name.
+    /// </summary>
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "9.0.0.0")]
+    public sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/sem/sms/v2/")]
+        public string SmsV2Url {
+            get {
+                return ((string)(this["SmsV2Url"]));
+            }
+        }
+    }
+}
