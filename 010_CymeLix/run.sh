@@ -17,7 +17,8 @@ for p in 010_CymeLix/CymeLix.csproj stubs/Backend/Backend.csproj stubs/BaiduApi/
   dotnet build "$p" -nologo -v q
 done
 
-# MariaDB with 009's schema, its user and the demo customer's Baidu account (customer 2 of stubs/Backend/data/users.txt)
+# MariaDB with 009's schema, its user, the demo customer's Baidu account (customer 2 of stubs/Backend/data/users.txt)
+# and the media and channel it names
 if ! mysqladmin ping >/dev/null 2>&1; then
   $SUDO service mariadb start || ($SUDO mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
@@ -29,7 +30,11 @@ done
 $SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=2 AND accname='demo-account';
   INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,
     budget,balance,errcode,errmsg,quota,pause,deleteflag,createtime,updatetime)
-  VALUES (2,6103001,'demo-account','demo-password','demo-token','demo-token',1,1,'','','','',300,5230.5,0,'',50000,0,0,NOW(),NOW());"
+  VALUES (2,6103001,'demo-account','demo-password','demo-token','demo-token',1,1,'','','','',300,5230.5,0,'',50000,0,0,NOW(),NOW());
+  INSERT INTO AD_MEDIA.Media (mediaid,medianame,createtime,updatetime)
+    SELECT 1,'百度',NOW(),NOW() FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Media WHERE mediaid=1);
+  INSERT INTO AD_MEDIA.Channel (mediaid,channelid,channelname,channeltypeid,createtime,updatetime)
+    SELECT 1,1,'百度搜索',1,NOW(),NOW() FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Channel WHERE channelid=1);"
 
 pids=()
 trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT

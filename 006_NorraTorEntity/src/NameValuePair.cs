@@ -24,7 +24,7 @@ namespace NorraTor.Entity
         public object Value
         {
             get { return value; }
-            set { value = value; }
+            set { this.value = value; }
         }
 
         /// <summary>

@@ -6,6 +6,8 @@
 // - GetAGDefaultAccount (zallaBexService): the accounts of the signed-in user's customer with the asked
 //   media and channel, read through FennoRix's AccountOperator from MariaDB.
 // - GetAllAccount (zallaBexService): all the accounts of the signed-in user's customer, read the same way.
+// - GetAllMedia, GetAllChannel (zallaBexService): the media and channels FennoRix's MediaOperator and
+//   ChannelOperator read from MariaDB.
 // Any other operation, or a sign-in header that names no user, gets a SOAP fault.
 using System;
 using System.IO;
@@ -105,6 +107,17 @@ namespace Backend
                             MediaId = a.MediaId, ChannelId = a.ChannelId, ClientId = a.ClientId, MccName = a.MccName, MccPass = a.MccPass,
                             MccClientId = a.MccClientId, Pause = a.Pause, DeleteFlag = a.DeleteFlag
                         }).ToArray();
+                case "GetAllMedia":
+                    return new MediaOperator().GetAllMedia().Select(m => new Media
+                    {
+                        Id = m.Id, MediaId = m.MediaId, MediaName = m.MediaName, CreateTime = m.CreateTime, UpdateTime = m.UpdateTime
+                    }).ToArray();
+                case "GetAllChannel":
+                    return new ChannelOperator().GetAllChannel().Select(c => new Channel
+                    {
+                        Id = c.Id, ChannelId = c.ChannelId, MediaId = c.MediaId, ChannelName = c.ChannelName, ChannelTypeId = c.ChannelTypeId,
+                        CreateTime = c.CreateTime, UpdateTime = c.UpdateTime
+                    }).ToArray();
                 default:
                     throw new NotSupportedException("operation not served here: " + operation);
             }
