@@ -173,5 +173,13 @@ namespace SEAPICommons.Tests
             Assert.Equal(agStatus, service.GetAGStatus(seStatus));
             Assert.Equal(agMatchType, service.GetAGMatchType(seMatchType));
         }
+
+        [Fact]
+        public void UnknownPlatform_IsRefusedOnUse()
+        {
+            CLService service = new CLService(new SEAuthHeader { Se = 4 });
+            Assert.Throws<NotSupportedException>(() => service.GetAGStatus(41));
+            Assert.Throws<NotSupportedException>(() => service.GetAccountInfo());
+        }
     }
 }

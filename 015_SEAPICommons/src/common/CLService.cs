@@ -31,6 +31,14 @@ namespace SEAPICommons.common
         }
 
         #region 服务
+        /// <summary>
+        /// 构造时不检查媒体编号；使用未知媒体的服务时拒绝
+        /// </summary>
+        private NotSupportedException Unsupported()
+        {
+            return new NotSupportedException("不支持的媒体：" + header.Se);
+        }
+
         private IAccountService Account
         {
             get
@@ -42,7 +50,8 @@ namespace SEAPICommons.common
                         case 1: accountService = new BaiduV3AccountService(header); break;
                         case 2: accountService = new GoogleAccountService(header); break;
                         case 3: accountService = new SogouAccountService(header); break;
-                        default: accountService = new QihooAccountService(header); break;
+                        case 10: accountService = new QihooAccountService(header); break;
+                        default: throw Unsupported();
                     }
                 }
                 return accountService;
@@ -60,7 +69,8 @@ namespace SEAPICommons.common
                         case 1: planService = new BaiduV3PlanService(header); break;
                         case 2: planService = new GooglePlanService(header); break;
                         case 3: planService = new SogouPlanService(header); break;
-                        default: planService = new QihooPlanService(header); break;
+                        case 10: planService = new QihooPlanService(header); break;
+                        default: throw Unsupported();
                     }
                 }
                 return planService;
@@ -78,7 +88,8 @@ namespace SEAPICommons.common
                         case 1: unitService = new BaiduV3UnitService(header); break;
                         case 2: unitService = new GoogleUnitService(header); break;
                         case 3: unitService = new SogouUnitService(header); break;
-                        default: unitService = new QihooUnitService(header); break;
+                        case 10: unitService = new QihooUnitService(header); break;
+                        default: throw Unsupported();
                     }
                 }
                 return unitService;
@@ -96,7 +107,8 @@ namespace SEAPICommons.common
                         case 1: keywordService = new BaiduV3KeywordService(header); break;
                         case 2: keywordService = new GoogleKeywordService(header); break;
                         case 3: keywordService = new SogouKeywordService(header); break;
-                        default: keywordService = new QihooKeywordService(header); break;
+                        case 10: keywordService = new QihooKeywordService(header); break;
+                        default: throw Unsupported();
                     }
                 }
                 return keywordService;
@@ -114,7 +126,8 @@ namespace SEAPICommons.common
                         case 1: creativeService = new BaiduV3CreativeService(header); break;
                         case 2: creativeService = new GoogleCreativeService(header); break;
                         case 3: creativeService = new SogouCreativeService(header); break;
-                        default: creativeService = new QihooCreativeService(header); break;
+                        case 10: creativeService = new QihooCreativeService(header); break;
+                        default: throw Unsupported();
                     }
                 }
                 return creativeService;
@@ -132,7 +145,8 @@ namespace SEAPICommons.common
                         case 1: bulkJobService = new BaiduV3BulkJobService(header); break;
                         case 2: bulkJobService = new AccountBulkJob(Account); break;
                         case 3: bulkJobService = new SogouBulkJobService(header); break;
-                        default: bulkJobService = new AccountBulkJob(Account); break;
+                        case 10: bulkJobService = new AccountBulkJob(Account); break;
+                        default: throw Unsupported();
                     }
                 }
                 return bulkJobService;
@@ -150,7 +164,8 @@ namespace SEAPICommons.common
                         case 1: apiInfoService = new BaiduV3APIInfoService(); break;
                         case 2: apiInfoService = new GoogleAPIInfoService(); break;
                         case 3: apiInfoService = new SogouAPIInfoService(); break;
-                        default: apiInfoService = new QihooAPIInfoService(); break;
+                        case 10: apiInfoService = new QihooAPIInfoService(); break;
+                        default: throw Unsupported();
                     }
                 }
                 return apiInfoService;
