@@ -36,7 +36,8 @@ namespace NorraTor.Function.Tests
             }
             finally
             {
-                server.Close();
+                // not Close(): it aborts the listening thread, which can bring down Mono's test host;
+                // that thread is a background one and ends with the host
                 Directory.Delete(dataPath, true);
             }
         }
