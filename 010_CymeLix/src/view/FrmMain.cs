@@ -74,7 +74,7 @@ namespace CymeLix.view
             this.Text = "竞价 " + GlobalSetting.VersionStr;
             this.Load += new EventHandler(this.FrmMain_Load);
             this.Shown += (s, e) => { showTimingPromote(); promoteTimer.Start(); };
-            this.FormClosed += (s, e) => CrawlUtil.GetInstance().Stop();
+            this.FormClosed += (s, e) => { SchemeUtil.GetInstance().SaveUserSchemeConfiguration(); CrawlUtil.GetInstance().Stop(); };
             this.ResumeLayout(false);
             this.PerformLayout();
         }
