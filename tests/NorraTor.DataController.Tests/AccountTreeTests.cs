@@ -126,6 +126,7 @@ namespace NorraTor.DataController.Tests
             Assert.Equal("玫瑰花", rose["des3"]);
             Assert.Equal("EXACT", rose["matchType"]);
             Assert.Equal("2.3", rose["price"].ToString());
+            Assert.Equal("http://www.example.com/red-rose", keywords.Select("src3 = 3002")[0]["url"]);
             Assert.Equal("{玫瑰花}当天送达", creatives.Rows.Cast<DataRow>().Single()["des3"]);
         }
 

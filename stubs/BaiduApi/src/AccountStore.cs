@@ -217,6 +217,8 @@ namespace BaiduApi
         }
 
         // Lists are joined with "||" (words) or "," (numbers); tabs and line breaks would split the row.
+        // A cell holding a double quote or "-" is written in double quotes, inner quotes doubled: the
+        // loader takes the first and last characters off such cells.
         private static string Cell(object value)
         {
             string text;
@@ -225,7 +227,8 @@ namespace BaiduApi
             else if (value is int[]) text = string.Join(",", (int[])value);
             else if (value is bool) text = (bool)value ? "true" : "false";
             else text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
-            return text.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
+            text = text.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
+            return text.Contains("\"") || text.Contains("-") ? "\"" + text.Replace("\"", "\"\"") + "\"" : text;
         }
     }
 }
