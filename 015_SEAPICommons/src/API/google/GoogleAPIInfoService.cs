@@ -1,5 +1,6 @@
 using SEAPICommons.common;
 using System.Collections.Generic;
+using SEAPICommons.API.sogou;
 
 namespace SEAPICommons.API.google
 {
@@ -12,6 +13,7 @@ namespace SEAPICommons.API.google
     {
         private Dictionary<string, string> _keywordStatusMap = null;
         private Dictionary<string, string> _creativeStatusMap = null;
+        private readonly SogouAPIInfoService sogouInfo = new SogouAPIInfoService();
 
         public GoogleAPIInfoService()
         {
@@ -74,42 +76,17 @@ namespace SEAPICommons.API.google
             return "未知(" + seStatus + ")";
         }
 
+        /// <summary>
+        /// 状态编码与搜狗相同，换算交给搜狗的规则
+        /// </summary>
         public int GetAGStatus(int seStatus)
         {
-            switch (seStatus)
-            {
-                case 31:
-                    return 3;
-                case 32:
-                    return 4;
-                case 33:
-                    return 1;
-                case 34:
-                    return 2;
-                case 35:
-                    return 0;
-                default:
-                    return -1;
-            }
+            return sogouInfo.GetAGStatus(seStatus);
         }
 
         public int GetSEStatus(int agStatus)
         {
-            switch (agStatus)
-            {
-                case 0:
-                    return 35;
-                case 1:
-                    return 33;
-                case 2:
-                    return 34;
-                case 3:
-                    return 31;
-                case 4:
-                    return 32;
-                default:
-                    return -1;
-            }
+            return sogouInfo.GetSEStatus(agStatus);
         }
 
         public string GetAGMatchType(int seMatchType)
