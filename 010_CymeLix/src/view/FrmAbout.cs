@@ -24,7 +24,7 @@ namespace CymeLix.view
             LicenseInfo license = UserInfoHelper.GetInstance().Account.CurUserRoleLicense.LicenseInfo;
             lblLicense.Text = string.Format("授权有效期：{0} - {1}", license.StartDatetime.ToString("yyyy/MM/dd"), license.EndDatetime.ToString("yyyy/MM/dd"));
             // Appends to the designer text "版本：", which stays as the label's prefix.
-            lblVersion.Text += NorraTor.Login.Function.GetVersion(GlobalSetting.CurVersion);
+            lblVersion.Text += Function.GetVersion(GlobalSetting.CurVersion);
             lblUerName.Text = string.Format("本软件授权给{0}公司使用", UserInfoHelper.GetInstance().Account.UserName);
         }
 

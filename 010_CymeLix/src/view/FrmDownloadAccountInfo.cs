@@ -148,7 +148,7 @@ namespace CymeLix.view
         /// </summary>
         private void GetallAccount()
         {
-            NorraTor.Login.Function.ReInitCurUserAccountInfo();
+            Function.ReInitCurUserAccountInfo();
 
             // Binding and event wiring must run on the UI thread because this method runs on
             // threadGetAccount.
