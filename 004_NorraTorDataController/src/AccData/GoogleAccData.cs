@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CL = NorraTor.Common.Const;
 using Custom = NorraTor.Common.UserInfoHelper;
-using Function = NorraTor.Common.Function;
 
 using NorraTor.RENTETIX;
 using NorraTor.Entity;
@@ -17,6 +16,8 @@ using SEAPICommons.common.Entity;
 
 namespace NorraTor.DataController.AccData
 {
+    using Function = NorraTor.Common.Function;
+
     /// <summary>
     /// Account data for the engine with SE code 2. It reads the four status report files (plan,
     /// unit, keyword, creative) for an account and loads them into the local database through
@@ -76,10 +77,10 @@ namespace NorraTor.DataController.AccData
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
 
             string[] files = new string[5];
-            files[0] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "计划", dateStr);
-            files[1] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "单元", dateStr);
-            files[2] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "关键词", dateStr);
-            files[3] = filepath + "\\" + Common.Function.GetReportFileName(curAccname, "创意", dateStr);
+            files[0] = filepath + "\\" + Function.GetReportFileName(curAccname, "计划", dateStr);
+            files[1] = filepath + "\\" + Function.GetReportFileName(curAccname, "单元", dateStr);
+            files[2] = filepath + "\\" + Function.GetReportFileName(curAccname, "关键词", dateStr);
+            files[3] = filepath + "\\" + Function.GetReportFileName(curAccname, "创意", dateStr);
             // The fifth slot is left null, so only four report files are requested.
             files[4] = null;
 
@@ -118,7 +119,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Common.Function.GetReportFileName(curAccname, "计划", dateStr);
+            string curFile = Function.GetReportFileName(curAccname, "计划", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
@@ -197,7 +198,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Common.Function.GetReportFileName(curAccname, "单元", dateStr);
+            string curFile = Function.GetReportFileName(curAccname, "单元", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
@@ -264,7 +265,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Common.Function.GetReportFileName(curAccname, "关键词", dateStr);
+            string curFile = Function.GetReportFileName(curAccname, "关键词", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
@@ -304,7 +305,7 @@ namespace NorraTor.DataController.AccData
                         price = price / curvalue;
                     }
                     string url = sArray[6];
-                    string realurl = Common.Function.DecodeURL(url);
+                    string realurl = Function.DecodeURL(url);
                     bool stateflag = sArray[13].ToLower().Trim() == "paused";
                     float value = 0;
                     float.TryParse(sArray[12], out value);
@@ -365,7 +366,7 @@ namespace NorraTor.DataController.AccData
             createDBCommand();
 
             string dateStr = downDate.ToString("yyyyMMddHHmmss");
-            string curFile = Common.Function.GetReportFileName(curAccname, "创意", dateStr);
+            string curFile = Function.GetReportFileName(curAccname, "创意", dateStr);
 
             if (!File.Exists(filepath + "\\" + curFile)) return;
 
