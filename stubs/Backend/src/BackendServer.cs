@@ -23,7 +23,7 @@ using NorraTor.DDL.zallaBexService;
 
 namespace Backend
 {
-    public class BackendServer : IDisposable
+    public partial class BackendServer : IDisposable
     {
         public const string EnvelopeNs = "http://schemas.xmlsoap.org/soap/envelope/";
         public const string ServiceNs = "http://tempuri.org/";
@@ -119,6 +119,11 @@ namespace Backend
                         CreateTime = c.CreateTime, UpdateTime = c.UpdateTime
                     }).ToArray();
                 default:
+                    object result;
+                    if (TryReports(operation, userName, password, wrapper, out result)
+                        || TryTasks(operation, userName, password, wrapper, out result)
+                        || TryAdministration(operation, userName, password, wrapper, out result))
+                        return result;
                     throw new NotSupportedException("operation not served here: " + operation);
             }
         }
