@@ -134,9 +134,9 @@ namespace SEAPICommons.API.baidunms
             baiduplan[0] = seC2baiduC(campaign);
 
             ResHeader rh = null;
-            // The out parameter replaces the request array with the service's response, and Obj is
+            // The ref parameter sends the plan and is replaced with the service's response, and Obj is
             // built from that.
-            rh = pClient.addPlan(baiduHeader, out baiduplan);
+            rh = pClient.addPlan(baiduHeader, ref baiduplan);
 
             if (rh.failures!=null && rh.failures.Length > 0)
             {
@@ -194,7 +194,7 @@ namespace SEAPICommons.API.baidunms
             baiduplan[0] = seC2baiduC(campaign);
 
             ResHeader rh = null;
-            rh = pClient.updatePlan(baiduHeader, out baiduplan);
+            rh = pClient.updatePlan(baiduHeader, ref baiduplan);
 
             if (rh.failures != null && rh.failures.Length > 0)
             {

@@ -73,35 +73,35 @@ namespace NMSAPIV2.PlanService
             plans = (Plan[])results[0];
         }
 
-        public ResHeader addPlan(AuthHeader authHeader, out Plan[] plans)
+        public ResHeader addPlan(AuthHeader authHeader, ref Plan[] plans)
         {
             this.AuthHeaderValue = authHeader;
-            this.addPlanCall(out plans);
+            this.addPlanCall(ref plans);
             return this.ResHeaderValue;
         }
 
         [SoapHeader("AuthHeaderValue")]
         [SoapHeader("ResHeaderValue", Direction = SoapHeaderDirection.Out)]
         [SoapDocumentMethod("https://api.baidu.com/nms/v2/PlanService/addPlan", RequestElementName = "addPlanRequest", ResponseElementName = "addPlanResponse", RequestNamespace = ServiceInfo.Namespace, ResponseNamespace = ServiceInfo.Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
-        public void addPlanCall(out Plan[] plans)
+        public void addPlanCall(ref Plan[] plans)
         {
-            object[] results = this.Invoke("addPlanCall", new object[] {  });
+            object[] results = this.Invoke("addPlanCall", new object[] { plans });
             plans = (Plan[])results[0];
         }
 
-        public ResHeader updatePlan(AuthHeader authHeader, out Plan[] plans)
+        public ResHeader updatePlan(AuthHeader authHeader, ref Plan[] plans)
         {
             this.AuthHeaderValue = authHeader;
-            this.updatePlanCall(out plans);
+            this.updatePlanCall(ref plans);
             return this.ResHeaderValue;
         }
 
         [SoapHeader("AuthHeaderValue")]
         [SoapHeader("ResHeaderValue", Direction = SoapHeaderDirection.Out)]
         [SoapDocumentMethod("https://api.baidu.com/nms/v2/PlanService/updatePlan", RequestElementName = "updatePlanRequest", ResponseElementName = "updatePlanResponse", RequestNamespace = ServiceInfo.Namespace, ResponseNamespace = ServiceInfo.Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
-        public void updatePlanCall(out Plan[] plans)
+        public void updatePlanCall(ref Plan[] plans)
         {
-            object[] results = this.Invoke("updatePlanCall", new object[] {  });
+            object[] results = this.Invoke("updatePlanCall", new object[] { plans });
             plans = (Plan[])results[0];
         }
     }
