@@ -213,7 +213,7 @@ namespace SEAPICommons.API.baidunms{
             return UpdateUnit(units);
         }
         /// <summary>
-        /// The update sends id, name and price from every unit; the unit cache is not changed here,
+        /// The update sends id, campaign, name and price from every unit; the unit cache is not changed here,
         /// so a renamed group stays under its old key.
         /// </summary>
         public OperResult UpdateUnit(SEUnit[] unit){
@@ -332,6 +332,7 @@ namespace SEAPICommons.API.baidunms{
                 gtp[i] = new GroupType();
                 gtp[i].groupId = seUnit[i].UnitId;
                 gtp[i].groupIdSpecified = true;
+                gtp[i].campaignId = seUnit[i].PlanId;
                 gtp[i].groupName = seUnit[i].UnitName;
                 // The price is truncated to an int, so 1.9 becomes 1; the Specified flags make the
                 // id and price part of the request even when they are zero.
