@@ -121,6 +121,23 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void UpdateOfAnUnknownPlan_GivesOneFailureTiedToTheSentPlan()
+        {
+            SEPlan plan = new SEPlan { PlanId = 999, PlanName = "不存在", Budget = 10 };
+            OperResult viaPlans = new BaiduNmsPlanService(Header()).UpdatePlan(plan);
+            SECampaign campaign = new SECampaign { PlanId = 999, PlanName = "不存在", Budget = 10 };
+            OperResult viaCampaigns = new BaiduNmsCampaignService(Header()).UpdateCampaign(campaign);
+            Console.WriteLine("nms unknown plan: plan service code={0} failures={1} ({2}); campaign service code={3} failures={4} ({5})",
+                viaPlans.Code, viaPlans.FailureCollection.Count, string.Join(",", viaPlans.FailureCollection.Select(f => f.FailureCode + " " + f.FailureMessage)),
+                viaCampaigns.Code, viaCampaigns.FailureCollection.Count, string.Join(",", viaCampaigns.FailureCollection.Select(f => f.FailureCode + " " + f.FailureMessage)));
+            Assert.NotEqual(AGSTATUS.SUCCESS, viaPlans.Code);
+            Assert.Same(plan, viaPlans.FailureCollection.Single().FailureObj);
+            Assert.Equal(90111, viaPlans.FailureCollection.Single().FailureCode);
+            Assert.NotEqual(AGSTATUS.SUCCESS, viaCampaigns.Code);
+            Assert.Same(campaign, viaCampaigns.FailureCollection.Single().FailureObj);
+        }
+
+        [Fact]
         public void UnitService_ReadsAddsAndUpdatesGroups()
         {
             BaiduNmsUnitService service = new BaiduNmsUnitService(Header());

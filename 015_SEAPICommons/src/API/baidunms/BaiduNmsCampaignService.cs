@@ -173,7 +173,6 @@ namespace SEAPICommons.API.baidunms
                 opresult.Code = (AGSTATUS)rh.status;
             }
 
-            opresult.FailureCollection.AddRange(opresult.FailureCollection);
             opresult.Svalue = rh.desc;
             opresult.Rquota = rh.rquota;
             // Obj is a one-element array here, while UpdateCampaign returns a bare SECampaign.
@@ -229,7 +228,6 @@ namespace SEAPICommons.API.baidunms
                 opresult.Code = (AGSTATUS)rh.status;
             }
 
-            opresult.FailureCollection.AddRange(opresult.FailureCollection);
             opresult.Svalue = rh.desc;
             opresult.Rquota = rh.rquota;
             opresult.Obj = seC2baiduC(baiduplan[0]);
