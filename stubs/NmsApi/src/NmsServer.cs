@@ -437,7 +437,16 @@ namespace NmsApi
             ById(store.Groups, groupIds, "groupIds", call);
             Dictionary<long, object> kept;
             if (!store.GroupSettings.TryGetValue(setting, out kept)) return new object[0];
-            return (groupIds ?? new long[0]).Where(kept.ContainsKey).Select(id => kept[id]).ToArray();
+            return (groupIds ?? new long[0]).Where(kept.ContainsKey).Select(id => Filled(kept[id])).ToArray();
+        }
+
+        // Parts of a setting never sent are answered empty (lists and parts, not texts), as the services read them unchecked.
+        private static object Filled(object setting)
+        {
+            foreach (FieldInfo f in setting.GetType().GetFields())
+                if (f.GetValue(setting) == null && f.FieldType != typeof(string))
+                    f.SetValue(setting, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Filled(Activator.CreateInstance(f.FieldType)));
+            return setting;
         }
     }
 }
