@@ -61,6 +61,8 @@ namespace Backend
 
         private void Handle(HttpListenerContext context)
         {
+            if (ServeTaskFile(context))
+                return;
             string reply;
             try
             {
@@ -143,14 +145,15 @@ namespace Backend
                 w.WriteStartElement("soap", "Envelope", EnvelopeNs);
                 w.WriteStartElement("Body", EnvelopeNs);
                 w.WriteStartElement(operation + "Response", ServiceNs);
-                XmlSerializer serializer;
+                XmlSerializer serializer = null;
                 lock (serializers)
                 {
                     // each serializer builds an assembly: one per operation
-                    if (!serializers.TryGetValue(operation, out serializer))
+                    if (result != null && !serializers.TryGetValue(operation, out serializer))
                         serializers[operation] = serializer = new XmlSerializer(result.GetType(), new XmlRootAttribute(operation + "Result") { Namespace = ServiceNs });
                 }
-                serializer.Serialize(w, result);
+                if (result != null)
+                    serializer.Serialize(w, result);
                 w.WriteEndElement();
                 w.WriteEndElement();
                 w.WriteEndElement();
