@@ -96,7 +96,7 @@ namespace SEAPICommons.common
         }
 
         #region 360
-        protected static string host_qihoo = ConfigurationManager.AppSettings["QihooApiHost"] + "/1.0";
+        protected static string host_qihoo { get { return ConfigurationManager.AppSettings["QihooApiHost"] + "/1.0"; } }
 
         protected Dictionary<string, string> GetSystemParams_Qihoo(SEAuthHeader seheader)
         {
