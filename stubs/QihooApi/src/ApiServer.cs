@@ -1,8 +1,9 @@
 // Stand-in for the Qihoo 360 search ad API (api.e.360.cn/1.0 and its account/clientLogin), over
-// HTTP on 127.0.0.1. System parameters (accessToken, ...) come in request headers, business
-// parameters in the query (GET) or a form body (POST); the result code and the quota go back in the
-// resultCode, quotaCost and quotaRemain headers (10000 = success), the body is XML named
-// <resource>_<method>_response, or JSON for the keyword and creative info lists.
+// HTTP on 127.0.0.1; a call is named by the last two segments of its path (resource/method).
+// System parameters (accessToken, ...) come in request headers, business parameters in the query
+// (GET) or a form body (POST); the result code and the quota go back in the resultCode, quotaCost
+// and quotaRemain headers (10000 = success), the body is XML named <resource>_<method>_response,
+// or JSON for the keyword and creative info lists.
 // clientLogin checks the user name and password against the account file: passwd is the MD5 hex of
 // the password (the client's AES step falls back to it, its secret being a placeholder) and hands out
 // an access token that every other call must bring. Everything else is answered from the
@@ -82,7 +83,8 @@ namespace QihooApi
             if (request.HttpMethod == "POST")
                 using (StreamReader body = new StreamReader(request.InputStream, Encoding.UTF8))
                     p.Add(HttpUtility.ParseQueryString(body.ReadToEnd(), Encoding.UTF8));
-            string method = path.StartsWith("1.0/") ? path.Substring(4) : path;
+            string[] segments = path.Split('/');
+            string method = segments.Length < 2 ? path : segments[segments.Length - 2] + "/" + segments[segments.Length - 1];
             Reply reply;
             try
             {
@@ -227,7 +229,9 @@ namespace QihooApi
             if (p["username"] != store.UserName || p["passwd"] != passwd) return Fail(method, 70002, "passwd");
             string accessToken = Guid.NewGuid().ToString("N");
             accessTokens.Add(accessToken);
-            return Ok(method, new XElement("accessToken", accessToken), new XElement("sessionToken", Guid.NewGuid().ToString("N")));
+            Reply reply = Ok(method, new XElement("accessToken", accessToken), new XElement("sessionToken", Guid.NewGuid().ToString("N")));
+            reply.Cost = 0;
+            return reply;
         }
 
         /// <summary>
