@@ -304,7 +304,7 @@ namespace SEAPICommons.API.sogou
                 AdjustKeywordMap(keyWords);
             }
 
-            oresult.Code = (AGSTATUS)apiInfoService.GetAGStatus(resHeader.status);
+            oresult.Code = (AGSTATUS)resHeader.status;
             oresult.Rquota = resHeader.rquota;
 
             oresult.Obj = BuildSEKeyword(keyWords);
@@ -364,7 +364,7 @@ namespace SEAPICommons.API.sogou
                 log.Error(msg);
             }
             oresult.Rquota = resHeader.rquota;
-            oresult.Code = (AGSTATUS)apiInfoService.GetAGStatus(resHeader.status);
+            oresult.Code = (AGSTATUS)resHeader.status;
             oresult.Svalue = string.Empty;
 
             oresult.Obj = BuildSEKeyword(keyWords);
@@ -419,8 +419,6 @@ namespace SEAPICommons.API.sogou
             {
                 log.Error(msg);
             }
-            // Status is cast straight to AGSTATUS here, whereas add and update map it through
-            // apiInfoService.GetAGStatus.
             oresult.Code = (AGSTATUS)resHeader.status;
             // Svalue carries the id string returned by deleteCpc unchanged; the cache is not
             // updated on delete, so deleted keywords can still be found by GetKeywordIdByName
