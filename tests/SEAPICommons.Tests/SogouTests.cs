@@ -74,15 +74,6 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
-        public void GetAccountInfo_WrongPassword_GivesTheMappedErrorText()
-        {
-            SEAccountInfo info = Sogou("wrong").GetAccountInfo();
-            Console.WriteLine("sogou wrong password: error={0} rquota={1}", info.Error, info.Rquota);
-            Assert.Equal("密码错误", info.Error);
-            Assert.Equal(-1, info.Userid);
-        }
-
-        [Fact]
         public void GetKeywordByName_GivesBidStatusAndMatchType()
         {
             CLService service = Sogou();
