@@ -11,6 +11,8 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
 export MONO_IOMAP=all
+# the program, its data layer and the backend run in zh-CN (prices in ¥, dates as 2026/12/13 20:24:13)
+locale -a | grep -qi '^zh_CN\.utf-\?8$' || $SUDO localedef -i zh_CN -f UTF-8 zh_CN.UTF-8; export LC_ALL=zh_CN.UTF-8
 
 for p in 010_CymeLix/CymeLix.csproj stubs/Backend/Backend.csproj stubs/BaiduApi/BaiduApi.csproj \
          stubs/SearchPages/SearchPages.csproj stubs/BaiduConsole/BaiduConsole.csproj; do

@@ -236,6 +236,8 @@ namespace CymeLix.Controls
                     {
                         keyword.BidSuccessYn = history.Bidresult;
                         keyword.LastBid = history.LastBid;
+                        // the price the last bid set; the downloaded account data still has the price before it
+                        if (history.CurrentBid > 0) strategy.LocalPrice = keyword.CurrentBid = history.CurrentBid;
                         keyword.LastRankInfo = history.LastRankInfo;
                         keyword.CurrentRankInfo = history.CurrentRankInfo;
                         keyword.Msg = history.Msg;
@@ -403,7 +405,14 @@ namespace CymeLix.Controls
             frmBid.Region_Timing = GetRegion(timingTaskInfo.RegionId);
             frmBid.Mode = BidMode.Timing;
             frmBid.ShowDialog();
+            RefreshAfterBid();
+        }
 
+        /// <summary>
+        /// 竞价窗口关闭后按竞价结果刷新表格（方案已切换时切换到该方案）
+        /// </summary>
+        public void RefreshAfterBid()
+        {
             if (SchemeUtil.GetInstance().Scheme != scheme)
             {
                 ModifySchemeControl();

@@ -591,6 +591,8 @@ namespace CymeLix.view
                                 }
                             }
                             #endregion
+                            showBidResult(keywordInfo, isBidSuccess);
+                            refreshBidStatistics();
                         }));
                     }//end-lock
                 }
@@ -611,6 +613,7 @@ namespace CymeLix.view
             {
                 Invoke(new MethodInvoker(() =>
                 {
+                    showBidStatistics(bidStat);
                 }));
             }
         }
@@ -632,7 +635,7 @@ namespace CymeLix.view
                         Invoke(new MethodInvoker(() =>
                         {
                             sb_execute_log.Stop();
-                            writeDisplayBox(txt_display_execute_bid_log, string.Format("{0}-{1}-{2}-{3}", keywordInfo.AccName, keywordInfo.PlanName, keywordInfo.UnitName, keywordInfo.Name));
+                            writeDisplayBox(txt_display_execute_bid_log, string.Format("{0}-{1}-{2}-{3}\r\n", keywordInfo.AccName, keywordInfo.PlanName, keywordInfo.UnitName, keywordInfo.Name));
                             sb_execute_log.Start();
                             // One dot is added per keyword started. Once the tooltip ends in "20",
                             // it clears and starts again.
@@ -881,6 +884,7 @@ namespace CymeLix.view
             btn_closeCancel.Text = "关闭";
             txt_finish_time.Visible = true;
             txt_finish_cap.Visible = true;
+            showRoundEnd(BidStatistics.GetInstance());
             timer.Stop();
         }
 

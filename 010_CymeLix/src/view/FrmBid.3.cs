@@ -94,8 +94,8 @@ namespace CymeLix.view
         }
 
         /// <summary>
-        /// In cycle mode the end of a round only shows the finish time and stops the clock. Nothing
-        /// else is done after the round.
+        /// In cycle mode the end of a round shows the finish time, the round's summary and a full
+        /// progress bar, and stops the clock. Nothing else is done after the round.
         /// </summary>
         void threadPool_AllTaskEndded_cycle()
         {
@@ -103,6 +103,7 @@ namespace CymeLix.view
             {
                 this.txt_finish_time.Visible = true;
                 this.txt_finish_cap.Visible = true;
+                showRoundEnd(BidStatistics.GetInstance());
                 timer.Stop();
             }));
         }

@@ -179,10 +179,10 @@ namespace CymeLix.view
             this.panel6.Controls.AddRange(new Control[] { this.textEdit51, this.textEdit56, this.txt_OptPrice_finish, this.panelControl9 });
             this.panelControl5.Controls.AddRange(new Control[] { this.panel4, this.panel5, this.panel6 });
 
-            this.panel7 = new System.Windows.Forms.Panel() { Dock = DockStyle.Top, Height = 30 };
+            this.panel7 = new System.Windows.Forms.Panel() { Dock = DockStyle.Top, Height = 52 };
             this.labelControl5 = newLabel("共完成：", 12, 6);
             this.txt_finish = newValue(80, 3, 100);
-            this.txt_display_execute_bid_log = new System.Windows.Forms.TextBox() { ReadOnly = true, BorderStyle = BorderStyle.None, Location = new Point(200, 6), Width = 460 };
+            this.txt_display_execute_bid_log = new System.Windows.Forms.TextBox() { Multiline = true, ScrollBars = ScrollBars.Vertical, ReadOnly = true, BorderStyle = BorderStyle.None, Location = new Point(200, 3), Size = new Size(460, 46) };
             this.panel7.Controls.AddRange(new Control[] { this.labelControl5, this.txt_finish, this.txt_display_execute_bid_log });
 
             this.tc_bidInfo = new DevExpress.XtraTab.XtraTabControl() { Dock = DockStyle.Fill };
@@ -227,6 +227,10 @@ namespace CymeLix.view
             this.btn_closeCancel.Click += new System.EventHandler(this.btn_closeCancel_Click);
             this.lb_selectScheme1.Click += new System.EventHandler(this.labelControl6_Click);
             this.lb_selectScheme2.Click += new System.EventHandler(this.lb_selectScheme2_Click);
+            this.isdayexcute_checkbox.CheckedChanged += new System.EventHandler(this.timingSetting_Changed);
+            this.timeComboBox.SelectedIndexChanged += new System.EventHandler(this.timingSetting_Changed);
+            this.custom_check.CheckedChanged += new System.EventHandler(this.timingSetting_Changed);
+            this.customtimepicker.ValueChanged += new System.EventHandler(this.timingSetting_Changed);
             // FrmBid
             this.AutoScaleMode = AutoScaleMode.None;
             this.ClientSize = new Size(700, 580);

@@ -398,6 +398,7 @@ namespace CymeLix.view
                 this.lb_selectScheme1.MouseLeave += linkleave;
                 this.lb_selectScheme2.MouseEnter += linkenter;
                 this.lb_selectScheme2.MouseLeave += linkleave;
+                initTimingSetting();
                 sw.Stop();
                 CLLog.Error("FrmBid:" + sw.ElapsedMilliseconds);
             }

@@ -109,6 +109,10 @@ namespace CymeLix.view
             FrmBid frm = new FrmBid(SchemeUtil.GetInstance().Scheme);
             frm.Mode = mode;
             showDialog(frm);
+            // the window shows the bid's prices and may have stored a timed bid
+            biddingRankSchemeControl.RefreshAfterBid();
+            biddingRankSchemeControl.InitTimingTaskManager();
+            showTimingPromote();
         }
 
         private void showBidHist()
