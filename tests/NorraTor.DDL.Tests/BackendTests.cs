@@ -58,7 +58,14 @@ namespace NorraTor.DDL.Tests
         }
     }
 
-    public class BackendTests : IClassFixture<BackendFixture>
+    /// <summary>The test classes that use the backend stand-in share one, and run one after another (the signed-in user is one for the program).</summary>
+    [CollectionDefinition("Backend")]
+    public class BackendCollection : ICollectionFixture<BackendFixture>
+    {
+    }
+
+    [Collection("Backend")]
+    public class BackendTests
     {
         private readonly BackendFixture backend;
 

@@ -321,7 +321,7 @@ namespace NorraTor.DataController.TaskManager
 		private static bool IsInsideDirectory(string baseDir, string entryName)
 		{
 			string root = string.IsNullOrEmpty(baseDir) ? "." : baseDir;
-			string basePath = Path.GetFullPath(root).TrimEnd('\\', '/') + "\\";
+			string basePath = Path.GetFullPath(root).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			string target = Path.GetFullPath(Path.Combine(root, entryName));
 			return target.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
 		}

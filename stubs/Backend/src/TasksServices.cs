@@ -317,13 +317,13 @@ namespace Backend
                 case "GetIdeaByUnitId":
                     return new ID.AGWebSerivceResponseOfIdea
                     {
-                        ResultList = new IdeaOperator().GetIdeaByUnitId(cid, Arg<int>(w, "accid"), Arg<string>(w, "plan"), Arg<string>(w, "group"))
+                        ResultList = new IdeaOperator().GetIdeaByUnitId(cid, Arg<int>(w, "accid"), Arg<string>(w, "src1"), Arg<string>(w, "src2"))
                             .Select(i => Copy<ID.Idea>(i)).ToArray()
                     };
                 case "GetSrc3ByIdea":
                     return new ID.AGWebSerivceResponseOfStringList
                     {
-                        ResultList = (Arg<ID.Idea[]>(w, "ideaArr") ?? new ID.Idea[0])
+                        ResultList = (Arg<ID.Idea[]>(w, "ideaArray") ?? new ID.Idea[0])
                             .Select(i => new IdeaOperator().GetIdeaBySeId(cid, i.Accid, i.SeId).Select(x => x.Src3).FirstOrDefault() ?? "").ToArray()
                     };
             }
