@@ -496,6 +496,7 @@ namespace CymeLix.Controls
             GridRefreshDataSource();
             //设置出价策略对象
             strategyControl.KeywordList = delKeywordList;
+            keywordInfoPanel.KeywordInfoList = delKeywordList;
             SaveStrategy2DB(delKeywordList);
             ModifyButtonsState(delKeywordList);
         }
@@ -592,7 +593,7 @@ namespace CymeLix.Controls
             if (!IsContainsDomain()) return;
             List<ZallaBexInfo> list = GetCurAccountInfo2List();
             List<ValsaTiaKeywordInfo> tKeywordList = GetGridControlSelectKeywordList();
-            if (tKeywordList.Count > 0)
+            if (tKeywordList != null && tKeywordList.Count > 0)
             {
                 bool keepOnFetchRank = true;
 

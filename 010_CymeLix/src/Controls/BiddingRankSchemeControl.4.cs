@@ -328,6 +328,7 @@ namespace CymeLix.Controls
             SaveStrategy2DB(selKeywordList);
             GridRefreshDataSource();
             strategyControl.KeywordList = selKeywordList;
+            keywordInfoPanel.KeywordInfoList = selKeywordList;
             ModifyButtonsState(selKeywordList);
             return selKeywordList;
         }
@@ -360,6 +361,7 @@ namespace CymeLix.Controls
 
             GridRefreshDataSource();
             strategyControl.KeywordList = selKeywordList;
+            keywordInfoPanel.KeywordInfoList = selKeywordList;
             ModifyButtonsState(selKeywordList);
         }
 

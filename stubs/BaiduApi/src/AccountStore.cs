@@ -181,12 +181,12 @@ namespace BaiduApi
                 new[] { new object[] { Account.userid, Account.balance, Account.cost, Account.payment, Account.budget, Account.budgetType, Account.regionTarget, Account.regDomain } });
             files["campaign"] = Write(folder, "campaign", new[] { "campaignId", "campaignName", "budget", "regionTarget", "negativeWords", "exactNegativeWords",
                 "schedule", "budgetOfflineTime", "showProb", "excludeIp", "device", "priceRatio", "pause", "status" },
-                campaigns.Select(c => new object[] { c.campaignId, c.campaignName, c.budget, c.regionTarget, c.negativeWords, c.exactNegativeWords,
+                campaigns.Select(c => new object[] { c.campaignId, c.campaignName, c.budget, c.regionTarget, Words(c.negativeWords), Words(c.exactNegativeWords),
                     c.schedule == null ? null : c.schedule.Select(x => x.weekDay + "-" + x.startHour + "-" + x.endHour).ToArray(),
                     c.budgetOfflineTime == null ? null : c.budgetOfflineTime.Select(x => x.flag + "-" + x.time.ToString("yyyy-MM-dd HH:mm:ss")).ToArray(),
                     c.showProb, c.excludeIp, c.device, c.priceRatio, c.pause, c.status }));
             files["adgroup"] = Write(folder, "adgroup", new[] { "campaignId", "adgroupId", "adgroupName", "maxPrice", "negativeWords", "exactNegativeWords", "pause", "status" },
-                adgroups.Select(a => new object[] { a.campaignId, a.adgroupId, a.adgroupName, a.maxPrice, a.negativeWords, a.exactNegativeWords, a.pause, a.status }));
+                adgroups.Select(a => new object[] { a.campaignId, a.adgroupId, a.adgroupName, a.maxPrice, Words(a.negativeWords), Words(a.exactNegativeWords), a.pause, a.status }));
             files["keyword"] = Write(folder, "keyword", new[] { "campaignId", "adgroupId", "keywordId", "keyword", "price", "pcDestinationUrl", "mobileDestinationUrl",
                 "matchType", "pause", "status", "quality", "temp", "mobileQuality" },
                 keywords.Select(k =>
@@ -216,9 +216,15 @@ namespace BaiduApi
             return name;
         }
 
+        // A plan or unit with no negative words has "-" in their columns, which the loader reads as none.
+        private static object Words(string[] words)
+        {
+            return words == null || words.Length == 0 ? "-" : (object)words;
+        }
+
         // Lists are joined with "||" (words) or "," (numbers); tabs and line breaks would split the row.
         // A cell holding a double quote or "-" is written in double quotes, inner quotes doubled: the
-        // loader takes the first and last characters off such cells.
+        // loader takes the first and last characters off such cells, but keeps a lone "-" as it is.
         private static string Cell(object value)
         {
             string text;
@@ -228,7 +234,7 @@ namespace BaiduApi
             else if (value is bool) text = (bool)value ? "true" : "false";
             else text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             text = text.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
-            return text.Contains("\"") || text.Contains("-") ? "\"" + text.Replace("\"", "\"\"") + "\"" : text;
+            return text != "-" && (text.Contains("\"") || text.Contains("-")) ? "\"" + text.Replace("\"", "\"\"") + "\"" : text;
         }
     }
 }

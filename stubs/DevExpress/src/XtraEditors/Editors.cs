@@ -185,7 +185,7 @@ namespace DevExpress.XtraEditors
     public class ImageComboBoxEdit : ComboBox
     {
         private object editValue;
-        private bool syncing;
+        private bool syncing, refilling;
 
         public ImageComboBoxEdit()
         {
@@ -227,11 +227,26 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             if (syncing) return;
+            TakePickedItem();
+            base.OnSelectedIndexChanged(e);
+        }
+
+        // Mono's combo box raises SelectedValueChanged before OnSelectedIndexChanged when an item is
+        // picked from its list: EditValue takes the picked item's value first, so handlers read it.
+        // Refilling the list leaves EditValue as it is and raises nothing.
+        protected override void OnSelectedValueChanged(EventArgs e)
+        {
+            if (refilling) return;
+            if (!syncing) TakePickedItem();
+            base.OnSelectedValueChanged(e);
+        }
+
+        private void TakePickedItem()
+        {
             int index = base.SelectedIndex;
             object old = editValue;
             editValue = index >= 0 ? Properties.Items[index].Value : null;
             lastIndex = index;
-            base.OnSelectedIndexChanged(e);
             if (!Equals(old, editValue)) EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -263,7 +278,7 @@ namespace DevExpress.XtraEditors
 
         private void SyncItems()
         {
-            syncing = true;
+            syncing = refilling = true;
             try
             {
                 foreach (ImageComboBoxItem i in Items) i.Changed -= ItemChanged;
@@ -273,7 +288,7 @@ namespace DevExpress.XtraEditors
                 base.SelectedIndex = index;
                 lastIndex = index;
             }
-            finally { syncing = false; }
+            finally { syncing = refilling = false; }
         }
 
         private void ItemChanged(object sender, EventArgs e)

@@ -60,7 +60,13 @@ namespace DevExpress.XtraEditors
     {
         private ImageCollection imageList;
 
-        public SimpleButton() { Appearance = new AppearanceObject(() => this); }
+        // The image stands on the left and the text beside it, not over it.
+        public SimpleButton()
+        {
+            Appearance = new AppearanceObject(() => this);
+            ImageAlign = ContentAlignment.MiddleLeft;
+            TextImageRelation = TextImageRelation.ImageBeforeText;
+        }
 
         public AppearanceObject Appearance { get; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -86,7 +92,8 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A button that shows DropDownControl under itself when clicked and hides it on the next click.</summary>
+    /// <summary>A button that shows DropDownControl under itself when clicked and hides it on the next click.
+    /// The popup shows over the button's window, wherever the Designer placed it, kept inside the window.</summary>
     public class DropDownButton : SimpleButton
     {
         public PopupControlContainer DropDownControl { get; set; }
@@ -97,10 +104,12 @@ namespace DevExpress.XtraEditors
         {
             base.OnClick(e);
             var popup = DropDownControl;
-            if (popup == null || popup.Parent == null) return;
+            Form form = FindForm();
+            if (popup == null || form == null) return;
             if (popup.Visible) { popup.Visible = false; return; }
-            Point below = popup.Parent.PointToClient(PointToScreen(new Point(0, Height)));
-            popup.Location = below;
+            popup.Parent = form;
+            Point below = form.PointToClient(PointToScreen(new Point(0, Height)));
+            popup.Location = new Point(Math.Max(0, Math.Min(below.X, form.ClientSize.Width - popup.Width)), below.Y);
             popup.BringToFront();
             popup.Visible = true;
         }

@@ -83,12 +83,17 @@ namespace DevExpress.XtraGrid
             else RefreshDataSource();
         }
 
-        /// <summary>Shows the view's rows again, keeping the focused and selected row objects that are still there.</summary>
+        /// <summary>Shows the view's rows again, keeping the focused and selected row objects that are still there.
+        /// When the selected rows are other objects than before (the list was rebound), the view reports the change.</summary>
         internal void Reorder(Action change)
         {
             var saved = SaveSelection();
             change();
             RefreshRows(saved);
+            var view = View;
+            if (view == null || closing || batching) return;
+            object[] now = RowCount == 0 ? new object[0] : view.GetSelectedRows().Select(h => view.GetRow(h)).ToArray();
+            if (now.Length != saved.Item2.Length || now.Except(saved.Item2).Any()) view.OnSelectionChanged();
         }
 
         private void RefreshRows(Tuple<object, object[]> saved)
