@@ -54,6 +54,8 @@ namespace CymeLix.Controls
             this.BackColor = Color.White;
             this.BorderStyle = BorderStyle.FixedSingle;
             this.Size = new Size(500, 30);
+            // 宽度在窗口布局前设定，随所在面板一起变宽，文字才显示得全
+            this.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.Resize += (s, e) => layoutColumns();
             layoutColumns();
         }

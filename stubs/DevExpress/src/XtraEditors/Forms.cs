@@ -60,10 +60,13 @@ namespace DevExpress.XtraEditors
     {
         private ImageCollection imageList;
 
-        // The image stands on the left and the text beside it, not over it.
-        public SimpleButton()
+        public SimpleButton() { Appearance = new AppearanceObject(() => this); }
+
+        // An image stands on the left and the text beside it, not over it; a button without one keeps its text centred.
+        protected override void OnCreateControl()
         {
-            Appearance = new AppearanceObject(() => this);
+            base.OnCreateControl();
+            if (Image == null && (ImageList == null || ImageIndex < 0)) return;
             ImageAlign = ContentAlignment.MiddleLeft;
             TextImageRelation = TextImageRelation.ImageBeforeText;
         }
