@@ -330,6 +330,7 @@ namespace CymeLix.Controls
             SaveStrategy2DB(selKeywordList);
             GridRefreshDataSource();
             strategyControl.KeywordList = selKeywordList;
+            keywordInfoPanel.KeywordInfoList = selKeywordList;
             ModifyButtonsState(selKeywordList);
             return selKeywordList;
         }
@@ -362,6 +363,7 @@ namespace CymeLix.Controls
 
             GridRefreshDataSource();
             strategyControl.KeywordList = selKeywordList;
+            keywordInfoPanel.KeywordInfoList = selKeywordList;
             ModifyButtonsState(selKeywordList);
         }
 
