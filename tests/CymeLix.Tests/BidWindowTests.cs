@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using CymeLix.Dao;
 using CymeLix.Entity;
+using CymeLix.Utils.Common;
 using CymeLix.view;
 using NorraTor.Common;
 using NorraTor.Entity;
@@ -65,7 +66,7 @@ namespace CymeLix.Tests
             TimingTaskInfo task = StoredTask();
             task.RunningTime = task.GetRunTime();
             Console.WriteLine("stored: rule {0}, scheme {1}, region {2}, status {3}, next run {4}", task.TimingRule, task.SchemeId, task.RegionId, task.Status, task.RunningTime);
-            Assert.Equal(new object[] { "1|20:24:00||", 41, 0, true }, new object[] { task.TimingRule, task.SchemeId, task.RegionId, task.TimerValid });
+            Assert.Equal(new object[] { "1|20:24:00||", SchemeUtil.GetInstance().Scheme, 0, true }, new object[] { task.TimingRule, task.SchemeId, task.RegionId, task.TimerValid });
             DateTime today = DateTime.Today.AddHours(20).AddMinutes(24);
             Assert.Equal(today > DateTime.Now ? today : today.AddDays(1), task.RunningTime);
         }
