@@ -21,7 +21,7 @@ namespace DevExpress.XtraPrinting
 
 namespace DevExpress.XtraGrid
 {
-    /// <summary>Writes one sheet: a header row, then <c>rows</c> rows of the cell values given.</summary>
+    /// <summary>Writes one sheet: a header row, then <c>rows</c> rows of the cell values given; progress reaches 100 also for no rows.</summary>
     internal static class XlsxWriter
     {
         public static void Write(string path, string[] headers, int rows, Func<int, int, object> cell, Action<int> progress)
@@ -52,6 +52,7 @@ namespace DevExpress.XtraGrid
                     int percent = (r + 1) * 100 / rows;
                     if (percent != lastPercent) { lastPercent = percent; progress(percent); }
                 }
+                if (rows == 0) progress(100);
                 workbookPart.Workbook.Save();
             }
         }
