@@ -83,12 +83,15 @@ namespace DevExpress.XtraTab
             }
         }
 
-        /// <summary>The shown page; a page set before it is added is shown once it is added.</summary>
+        /// <summary>The shown page; a page set before it is added is shown once it is added. A page set from
+        /// another thread is shown on the control's own thread, as showing it first makes its windows, and Mono
+        /// paints a window only on the thread that made it.</summary>
         public XtraTabPage SelectedTabPage
         {
             get { return SelectedTab as XtraTabPage; }
             set
             {
+                if (InvokeRequired) { Invoke(new MethodInvoker(() => SelectedTabPage = value)); return; }
                 wanted = value;
                 if (value != null && TabPages.Contains(value)) SelectedTab = value;
             }
