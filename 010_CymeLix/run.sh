@@ -45,10 +45,10 @@ for s in Backend BaiduApi SearchPages BaiduConsole; do
 done
 sleep 3
 
-# a browser for the pages the program opens (saved snapshots, the portal links): Debian's dillo, which Mono's shell
-# execute reaches through xdg-open; stubs/Browser/iexplore.exe hands the address of an iexplore.exe start to it. The
-# browser fetches through the search-results stand-in, as the program does, so no page is fetched from outside.
-command -v dillo >/dev/null && command -v xdg-open >/dev/null || { $SUDO apt-get update -qq && $SUDO apt-get install -y -qq dillo xdg-utils; }
+# a browser for the pages the program opens (saved snapshots, the portal links): Debian's dillo, which
+# the program starts as iexplore.exe through stubs/Browser/iexplore.exe. It fetches through the search-results
+# stand-in, as the program does, so no page is fetched from outside.
+command -v dillo >/dev/null || { $SUDO apt-get update -qq && $SUDO apt-get install -y -qq dillo; }
 export PATH="$PWD/stubs/Browser:$PATH" http_proxy=http://127.0.0.1:8092 no_proxy=127.0.0.1,localhost
 
 if [ -n "${DISPLAY:-}" ]; then

@@ -617,10 +617,10 @@ namespace CymeLix.view
                             break;
                         }
 
-                        // The file is opened through the shell's default handler, and only when
-                        // the path exists on disk.
+                        // The file is opened in the browser, as the program's web pages are, and only
+                        // when the path exists on disk (Mono's shell execute opens no document).
                         if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
-                            Process.Start(fileName);
+                            GlobalSetting.ForwardToWeb(fileName);
                     }
                }
             }
