@@ -618,9 +618,10 @@ namespace CymeLix.view
                         }
 
                         // The file is opened in the browser, as the program's web pages are, and only
-                        // when the path exists on disk (Mono's shell execute opens no document).
+                        // when the path exists on disk (Mono's shell execute opens no document); the full
+                        // path is given, as the saved one may hold backslashes.
                         if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
-                            GlobalSetting.ForwardToWeb(fileName);
+                            GlobalSetting.ForwardToWeb(Path.GetFullPath(fileName));
                     }
                }
             }
