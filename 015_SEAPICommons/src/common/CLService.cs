@@ -396,12 +396,15 @@ namespace SEAPICommons.common
             }
         }
 
-        private void ResolveCreatives(SECreative[] creatives)
+        private void ResolveCreatives(SECreative[] creatives, bool withId)
         {
             foreach (SECreative cr in creatives)
             {
-                if (cr != null && cr.AdgroupId <= 0 && !string.IsNullOrEmpty(cr.PlanName) && !string.IsNullOrEmpty(cr.AdgroupName))
+                if (cr == null) continue;
+                if (cr.AdgroupId <= 0 && !string.IsNullOrEmpty(cr.PlanName) && !string.IsNullOrEmpty(cr.AdgroupName))
                     cr.AdgroupId = GetUnitIdByName(cr.PlanName, cr.AdgroupName);
+                if (withId && cr.CreativeId <= 0 && cr.AdgroupId > 0 && !string.IsNullOrEmpty(cr.Title))
+                    cr.CreativeId = GetCreativeIdByTitle(cr.AdgroupId, cr.Title);
             }
         }
         #endregion
@@ -465,19 +468,19 @@ namespace SEAPICommons.common
 
         public OperResult AddCreative(SECreative[] creatives)
         {
-            ResolveCreatives(creatives);
+            ResolveCreatives(creatives, false);
             return Creative.AddCreative(creatives);
         }
 
         public OperResult UpdateCreative(SECreative[] creatives)
         {
-            ResolveCreatives(creatives);
+            ResolveCreatives(creatives, true);
             return Creative.UpdateCreative(creatives);
         }
 
         public OperResult DeleteCreative(SECreative[] creatives)
         {
-            ResolveCreatives(creatives);
+            ResolveCreatives(creatives, true);
             return Creative.DeleteCreative(creatives);
         }
         #endregion
