@@ -11,12 +11,24 @@ using NorraTor.Entity;
 using NorraTor.RENTETIX.Operate;
 using SEAPICommons.common;
 using Xunit;
+using Xunit.Abstractions;
 
 // the Baidu clients' address setting and RENTETIXCache are process-wide: one test class at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+// RentetixTests' stand-ins write their data through FennoRix (the connection strings of app.config), which
+// Mono's System.Web hides once any SOAP client has been made: that class runs first
+[assembly: TestCollectionOrderer("NorraTor.RENTETIX.Tests.RentetixTestsFirst", "NorraTor.RENTETIX.Tests")]
 
 namespace NorraTor.RENTETIX.Tests
 {
+    public class RentetixTestsFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName.EndsWith(".RentetixTests") ? 0 : 1).ThenBy(c => c.DisplayName);
+        }
+    }
+
     /// <summary>
     /// The bulk edits of Operate/* for the signed-in user's Baidu account "operate-account" (with its own
     /// token, so no default account is asked for), each test against a Baidu SEM API stand-in of its own
