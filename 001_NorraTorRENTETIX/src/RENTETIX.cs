@@ -83,7 +83,7 @@ namespace NorraTor.RENTETIX
         {
             string token = null;
 
-            string url = "https://www.google.com/accounts/ClientLogin";
+            string url = Properties.Settings.Default.GoogleClientLoginUrl;
             string userName = "api.user@example.com";
             string password = "PASSWORD_PLACEHOLDER";
             string CHARSET = "utf-8";

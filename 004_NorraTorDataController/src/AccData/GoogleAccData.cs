@@ -80,9 +80,10 @@ namespace NorraTor.DataController.AccData
             files[0] = filepath + "\\" + Function.GetReportFileName(curAccname, "计划", dateStr);
             files[1] = filepath + "\\" + Function.GetReportFileName(curAccname, "单元", dateStr);
             files[2] = filepath + "\\" + Function.GetReportFileName(curAccname, "关键词", dateStr);
-            files[3] = filepath + "\\" + Function.GetReportFileName(curAccname, "创意", dateStr);
-            // The fifth slot is left null, so only four report files are requested.
-            files[4] = null;
+            // The creative file is the fifth slot's report (ad report with the network column that
+            // CreativeDataToDataBase reads); the fourth slot's ad query has no such column.
+            files[3] = null;
+            files[4] = filepath + "\\" + Function.GetReportFileName(curAccname, "创意", dateStr);
 
             // Here the name is not trimmed and errMsg is not passed, unlike the overload above. A
             // null api would throw on the next line.

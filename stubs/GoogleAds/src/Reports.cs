@@ -1,6 +1,7 @@
 // Stand-in for the AdWords report download utilities (Google.Api.Ads.AdWords.Util.Reports,
 // Google.Api.Ads.Common.Util.Reports): reports are written from the objects the account store
-// keeps, as gzipped CSV with the requested columns; the store holds no traffic, so metrics are 0.
+// keeps, as gzipped CSV: a title line (the report's name), a line of the requested columns, then
+// one line per object; the store holds no traffic, so metrics are 0.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,7 +71,7 @@ namespace Google.Api.Ads.AdWords.Util.Reports
                     });
                 }
             }
-            Write(type, fields, predicates.ToArray(), format, path);
+            Write(type.ToString(), type, fields, predicates.ToArray(), format, path);
         }
 
         public void DownloadClientReport<T>(T definition, string path)
@@ -78,7 +79,7 @@ namespace Google.Api.Ads.AdWords.Util.Reports
             ReportDefinition def = definition as ReportDefinition;
             if (def == null || def.selector == null || def.selector.fields == null)
                 throw Error("ReportDefinitionError.INVALID_FIELD_NAME_FOR_REPORT", "selector.fields");
-            Write(def.reportType, def.selector.fields, def.selector.predicates, def.downloadFormat.ToString(), path);
+            Write(def.reportName, def.reportType, def.selector.fields, def.selector.predicates, def.downloadFormat.ToString(), path);
         }
 
         private static ReportsException Error(string type, string trigger)
@@ -87,7 +88,7 @@ namespace Google.Api.Ads.AdWords.Util.Reports
         }
 
         /// <summary>One row per kept object of the report's level, with the selected columns.</summary>
-        private void Write(ReportDefinitionReportType type, string[] fields, Predicate[] predicates, string format, string path)
+        private void Write(string title, ReportDefinitionReportType type, string[] fields, Predicate[] predicates, string format, string path)
         {
             AccountStore store = user.Store;
             List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
@@ -98,12 +99,17 @@ namespace Google.Api.Ads.AdWords.Util.Reports
                 case ReportDefinitionReportType.CAMPAIGN_PERFORMANCE_REPORT:
                     foreach (Campaign c in store.Campaigns.ToList())
                         rows.Add(new Dictionary<string, object> { { "CampaignId", c.id }, { "CampaignName", c.name }, { "Status", c.status },
-                            { "Amount", c.budget == null || c.budget.amount == null ? 0 : c.budget.amount.microAmount }, { "AccountId", store.CustomerId } });
+                            { "Amount", c.budget == null || c.budget.amount == null ? 0 : c.budget.amount.microAmount }, { "AccountId", store.CustomerId.Replace("-", "") } });
                     break;
                 case ReportDefinitionReportType.ADGROUP_PERFORMANCE_REPORT:
                     foreach (AdGroup g in store.AdGroups.ToList())
+                    {
+                        CpcBid bid = g.biddingStrategyConfiguration == null || g.biddingStrategyConfiguration.bids == null
+                            ? null : g.biddingStrategyConfiguration.bids.OfType<CpcBid>().FirstOrDefault();
                         rows.Add(new Dictionary<string, object> { { "CampaignId", g.campaignId }, { "CampaignName", g.campaignName },
-                            { "AdGroupId", g.id }, { "AdGroupName", g.name }, { "Status", g.status } });
+                            { "AdGroupId", g.id }, { "AdGroupName", g.name }, { "Status", g.status },
+                            { "KeywordMaxCpc", bid == null || bid.bid == null ? 0 : bid.bid.microAmount } });
+                    }
                     break;
                 case ReportDefinitionReportType.AD_PERFORMANCE_REPORT:
                     foreach (AdGroupAd a in store.Ads.ToList())
@@ -115,7 +121,7 @@ namespace Google.Api.Ads.AdWords.Util.Reports
                             { "AdType", t != null ? "TEXT_AD" : "UNKNOWN" }, { "Headline", t == null ? null : t.headline },
                             { "Description1", t == null ? null : t.description1 }, { "Description2", t == null ? null : t.description2 },
                             { "DisplayUrl", a.ad == null ? null : a.ad.displayUrl }, { "CreativeDestinationUrl", a.ad == null ? null : a.ad.url },
-                            { "Status", a.status } });
+                            { "Status", a.status }, { "AdNetworkType1", "Search Network" } });
                     }
                     break;
                 default:
@@ -138,6 +144,7 @@ namespace Google.Api.Ads.AdWords.Util.Reports
                     break;
             }
             StringBuilder csv = new StringBuilder();
+            csv.AppendLine(title);
             csv.AppendLine(string.Join(",", fields));
             foreach (Dictionary<string, object> row in rows)
             {
