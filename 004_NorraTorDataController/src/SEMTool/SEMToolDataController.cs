@@ -1,4 +1,6 @@
 using System.Windows.Forms;
+using NorraTor.DataController.SEMTool.KeywordRecommend;
+using NorraTor.Interface;
 
 namespace NorraTor.DataController.SEMTool
 {
@@ -6,6 +8,19 @@ namespace NorraTor.DataController.SEMTool
     /// Picks the source that keyword suggestions come from.
     /// </summary>
     public enum KeywordRecommendType { FromBaidu, FromAG };
+
+    /// <summary>
+    /// The keyword suggestions of a source: the Baidu account's keyword tool or the AG system's backend.
+    /// </summary>
+    public static class KeywordRecommendFactory
+    {
+        public static IKeywordRecommend Create(KeywordRecommendType type)
+        {
+            if (type == KeywordRecommendType.FromAG)
+                return new KeywordRecommendFromAG();
+            return new KeywordRecommendFromBaidu();
+        }
+    }
 
     /// <summary>
     /// 添加竞争对手网站代理函数

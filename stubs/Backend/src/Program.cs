@@ -1,6 +1,6 @@
 // Stand-in for the product's own backend web services: the console program that starts it.
-// Usage: mono Backend.exe [port] [user file]; the defaults are the Port and UserFile settings of
-// Backend.exe.config.
+// Usage: mono Backend.exe [port] [user file] [crawl proxy host:port]; the defaults are the Port, UserFile
+// and CrawlProxy settings of Backend.exe.config.
 using System;
 using System.Configuration;
 using System.IO;
@@ -16,6 +16,7 @@ namespace Backend
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["UserFile"]);
             using (BackendServer server = new BackendServer(port, UserStore.Load(file)))
             {
+                server.CrawlProxy = args.Length > 2 ? args[2] : ConfigurationManager.AppSettings["CrawlProxy"];
                 server.Start();
                 Console.WriteLine("Backend stand-in on http://127.0.0.1:" + port + "/ with the users of " + file);
                 Thread.Sleep(Timeout.Infinite);
