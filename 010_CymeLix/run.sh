@@ -35,6 +35,12 @@ $SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=2 AND accname='demo-accoun
     SELECT 1,'百度',NOW(),NOW() FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Media WHERE mediaid=1);
   INSERT INTO AD_MEDIA.Channel (mediaid,channelid,channelname,channeltypeid,createtime,updatetime)
     SELECT 1,1,'百度搜索',1,NOW(),NOW() FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Channel WHERE channelid=1);"
+# the default Baidu account (customer 1 of the user admin, whom GetAGDefaultAccount signs in as): the Baidu
+# SEM API stand-in answers for its one account, so the default account signs in with that account's name and token
+$SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=1 AND accname='demo-account';
+  INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,
+    budget,balance,errcode,errmsg,quota,pause,deleteflag,createtime,updatetime)
+  VALUES (1,6103002,'demo-account','demo-password','demo-token','demo-token',1,1,'','','','',300,5230.5,0,'',50000,0,0,NOW(),NOW());"
 
 pids=()
 trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT
