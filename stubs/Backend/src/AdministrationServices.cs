@@ -146,7 +146,7 @@ namespace Backend
                     AGTaskWebService.entity.AGSchema named = Schema(w);
                     return named == null ? null : named.Name;
                 case "UpLoadfileData":
-                    ruleFiles[Arg<int>(w, "cid") + "/" + Path.GetFileNameWithoutExtension(Arg<string>(w, "fileName"))] = Arg<byte[]>(w, "data") ?? new byte[0];
+                    ruleFiles[Arg<int>(w, "cid") + "/" + Path.GetFileNameWithoutExtension(Arg<string>(w, "fileName"))] = Convert.FromBase64String(Arg<string>(w, "data") ?? "");
                     return 1;
                 case "DownLoadfileDataZip":
                     byte[] file;
