@@ -102,15 +102,18 @@ namespace NorraTor.Entity
         public string OldPosition { get; set; }
         public string OldSeoPosition { get; set; }
         public string KwStatus { get; set; }
-        public double Oldbid { get; set; }
+        // double.MinValue until the bid tools read the first bid
+        public double Oldbid { get; set; } = double.MinValue;
         public double Curbid { get; set; }
         public DateTime Date { get; set; }
-        public Dictionary<string, List<CatchWebSiteInfoOnePage>> AllWebSiteInfo { get; set; }
+        // filled for each site by BaseSEMTool.InitAllWebSiteInfo as the rows are read
+        public Dictionary<string, List<CatchWebSiteInfoOnePage>> AllWebSiteInfo { get; set; } = new Dictionary<string, List<CatchWebSiteInfoOnePage>>();
         public Dictionary<int, string> SeoNo1WebSite { get; set; }
         public Dictionary<int, string> SemLeftNo1WebSite { get; set; }
         public Dictionary<int, string> SemRightNo1WebSite { get; set; }
         public Dictionary<int, int> SemLeftNum { get; set; }
         public Dictionary<int, int> SemRightNum { get; set; }
-        public Dictionary<int, NorraTor.Entity.Parser.SEPosition[]> PResult { get; set; }
+        // the rank tools add each page's positions to it
+        public Dictionary<int, NorraTor.Entity.Parser.SEPosition[]> PResult { get; set; } = new Dictionary<int, NorraTor.Entity.Parser.SEPosition[]>();
     }
 }

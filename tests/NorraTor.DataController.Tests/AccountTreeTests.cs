@@ -72,7 +72,7 @@ namespace NorraTor.DataController.Tests
         // What the account-download control does: ask Baidu for the status files, fetch and unzip them into
         // BatchData\local as <UserID>_<acc>_<grain>_<yyyyMMddHHmmss>.txt, then load plans, units, keywords
         // and creatives into the local database through the account tree.
-        private DateTime downloadAccount()
+        internal DateTime downloadAccount()
         {
             DateTime downDate = new DateTime(2026, 12, 1, 8, 30, 0);
             string[] urls = null;
