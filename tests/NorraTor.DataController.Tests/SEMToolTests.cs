@@ -34,6 +34,9 @@ namespace NorraTor.DataController.Tests
                 "鲜花\tnatural\twww.site1.com/p1\t鲜花站1\t第1条",
                 "鲜花\tnatural\twww.xianhua-a.com/p2\t鲜花站2\t第2条",
                 "验证\tverify",
+                "玫瑰花\ttop\twww.lihua.net/r\t玫瑰花速递\t同城",
+                "玫瑰花\ttop\twww.xianhua-a.com/r\t玫瑰花预订\t当天",
+                "百合花\tverify",
             });
             pages = new PageServer(0, ResultData.Load(dataFile));
             pages.Start();
@@ -87,26 +90,40 @@ namespace NorraTor.DataController.Tests
             Assert.Equal("失败:页面获取失败，请稍后重试", list[1].Status);
         }
 
-        [Fact]
-        public void SEMOperations_TaskSousuoWuxiao_RaisesTheBidOfAnInvalidKeyword_UntilItIsValid()
+        /// <summary>Runs the test against a Baidu SEM API stand-in of its own (the bid tools change its keywords).</summary>
+        private static void withOwnApi(Action test)
         {
-            // an API stand-in of its own: the raised bid makes its keyword valid again
             string saved = (string)com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"];
             int port = FreePort();
             com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = "http://127.0.0.1:" + port + "/sem/sms/v3/";
-            using (BaiduApi.ApiServer api = new BaiduApi.ApiServer(port, BaiduApi.AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml"))))
+            try
             {
-                api.Start();
-                BaseSEMTool.renteTix = new NorraTor.RENTETIX.RENTETIX();
-                BaseSEMTool.renteTix.SetAuthHead(new ZallaBexInfo { Accname = SignedIn.Acc, Accpass = "demo-password", Token = "demo-token", MediaId = 1 });
-                BaseSEMTool.AccName = SignedIn.Acc;
+                using (BaiduApi.ApiServer api = new BaiduApi.ApiServer(port, BaiduApi.AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml"))))
+                {
+                    api.Start();
+                    BaseSEMTool.renteTix = new NorraTor.RENTETIX.RENTETIX();
+                    BaseSEMTool.renteTix.SetAuthHead(new ZallaBexInfo { Accname = SignedIn.Acc, Accpass = "demo-password", Token = "demo-token", MediaId = 1 });
+                    BaseSEMTool.AccName = SignedIn.Acc;
+                    test();
+                }
+            }
+            finally
+            {
+                com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = saved;
+            }
+        }
+
+        [Fact]
+        public void SEMOperations_TaskSousuoWuxiao_RaisesTheBidOfAnInvalidKeyword_UntilItIsValid()
+        {
+            withOwnApi(() =>
+            {
                 List<AGSEMTool> list = tasks("sousuowuxiao", new[] { "Gift Baskets", "Fruit", "fruit basket" }, new[] { "Gift Baskets", "Fruit", "no such word" }, new[] { "", "Fruit", "x" });
                 SEMOperations operations = new SEMOperations { BidStep = 0.1, MaxBid = 1.2 };
                 foreach (AGSEMTool task in list)
                     operations.TaskSousuoWuxiao(task, null);
                 double bid;
                 BaseSEMTool.renteTix.GetKeywordBid("Gift Baskets", "Fruit", "fruit basket", out bid);
-                com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = saved;
                 foreach (AGSEMTool task in list)
                     Console.WriteLine("{0}/{1}/{2}: {3}, status {4}, bid {5} -> {6}, {7} runs\n{8}", task.Plan, task.Unit, task.KeyWord, task.Status, task.KwStatus, task.Oldbid, task.Curbid, task.RunNo, task.Details);
                 Console.WriteLine("bid at the API now: " + bid);
@@ -116,7 +133,39 @@ namespace NorraTor.DataController.Tests
                 Assert.Equal(1.1, bid, 6);
                 Assert.Contains("获得当前状态出错", list[1].Details);
                 Assert.Contains("格式不对:缺少计划", list[2].Msg);
-            }
+            });
+        }
+
+        [Fact]
+        public void SEMOperations_TaskBidByRule_RaisesTheBidTowardsTheTopUpToTheMaximum()
+        {
+            withOwnApi(() =>
+            {
+                SEMSettings settings = UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings;
+                settings.RuleNO = 1;
+                settings.Rule_poslb = settings.Rule_posub = 1;
+                int interval = Config.globalvar.interval;
+                Config.globalvar.interval = 10;
+                List<AGSEMTool> list = tasks("bidbyrule", new[] { "鲜花速递", "玫瑰", "玫瑰花" }, new[] { "鲜花速递", "百合", "百合花" });
+                SEMOperations operations = new SEMOperations
+                {
+                    CorpSite = "xianhua-a.com", CompetitorSite = "lihua.net", AgentName = Parser.LocalAgent, AgentIP = Parser.AgentIP, BidStep = 0.5, MaxBid = 3.0, RuleNO = 1
+                };
+                foreach (AGSEMTool task in list)
+                    operations.TaskBidByRule(task, null);
+                Config.globalvar.interval = interval;
+                double bid;
+                BaseSEMTool.renteTix.GetKeywordBid("鲜花速递", "玫瑰", "玫瑰花", out bid);
+                foreach (AGSEMTool task in list)
+                    Console.WriteLine("{0}/{1}/{2}: {3}, sem {4} seo {5}, bid {6} -> {7}, {8} runs\n{9}", task.Plan, task.Unit, task.KeyWord, task.Status, task.MySemPosition, task.MySeoPosition,
+                        task.Oldbid, task.Curbid, task.RunNo, task.Details);
+                Console.WriteLine("bid at the API now: " + bid);
+                Assert.Equal(new object[] { "完成", "1页左2", 2.3, 3.0, 2 }, new object[] { list[0].Status, list[0].MySemPosition, Math.Round(list[0].Oldbid, 6), list[0].Curbid, list[0].RunNo });
+                Assert.Contains("设置出价3！", list[0].Details);
+                Assert.Contains("已到达最高出价", list[0].Details);
+                Assert.Equal(3.0, bid, 6);
+                Assert.Contains("当前(本地地域)页面获取失败，请稍后重试", list[1].Msg);
+            });
         }
 
         private static int FreePort()
