@@ -55,18 +55,7 @@ namespace NorraTor.DDL.Tests
 
             string users = Path.Combine(Path.GetTempPath(), "backend-users-" + Cid + ".txt");
             File.WriteAllText(users, "admin\tYOUR_DEFAULT_ACCOUNT_PASSWORD\t1\t" + Cid + "\tdefault\t1\nboss\tpw\t9\t" + Cid + "\t花店\t2\n");
-            // it exits at once while the port is taken (another backend of the tests): wait and start again
-            for (int i = 0; backend == null && i < 90; i++)
-            {
-                Process p = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users + " 127.0.0.1:" + Pages.Port)
-                {
-                    WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-                });
-                if (p.StandardOutput.ReadLine() != null)
-                    backend = p;
-                else
-                    Thread.Sleep(1000);
-            }
+            backend = BackendFixture.Start("Backend.exe 18086 " + users + " 127.0.0.1:" + Pages.Port);
         }
 
         public void Dispose()

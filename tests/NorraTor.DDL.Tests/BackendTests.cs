@@ -37,18 +37,24 @@ namespace NorraTor.DDL.Tests
 
             string users = Path.Combine(Path.GetTempPath(), "backend-users-" + Cid + ".txt");
             File.WriteAllText(users, "admin\tYOUR_DEFAULT_ACCOUNT_PASSWORD\t1\t" + Cid + "\tdefault\t1\nuser1\tpw1\t7\t" + Cid + "\tcustomer\t2\n");
+            backend = Start("Backend.exe 18086 " + users);
+        }
+
+        /// <summary>The backend stand-in started with these arguments, once it listens.</summary>
+        internal static Process Start(string arguments)
+        {
             // it exits at once while the port is taken (another test project's backend): wait and start again
-            for (int i = 0; backend == null && i < 60; i++)
+            for (int i = 0; i < 60; i++)
             {
-                Process p = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users)
+                Process p = Process.Start(new ProcessStartInfo("mono", arguments)
                 {
                     WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
                 });
                 if (p.StandardOutput.ReadLine() != null)   // the line it writes once it listens
-                    backend = p;
-                else
-                    Thread.Sleep(1000);
+                    return p;
+                Thread.Sleep(1000);
             }
+            return null;
         }
 
         public void Dispose()
