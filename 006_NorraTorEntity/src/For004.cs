@@ -99,8 +99,9 @@ namespace NorraTor.Entity
         public string Localpath { get; set; }
         public string MySemPosition { get; set; }
         public string MySeoPosition { get; set; }
-        public string OldPosition { get; set; }
-        public string OldSeoPosition { get; set; }
+        // empty until the bid tools keep the first rank they find
+        public string OldPosition { get; set; } = string.Empty;
+        public string OldSeoPosition { get; set; } = string.Empty;
         public string KwStatus { get; set; }
         // double.MinValue until the bid tools read the first bid
         public double Oldbid { get; set; } = double.MinValue;

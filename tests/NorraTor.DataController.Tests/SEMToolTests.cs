@@ -157,10 +157,11 @@ namespace NorraTor.DataController.Tests
                 double bid;
                 BaseSEMTool.renteTix.GetKeywordBid("鲜花速递", "玫瑰", "玫瑰花", out bid);
                 foreach (AGSEMTool task in list)
-                    Console.WriteLine("{0}/{1}/{2}: {3}, sem {4} seo {5}, bid {6} -> {7}, {8} runs\n{9}", task.Plan, task.Unit, task.KeyWord, task.Status, task.MySemPosition, task.MySeoPosition,
-                        task.Oldbid, task.Curbid, task.RunNo, task.Details);
+                    Console.WriteLine("{0}/{1}/{2}: {3}, sem {4} seo {5} (first {6}, {7}), bid {8} -> {9}, {10} runs\n{11}", task.Plan, task.Unit, task.KeyWord, task.Status,
+                        task.MySemPosition, task.MySeoPosition, task.OldPosition ?? "null", task.OldSeoPosition ?? "null", task.Oldbid, task.Curbid, task.RunNo, task.Details);
                 Console.WriteLine("bid at the API now: " + bid);
                 Assert.Equal(new object[] { "完成", "1页左2", 2.3, 3.0, 2 }, new object[] { list[0].Status, list[0].MySemPosition, Math.Round(list[0].Oldbid, 6), list[0].Curbid, list[0].RunNo });
+                Assert.Equal(new[] { "2", "999" }, new[] { list[0].OldPosition, list[0].OldSeoPosition });
                 Assert.Contains("设置出价3！", list[0].Details);
                 Assert.Contains("已到达最高出价", list[0].Details);
                 Assert.Equal(3.0, bid, 6);
