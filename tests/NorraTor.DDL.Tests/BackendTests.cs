@@ -5,10 +5,13 @@ using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
-using FennoRix.Operation;
+using MySql.Data.MySqlClient;
 using NorraTor.Common;
 using NorraTor.Entity;
 using Xunit;
+
+// the test classes start the backend stand-in on the same fixed port and share the signed-in user: one after another
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace NorraTor.DDL.Tests
 {
@@ -28,27 +31,46 @@ namespace NorraTor.DDL.Tests
             // FennoRix writes dates in the thread culture's form, as on the zh-CN servers it was written for
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
             MediaId = 1000 + Cid % 1000;
-            AccountOperator op = new AccountOperator();
-            // new accids are MAX(accid)+1 of the table, which must hold a row
-            op.AddAccount(new FennoRix.Entity.Account { AccName = "seed", CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, 0);
-            op.AddAccount(new FennoRix.Entity.Account { AccName = "g" + Cid, AccPass = "p", DevToken = "dev" + Cid, Token = "tok", MediaId = MediaId, ChannelId = 3,
-                CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, Cid);
-            op.AddAccount(new FennoRix.Entity.Account { AccName = "other" + Cid, MediaId = MediaId, ChannelId = 4, CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, Cid);
+            // written straight to MariaDB: once a SOAP client is made, the test host no longer reads the app.config's connection strings
+            using (MySqlConnection conn = new MySqlConnection(AdministrationBackend.ConnectionString))
+            {
+                conn.Open();
+                MySqlCommand cmd = new MySqlCommand(
+                    "INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,budget,balance,errcode,errmsg,quota,pause,deleteflag,createtime,updatetime) "
+                    + "SELECT @cid,IFNULL(MAX(accid),0)+1,@name,'p',@token,@dev,@media,@channel,'','','','',0,0,0,'',0,0,0,NOW(),NOW() FROM AD_BASE.Account", conn);
+                foreach (object[] row in new[] { new object[] { "g" + Cid, "tok", "dev" + Cid, 3 }, new object[] { "other" + Cid, "", "", 4 } })
+                {
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("@cid", Cid);
+                    cmd.Parameters.AddWithValue("@name", row[0]);
+                    cmd.Parameters.AddWithValue("@token", row[1]);
+                    cmd.Parameters.AddWithValue("@dev", row[2]);
+                    cmd.Parameters.AddWithValue("@media", MediaId);
+                    cmd.Parameters.AddWithValue("@channel", row[3]);
+                    cmd.ExecuteNonQuery();
+                }
+            }
 
             string users = Path.Combine(Path.GetTempPath(), "backend-users-" + Cid + ".txt");
             File.WriteAllText(users, "admin\tYOUR_DEFAULT_ACCOUNT_PASSWORD\t1\t" + Cid + "\tdefault\t1\nuser1\tpw1\t7\t" + Cid + "\tcustomer\t2\n");
+            backend = Start("Backend.exe 18086 " + users);
+        }
+
+        /// <summary>The backend stand-in started with these arguments, once it listens.</summary>
+        internal static Process Start(string arguments)
+        {
             // it exits at once while the port is taken (another test project's backend): wait and start again
-            for (int i = 0; backend == null && i < 60; i++)
+            for (int i = 0; i < 60; i++)
             {
-                Process p = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users)
+                Process p = Process.Start(new ProcessStartInfo("mono", arguments)
                 {
                     WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
                 });
                 if (p.StandardOutput.ReadLine() != null)   // the line it writes once it listens
-                    backend = p;
-                else
-                    Thread.Sleep(1000);
+                    return p;
+                Thread.Sleep(1000);
             }
+            return null;
         }
 
         public void Dispose()
