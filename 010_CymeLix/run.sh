@@ -53,10 +53,10 @@ for s in Backend BaiduApi SearchPages BaiduConsole; do
 done
 sleep 3
 
-# a browser for the pages the program opens (saved snapshots, the portal links): Debian's dillo, which
+# a browser for the pages the program opens (saved snapshots, the portal links): Debian's NetSurf (with a Chinese font), which
 # the program starts as iexplore.exe through stubs/Browser/iexplore.exe. It fetches through the search-results
 # stand-in, as the program does, so no page is fetched from outside.
-command -v dillo >/dev/null || { $SUDO apt-get update -qq && $SUDO apt-get install -y -qq dillo; }
+command -v netsurf-gtk >/dev/null && fc-list :lang=zh | grep -q . || { $SUDO apt-get update -qq && $SUDO apt-get install -y -qq netsurf-gtk fonts-wqy-zenhei; }
 export PATH="$PWD/stubs/Browser:$PATH" http_proxy=http://127.0.0.1:8092 no_proxy=127.0.0.1,localhost
 
 if [ -n "${DISPLAY:-}" ]; then
