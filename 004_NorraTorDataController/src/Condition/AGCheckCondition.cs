@@ -558,7 +558,7 @@ namespace NorraTor.DataController.Condition
         {
             customCols.Clear();
 
-            ReportConfig rptConfig = new ReportConfig();
+            AGConditionReportConfig rptConfig = new AGConditionReportConfig();
             ReportSettings reportSettings = rptConfig.AllReportSettings["客户系统", "5","关键词"];
 
             initCustomColumns(reportSettings);

@@ -111,7 +111,9 @@ namespace NorraTor.DataController.Report
                         StatementType = "5",
                         StartDate = startDate.Date,
                         EndDate = endDate.Date,
-                        HaveRouteData = haveRouteData
+                        HaveRouteData = haveRouteData,
+                        // the revenue report's job (type 1)
+                        TaskType = 1
                     };
                 #endregion
                 Dictionary<string, List<string>> historyInfoDic = null;

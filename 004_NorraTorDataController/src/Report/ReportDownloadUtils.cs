@@ -110,7 +110,9 @@ namespace NorraTor.DataController.Report
                 DownloadTimeConsum = task.DownloadTimeConsum,
                 IsTemplate = task.IsTemplate,
                 SelectedDataItems = task.SelectedDataItems,
-                HaveRouteData = task.HaveRouteData
+                HaveRouteData = task.HaveRouteData,
+                // the job the backend runs is picked by the task type
+                TaskType = task.TaskType
             };
 
             return newTask;

@@ -105,6 +105,10 @@ namespace NorraTor.DDL.customerReportService {
     [Serializable]
     [XmlType(Namespace = "http://tempuri.org/")]
     public enum STAT_TYPE {
+        // No caller names a member; an enum without members can't be serialized, and then no call of this
+        // client can be made. These are the analyses AnalysisDataRes carries (match types, quality).
+        MATCHTYPE,
+        QUALITY,
     }
 
     [Serializable]

@@ -62,12 +62,13 @@ namespace Backend
         private void Handle(HttpListenerContext context)
         {
             string reply;
+            if (context.Request.HttpMethod == "GET") { ServeReportFile(context); return; }
             try
             {
                 string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
                 XElement envelope = XDocument.Load(context.Request.InputStream).Root;
                 XElement header = envelope.Elements().Where(e => e.Name.LocalName == "Header").Elements()
-                    .FirstOrDefault(e => e.Name.LocalName == "MySoapHeader");
+                    .FirstOrDefault(e => e.Name.LocalName.EndsWith("SoapHeader"));
                 XElement wrapper = envelope.Elements().First(e => e.Name.LocalName == "Body").Elements().First();
                 string operation = action.Substring(action.LastIndexOf('/') + 1);
                 reply = Reply(operation, Dispatch(operation, Value(header, "Username"), Value(header, "Password"), wrapper));

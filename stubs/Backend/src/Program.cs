@@ -1,6 +1,6 @@
 // Stand-in for the product's own backend web services: the console program that starts it.
-// Usage: mono Backend.exe [port] [user file]; the defaults are the Port and UserFile settings of
-// Backend.exe.config.
+// Usage: mono Backend.exe [port] [user file] [report file]; the defaults are the Port, UserFile and
+// ReportFile settings of Backend.exe.config.
 using System;
 using System.Configuration;
 using System.IO;
@@ -14,6 +14,7 @@ namespace Backend
         {
             int port = int.Parse(args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Port"]);
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["UserFile"]);
+            ReportsData.File = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, args.Length > 2 ? args[2] : ConfigurationManager.AppSettings["ReportFile"]);
             using (BackendServer server = new BackendServer(port, UserStore.Load(file)))
             {
                 server.Start();
