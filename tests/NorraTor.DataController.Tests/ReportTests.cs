@@ -189,6 +189,24 @@ namespace NorraTor.DataController.Tests
             Assert.Contains(backend.Acc + "\t百合花\t80\t2\t3", shown);
         }
 
+        // A union report (type 6) by plan for the period: the plan's two keywords summed in one row.
+        [Fact]
+        public void UnionReportByPlan_SumsThePlansKeywords()
+        {
+            AGReportDownloadTask task = Task(6, "union" + backend.Cid, "账户", "时间段", "计划", "展现", "点击", "消费");
+            task.ReportGrain = "10";
+            task.StatementType = "8";
+            string msg = "";
+            bool done = AGReportFactory.GetInstance().CreateAGReport(6).DownLoadReport(task, new BindingList<AGReportDownloadTask> { task }, ref msg);
+
+            string[] shown = File.ReadAllLines(Path.Combine(backend.DataPath, "BaiduReport", task.ReportName + ".csv"), Encoding.GetEncoding("GB2312"));
+            Console.WriteLine("union report: " + done + "\n" + string.Join("\n", shown));
+            Assert.True(done);
+            Assert.Equal(2, shown.Length);
+            Assert.StartsWith(backend.Acc + "\t", shown[1]);
+            Assert.EndsWith("\t鲜花速递\t380\t8\t18", shown[1]);
+        }
+
         // The backend fails a job for an account that is not the customer's: the download stops with the reason.
         [Fact]
         public void CostReport_OfAnAccountTheBackendDoesNotHold_Fails()

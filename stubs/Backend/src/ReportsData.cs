@@ -89,18 +89,26 @@ namespace Backend
             + "des1\tdes2\tdes3\tsrc1\tsrc2\tsrc3\tseid\tmatchtype\tqs\tuid\tuname\tpause\tstatus\tcreatetime\tkwurl\tkwtrackingurl\torev\troi";
 
         /// <summary>
-        /// Report rows, one per keyword and period: days when daily, else one period from start to end.
-        /// Impressions, clicks, cost and revenue are summed; the position is weighted by impressions.
+        /// Report rows, one per account, plan, unit or keyword (level) and period: days when daily, else one
+        /// period from start to end. Impressions, clicks, cost and revenue are summed; the position is
+        /// weighted by impressions; the texts of a level above the keyword are those of its first keyword.
         /// </summary>
-        public static List<string> Rows(int cid, int[] accids, DateTime start, DateTime end, bool daily)
+        public static List<string> Rows(int cid, int[] accids, DateTime start, DateTime end, bool daily, string level)
         {
             List<string> rows = new List<string>();
-            foreach (var g in Costs(cid, accids, start, end).GroupBy(f => new { f.Accid, Src3 = f.F[4], Day = daily ? Date(f.F[3]) : start.Date }))
+            foreach (var g in Costs(cid, accids, start, end).GroupBy(f =>
+            {
+                Keyword key = KeywordOf(cid, f.F[4]);
+                return f.Accid + "\t" + (level == "account" ? "" : level == "plan" ? key.Src1 : level == "unit" ? key.Src1 + "\t" + key.Src2 : f.F[4])
+                    + "\t" + (daily ? Date(f.F[3]) : start.Date).ToString("yyyy-MM-dd");
+            }).Select(x => new { Key = new { x.First().Accid, Src3 = x.First().F[4], Day = daily ? Date(x.First().F[3]) : start.Date }, Facts = x }))
             {
                 Account acc = AccountOf(cid, g.Key.Accid);
-                Keyword k = KeywordOf(cid, g.Key.Src3);
-                double imp = g.Sum(f => Num(f.F[6])), click = g.Sum(f => Num(f.F[7])), cost = g.Sum(f => Num(f.F[8])), rev = g.Sum(f => Num(f.F[10]));
-                double position = imp > 0 ? g.Sum(f => Num(f.F[9]) * Num(f.F[6])) / imp : 0;
+                Keyword k = level == "account" ? new Keyword() : KeywordOf(cid, g.Key.Src3);
+                if (level == "plan" || level == "unit")
+                    k = new Keyword { Des1 = k.Des1, Src1 = k.Src1, Des2 = level == "unit" ? k.Des2 : null, Src2 = level == "unit" ? k.Src2 : null };
+                double imp = g.Facts.Sum(f => Num(f.F[6])), click = g.Facts.Sum(f => Num(f.F[7])), cost = g.Facts.Sum(f => Num(f.F[8])), rev = g.Facts.Sum(f => Num(f.F[10]));
+                double position = imp > 0 ? g.Facts.Sum(f => Num(f.F[9]) * Num(f.F[6])) / imp : 0;
                 DateTime to = daily ? g.Key.Day : end.Date;
                 rows.Add(string.Join("\t", new object[] { cid, g.Key.Accid, acc == null ? "" : acc.AccName, MediaName(acc), ChannelName(acc),
                     g.Key.Day.ToString("yyyy-MM-dd"), to.ToString("yyyy-MM-dd"), imp, click, cost, click > 0 ? cost / click : 0, position, k.Price,

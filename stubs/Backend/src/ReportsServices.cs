@@ -2,12 +2,13 @@
 // data the backend holds (ReportsData) for the signed-in user's customer:
 // - GetUpdateTime (customerReportService), GetRevMinUpdateTimeByDate (revService): when each asked
 //   account's day last changed.
-// - AddAsyncReportJob, GetAsyncJobStatus, GetAsyncJobResultUrl (asyncJobWebService): a job per request;
+// - AddAsyncReportJob, AddAsyncNetWorkReportJob, AddAsyncWebNetWorkReportJob, GetAsyncJobStatus,
+//   GetAsyncJobResultUrl (asyncJobWebService): a job per request;
 //   it fails ("account not found") when an account is not the customer's, is unknown (notExist) when
 //   no such job was added, else succeeds. Its result is served over HTTP GET under /reportfiles/:
 //   type 1 (revenue) lists one zipped file per account and day (cid, accid, dateline, updatetime,
-//   url); the other types give one zipped file of the whole job (daily rows for time level 5, one
-//   period from start to end otherwise).
+//   url); the other jobs give one zipped file of the whole job, by account, plan, unit or keyword,
+//   daily or for the period from start to end.
 // - GetZipCostAndRev, GetZipSearchWord (customerReportService): report rows by account, plan, unit,
 //   keyword or search word, per day or for the whole period, gzip BinaryFormatter lists.
 // - GetRevDef, GetRevDetailDef (revService): the customer's revenue columns and tracking events.
@@ -32,7 +33,9 @@ namespace Backend
     {
         private class ReportJob
         {
-            public int Cid, Type, TimeLevel;
+            public int Cid, Type;
+            public bool Daily;
+            public string Level;
             public int[] Accids;
             public DateTime Start, End;
         }
@@ -42,7 +45,8 @@ namespace Backend
         private bool TryReports(string operation, string userName, string password, XElement wrapper, out object result)
         {
             result = null;
-            string[] served = { "GetUpdateTime", "GetRevMinUpdateTimeByDate", "AddAsyncReportJob", "GetAsyncJobStatus", "GetAsyncJobResultUrl",
+            string[] served = { "GetUpdateTime", "GetRevMinUpdateTimeByDate", "AddAsyncReportJob", "AddAsyncNetWorkReportJob", "AddAsyncWebNetWorkReportJob",
+                "GetAsyncJobStatus", "GetAsyncJobResultUrl",
                 "GetZipCostAndRev", "GetZipSearchWord", "GetRevDef", "GetRevDetailDef", "GetZipTrackingEvent", "GetZipTrackingEventRoute" };
             if (!served.Contains(operation))
                 return false;
@@ -66,12 +70,19 @@ namespace Backend
                     }).ToArray();
                     break;
                 case "AddAsyncReportJob":
+                case "AddAsyncNetWorkReportJob":
+                case "AddAsyncWebNetWorkReportJob":
+                    // cost jobs give the report's grain and period codes (grain 2 account, 10 plan, 11 unit;
+                    // period 5 daily), network jobs the levels 0 account, 1 plan, 2 unit and 0 daily
+                    bool cost = operation == "AddAsyncReportJob";
+                    string stat = Value(option, "reportStatLevel"), time = Value(option, "reportTimeLevel");
                     lock (jobs)
                     {
                         int id = jobs.Count + 1;
                         jobs[id] = new ReportJob
                         {
-                            Cid = cid, Type = int.Parse(Value(option, "type")), TimeLevel = int.Parse(Value(option, "reportTimeLevel")),
+                            Cid = cid, Type = int.Parse(Value(option, "type")), Daily = time == (cost ? "5" : "0"),
+                            Level = stat == (cost ? "2" : "0") ? "account" : stat == (cost ? "10" : "1") ? "plan" : stat == (cost ? "11" : "2") ? "unit" : "keyword",
                             Accids = Ints(Child(option, "accidList")), Start = ReportsData.Date(Value(option, "startDate")).Date,
                             End = ReportsData.Date(Value(option, "endDate")).Date
                         };
@@ -248,12 +259,12 @@ namespace Backend
                 body = Encoding.GetEncoding("GB2312").GetBytes(list.ToString());
             }
             else if (job != null && path.Length == 2 && path[1].EndsWith(".zip") && job.Type != 1)
-                body = ReportsData.Zip("report.csv", ReportsData.Rows(job.Cid, job.Accids, job.Start, job.End, job.TimeLevel == 5));
+                body = ReportsData.Zip("report.csv", ReportsData.Rows(job.Cid, job.Accids, job.Start, job.End, job.Daily, job.Level));
             else if (job != null && path.Length == 3 && job.Type == 1)
             {
                 string[] day = Path.GetFileNameWithoutExtension(path[2]).Split('_');
                 DateTime date = DateTime.ParseExact(day[1], "yyyyMMdd", CultureInfo.InvariantCulture);
-                body = ReportsData.Zip("report.csv", ReportsData.Rows(job.Cid, new[] { int.Parse(day[0]) }, date, date, true));
+                body = ReportsData.Zip("report.csv", ReportsData.Rows(job.Cid, new[] { int.Parse(day[0]) }, date, date, true, "keyword"));
             }
             context.Response.StatusCode = body == null ? 404 : 200;
             if (body != null)
