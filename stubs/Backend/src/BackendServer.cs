@@ -62,7 +62,7 @@ namespace Backend
         private void Handle(HttpListenerContext context)
         {
             string reply;
-            if (context.Request.HttpMethod == "GET") { ServeReportFile(context); return; }
+            if (context.Request.Url.AbsolutePath.StartsWith("/reportfiles/")) { ServeReportFile(context); return; }
             try
             {
                 string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
