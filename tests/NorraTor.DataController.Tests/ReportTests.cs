@@ -282,7 +282,8 @@ namespace NorraTor.DataController.Tests
             Assert.Equal(new[] { backend.Acc, "380", "8", "18", "30" }, new[] { row["grainName"], row["impress_P1"], row["click_P1"], row["cost_P1"], row["rev_P1"] }.Select(v => v.ToString()).ToArray());
         }
 
-        // Tracking events of the day for the customer's events (GetEidColumns): the order, with its keyword.
+        // Tracking events of the day for the customer's events (GetEidColumns): the order, with its keyword and
+        // the visitor's route.
         [Fact]
         public void TrackingEvents_OfTheDay()
         {
@@ -293,7 +294,11 @@ namespace NorraTor.DataController.Tests
             foreach (AGTrackingEvt e in events)
                 Console.WriteLine("tracking event: " + e.EvenTid + " " + e.Evtp1 + " " + e.Evtp2 + " " + e.AccName + " " + e.Des5 + " " + e.EvtDateTime);
             AGTrackingEvt order = Assert.Single(events);
+            List<LevelClick> route = order.ClickLevelList.Single().LevelClickList;
+            Console.WriteLine("route of " + order.ClickLevelList.Single().Rkey + ": " + string.Join(", ", route.Select(c => c.Level + " " + c.Des5 + " " + c.IndateTime)));
             Assert.Equal(new object[] { 9, "order-1", "30", backend.Acc }, new object[] { order.EvenTid, order.Evtp1, order.Evtp2, order.AccName });
+            // the visitor came through 百合花, then through 玫瑰花 and ordered
+            Assert.Equal(new[] { "1 百合花", "2 玫瑰花" }, route.Select(c => c.Level + " " + c.Des5).ToArray());
         }
     }
 }
