@@ -11,6 +11,8 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
 export MONO_IOMAP=all
+# the program, its data layer and the backend run in zh-CN (prices in ¥, dates as 2026/12/13 20:24:13)
+locale -a | grep -qi '^zh_CN\.utf-\?8$' || $SUDO localedef -i zh_CN -f UTF-8 zh_CN.UTF-8; export LC_ALL=zh_CN.UTF-8
 
 for p in 010_CymeLix/CymeLix.csproj stubs/Backend/Backend.csproj stubs/BaiduApi/BaiduApi.csproj \
          stubs/SearchPages/SearchPages.csproj stubs/BaiduConsole/BaiduConsole.csproj; do
@@ -31,10 +33,10 @@ $SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=2 AND accname='demo-accoun
   INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,
     budget,balance,errcode,errmsg,quota,pause,deleteflag,createtime,updatetime)
   VALUES (2,6103001,'demo-account','demo-password','demo-token','demo-token',1,1,'','','','',300,5230.5,0,'',50000,0,0,NOW(),NOW());
-  INSERT INTO AD_MEDIA.Media (mediaid,medianame,createtime,updatetime)
-    SELECT 1,'百度',NOW(),NOW() FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Media WHERE mediaid=1);
-  INSERT INTO AD_MEDIA.Channel (mediaid,channelid,channelname,channeltypeid,createtime,updatetime)
-    SELECT 1,1,'百度搜索',1,NOW(),NOW() FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Channel WHERE channelid=1);"
+  DELETE FROM AD_MEDIA.Media WHERE mediaid=1;
+  INSERT INTO AD_MEDIA.Media (mediaid,medianame,createtime,updatetime) VALUES (1,'百度',NOW(),NOW());
+  DELETE FROM AD_MEDIA.Channel WHERE channelid=1;
+  INSERT INTO AD_MEDIA.Channel (mediaid,channelid,channelname,channeltypeid,createtime,updatetime) VALUES (1,1,'百度搜索',1,NOW(),NOW());"
 
 pids=()
 trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT
@@ -44,6 +46,12 @@ for s in Backend BaiduApi SearchPages BaiduConsole; do
   pids+=($!)
 done
 sleep 3
+
+# a browser for the pages the program opens (saved snapshots, the portal links): Debian's dillo, which
+# the program starts as iexplore.exe through stubs/Browser/iexplore.exe. It fetches through the search-results
+# stand-in, as the program does, so no page is fetched from outside.
+command -v dillo >/dev/null || { $SUDO apt-get update -qq && $SUDO apt-get install -y -qq dillo; }
+export PATH="$PWD/stubs/Browser:$PATH" http_proxy=http://127.0.0.1:8092 no_proxy=127.0.0.1,localhost
 
 if [ -n "${DISPLAY:-}" ]; then
   mono 010_CymeLix/bin/Debug/CymeLix.exe

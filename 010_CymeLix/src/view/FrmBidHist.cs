@@ -617,10 +617,11 @@ namespace CymeLix.view
                             break;
                         }
 
-                        // The file is opened through the shell's default handler, and only when
-                        // the path exists on disk.
+                        // The file is opened in the browser, as the program's web pages are, and only
+                        // when the path exists on disk (Mono's shell execute opens no document); the full
+                        // path is given, as the saved one may hold backslashes.
                         if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
-                            Process.Start(fileName);
+                            GlobalSetting.ForwardToWeb(Path.GetFullPath(fileName));
                     }
                }
             }
