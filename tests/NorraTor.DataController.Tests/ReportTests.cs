@@ -64,7 +64,7 @@ namespace NorraTor.DataController.Tests
             string users = Path.Combine(Path.GetTempPath(), "backend-users-" + Cid + ".txt");
             File.WriteAllText(users, "rptuser" + Cid + "\tpw\t8\t" + Cid + "\tcustomer\t2\n");
             // it exits at once while the port is taken (another test project's backend): wait and start again
-            for (int i = 0; backend == null && i < 60; i++)
+            for (int i = 0; backend == null && i < 300; i++)
             {
                 Process p = Process.Start(new ProcessStartInfo("mono", "Backend.exe 18086 " + users + " " + reports)
                 {
