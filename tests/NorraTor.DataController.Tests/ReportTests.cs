@@ -31,7 +31,8 @@ namespace NorraTor.DataController.Tests
     /// </summary>
     public sealed class ReportBackend : IDisposable
     {
-        public readonly int Cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 3;
+        // in milliseconds: the other test projects' cids count seconds, and may run at the same time
+        public readonly int Cid = (int)(DateTime.UtcNow.Ticks / 10000 % 100000000);
         public readonly DateTime Day = DateTime.Now.Date.AddDays(-1);
         public readonly string Acc;
         public readonly int Accid;
@@ -112,7 +113,7 @@ namespace NorraTor.DataController.Tests
             // new accids are MAX(accid)+1 of the table, which must hold a row
             accounts.AddAccount(new Account { AccName = "seed", CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, 0);
             accounts.AddAccount(new Account { AccName = acc, MediaId = 1, ChannelId = 1, CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, cid);
-            int accid = accounts.GetAllAccount(cid).Single().Accid;
+            int accid = accounts.GetAllAccount(cid).Single(a => a.AccName == acc).Accid;
             foreach (var k in src3)
                 new KeywordOperator().addKeywordSpecific(cid, new Keyword { Cid = cid, Accid = accid, Uid = 1, Src1 = "1001", Src2 = "2001", Src3 = k.Value,
                     Des1 = "鲜花速递", Des2 = "花束", Des3 = k.Key, MatchType = Keyword.MATCH_TYPE.EXACT, Url = "http://example.com/", Price = 1.5f, Qs = 5,
