@@ -19,7 +19,7 @@ namespace CymeLix.Tests
     /// </summary>
     public class LoginTests : IDisposable
     {
-        private readonly int cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 3;
+        private readonly int cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 400000000;
         private readonly string users = Path.GetTempFileName();
         private readonly Process backend;
 

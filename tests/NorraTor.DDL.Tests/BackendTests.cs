@@ -22,7 +22,7 @@ namespace NorraTor.DDL.Tests
     /// </summary>
     public class BackendFixture : IDisposable
     {
-        public readonly int Cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 1;
+        public readonly int Cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 100000000;
         public readonly int MediaId;
         private readonly Process backend;
 

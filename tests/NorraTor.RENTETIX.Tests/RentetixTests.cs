@@ -31,7 +31,7 @@ namespace NorraTor.RENTETIX.Tests
         public StandIns()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
-            int cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 1;
+            int cid = (int)(DateTime.UtcNow.Ticks / 10000000 % 100000000) + 200000000;
             AccountOperator op = new AccountOperator();
             op.AddAccount(new FennoRix.Entity.Account { AccName = "seed", CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, 0);
             op.AddAccount(new FennoRix.Entity.Account { AccName = "proxy" + cid, Token = "demo-token", MediaId = 1, ChannelId = 1,

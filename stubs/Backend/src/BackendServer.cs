@@ -64,12 +64,13 @@ namespace Backend
             if (ServeTaskFile(context))
                 return;
             string reply;
+            if (context.Request.Url.AbsolutePath.StartsWith("/reportfiles/")) { ServeReportFile(context); return; }
             try
             {
                 string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
                 XElement envelope = XDocument.Load(context.Request.InputStream).Root;
                 XElement header = envelope.Elements().Where(e => e.Name.LocalName == "Header").Elements()
-                    .FirstOrDefault(e => e.Name.LocalName == "MySoapHeader");
+                    .FirstOrDefault(e => e.Name.LocalName.EndsWith("SoapHeader"));
                 XElement wrapper = envelope.Elements().First(e => e.Name.LocalName == "Body").Elements().First();
                 string operation = action.Substring(action.LastIndexOf('/') + 1);
                 reply = Reply(operation, Dispatch(operation, Value(header, "Username"), Value(header, "Password"), wrapper));
