@@ -47,7 +47,10 @@ namespace NorraTor.DataController.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            login = new LoginServer(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "users.txt"));
+            // a user file of its own: the other stand-ins' data/users.txt land in the same output folder
+            string users = Path.GetTempFileName();
+            File.WriteAllText(users, "api.user@example.com\tPASSWORD_PLACEHOLDER\n");
+            login = new LoginServer(port, users);
             login.Start();
             NorraTor.RENTETIX.Properties.Settings.Default["GoogleClientLoginUrl"] = "http://127.0.0.1:" + port + "/accounts/ClientLogin";
         }
