@@ -20,46 +20,24 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using FennoRix.Operation;
 using NorraTor.DDL.zallaBexService;
+using StandIns;
 
 namespace Backend
 {
-    public partial class BackendServer : IDisposable
+    public partial class BackendServer : LocalHttpServer
     {
         public const string EnvelopeNs = "http://schemas.xmlsoap.org/soap/envelope/";
         public const string ServiceNs = "http://tempuri.org/";
-        private readonly HttpListener listener = new HttpListener();
         private readonly UserStore users;
         private static readonly System.Collections.Generic.Dictionary<string, XmlSerializer> serializers = new System.Collections.Generic.Dictionary<string, XmlSerializer>();
 
         public BackendServer(int port, UserStore users)
+            : base(port)
         {
             this.users = users;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             if (ServeTaskFile(context))
                 return;

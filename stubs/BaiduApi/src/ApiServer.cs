@@ -22,46 +22,24 @@ using com.baidu.api.sem.pro.v3.keywordV3;
 using com.baidu.api.sem.pro.v2.krV2;
 using Failure = com.baidu.api.sem.pro.v3.campaignV3.Failure;
 using ResHeader = com.baidu.api.sem.pro.v3.campaignV3.ResHeader;
+using StandIns;
 
 namespace BaiduApi
 {
-    public class ApiServer : IDisposable
+    public class ApiServer : LocalHttpServer
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly AccountStore store;
         private readonly string bulkFolder;
         private readonly Dictionary<string, Dictionary<string, string>> bulkJobs = new Dictionary<string, Dictionary<string, string>>();
 
         public ApiServer(int port, AccountStore store)
+            : base(port)
         {
             this.store = store;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             bulkFolder = Path.Combine(Path.GetTempPath(), "BaiduApi-" + port);
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             try
             {

@@ -13,12 +13,12 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Web;
+using StandIns;
 
 namespace BaiduConsole
 {
-    public class ConsoleServer : IDisposable
+    public class ConsoleServer : LocalHttpServer
     {
-        private readonly HttpListener listener = new HttpListener();
         // user name -> (password, may use the live results tool)
         private readonly Dictionary<string, KeyValuePair<string, bool>> users = new Dictionary<string, KeyValuePair<string, bool>>();
         private readonly List<string> areas = new List<string>();
@@ -26,6 +26,7 @@ namespace BaiduConsole
         private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
 
         public ConsoleServer(int port, string userFile, string areaFile)
+            : base(port)
         {
             foreach (string[] f in Lines(userFile))
                 if (f.Length >= 2)
@@ -33,7 +34,6 @@ namespace BaiduConsole
             foreach (string[] f in Lines(areaFile))
                 if (f.Length >= 2)
                     areas.Add(f[0] + "\t" + f[1]);
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
         private static IEnumerable<string[]> Lines(string file)
@@ -45,29 +45,7 @@ namespace BaiduConsole
             }
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             int code = 200;
             string reply;

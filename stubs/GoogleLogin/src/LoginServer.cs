@@ -11,18 +11,19 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Web;
+using StandIns;
 
 namespace GoogleLogin
 {
-    public class LoginServer : IDisposable
+    public class LoginServer : LocalHttpServer
     {
-        private readonly HttpListener listener = new HttpListener();
         // Email -> Passwd
         private readonly Dictionary<string, string> users = new Dictionary<string, string>();
         // token -> Email
         private readonly Dictionary<string, string> tokens = new Dictionary<string, string>();
 
         public LoginServer(int port, string userFile)
+            : base(port)
         {
             foreach (string line in File.ReadAllLines(userFile, Encoding.UTF8))
             {
@@ -30,7 +31,6 @@ namespace GoogleLogin
                 string[] f = line.Split('\t');
                 if (f.Length >= 2) users[f[0]] = f[1];
             }
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
         /// <summary>The tokens given out so far, each with the Email it was given to.</summary>
@@ -39,29 +39,7 @@ namespace GoogleLogin
             get { lock (tokens) return new Dictionary<string, string>(tokens); }
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             int code = 200;
             string reply;

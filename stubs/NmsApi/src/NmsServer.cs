@@ -22,15 +22,15 @@ using NMSAPIV2.GroupService;
 using NMSAPIV2.PlanService;
 using Failure = NMSAPIV2.AccountService.Failure;
 using ResHeader = NMSAPIV2.AccountService.ResHeader;
+using StandIns;
 
 namespace NmsApi
 {
-    public class NmsServer : IDisposable
+    public class NmsServer : LocalHttpServer
     {
         private const string EnvelopeNs = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XmlSerializer resHeader = new XmlSerializer(typeof(ResHeader), new XmlRootAttribute("ResHeader") { Namespace = NmsStore.Ns });
         private static readonly Dictionary<string, Operation> operations = new Dictionary<string, Operation>();
-        private readonly HttpListener listener = new HttpListener();
         private readonly NmsStore store;
 
         /// <summary>One proxy operation: its name ("Service/operation") and the XML mappings of its request and reply.</summary>
@@ -42,34 +42,12 @@ namespace NmsApi
         }
 
         public NmsServer(int port, NmsStore store)
+            : base(port)
         {
             this.store = store;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             int code = 200;
             string reply;

@@ -21,42 +21,20 @@ using System.Threading;
 using System.Web;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
+using StandIns;
 
 namespace QihooApi
 {
-    public class ApiServer : IDisposable
+    public class ApiServer : LocalHttpServer
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly AccountStore store;
         private readonly HashSet<string> accessTokens = new HashSet<string>();
         private readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 
         public ApiServer(int port, AccountStore store)
+            : base(port)
         {
             this.store = store;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        }
-
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
         }
 
         /// <summary>What one call answers: its result code, the quota it cost and its body.</summary>
@@ -68,7 +46,7 @@ namespace QihooApi
             public string Type = "text/xml; charset=utf-8";
         }
 
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath.Trim('/');

@@ -23,10 +23,11 @@ using SogouCpcGrpServiceClient;
 using SogouCpcIdeaServiceClient;
 using SogouCpcPlanServiceClient;
 using SogouCpcServiceClient;
+using StandIns;
 
 namespace SogouApi
 {
-    public class ApiServer : IDisposable
+    public class ApiServer : LocalHttpServer
     {
         private const string EnvelopeNs = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly Dictionary<string, Type> services = new Dictionary<string, Type>
@@ -39,39 +40,16 @@ namespace SogouApi
             { "SogouCpcIdeaService", typeof(CpcIdeaService) },
         };
         private static readonly Dictionary<string, XmlSerializer> serializers = new Dictionary<string, XmlSerializer>();
-        private readonly HttpListener listener = new HttpListener();
         private readonly AccountStore store;
         private readonly Dictionary<string, byte[]> accountFiles = new Dictionary<string, byte[]>();
 
         public ApiServer(int port, AccountStore store)
+            : base(port)
         {
             this.store = store;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             try
             {
