@@ -32,9 +32,7 @@ namespace Backend
             if (operation != "GetSolrZipKeywordsByModeOrderLimit" && operation != "GetTokenizedWordByMode" && operation != "GetTokenizedWordsByMode")
                 return false;
             Words.AuthHeader auth = Arg<Words.AuthHeader>(w, "authHeader") ?? new Words.AuthHeader();
-            UserStore.User user = users.Find(auth.userName, auth.password);
-            if (user == null)
-                throw new InvalidOperationException("authentication failed");
+            UserStore.User user = SignedIn(auth.userName, auth.password);
             bool single = Arg<bool>(w, "singelword");
             string[] types = Arg<string[]>(w, "wordtype");
             if (operation == "GetTokenizedWordByMode")

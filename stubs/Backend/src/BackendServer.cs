@@ -74,9 +74,7 @@ namespace Backend
                     return users.Validate(userName, password);
                 case "GetAllAccount":
                 case "GetAGDefaultAccount":
-                    UserStore.User user = users.Find(userName, password);
-                    if (user == null)
-                        throw new InvalidOperationException("authentication failed");
+                    UserStore.User user = SignedIn(userName, password);
                     bool all = operation == "GetAllAccount";
                     int mediaId = all ? 0 : int.Parse(Value(wrapper, "mediaId"));
                     int channelId = all ? 0 : int.Parse(Value(wrapper, "channelId"));
@@ -109,9 +107,23 @@ namespace Backend
             }
         }
 
+        /// <summary>The user the header signs in as; an unknown user or a wrong password is faulted.</summary>
+        private UserStore.User SignedIn(string userName, string password)
+        {
+            UserStore.User user = users.Find(userName, password);
+            if (user == null)
+                throw new InvalidOperationException("authentication failed");
+            return user;
+        }
+
+        private static XElement Child(XElement parent, string name)
+        {
+            return parent == null ? null : parent.Elements().FirstOrDefault(x => x.Name.LocalName == name);
+        }
+
         private static string Value(XElement parent, string name)
         {
-            XElement e = parent == null ? null : parent.Elements().FirstOrDefault(x => x.Name.LocalName == name);
+            XElement e = Child(parent, name);
             return e == null ? null : e.Value;
         }
 

@@ -50,9 +50,7 @@ namespace Backend
                 "GetZipCostAndRev", "GetZipSearchWord", "GetRevDef", "GetRevDetailDef", "GetZipTrackingEvent", "GetZipTrackingEventRoute" };
             if (!served.Contains(operation))
                 return false;
-            UserStore.User user = users.Find(userName, password);
-            if (user == null)
-                throw new InvalidOperationException("authentication failed");
+            UserStore.User user = SignedIn(userName, password);
             int cid = user.Cid;
             XElement option = Child(wrapper, "option") ?? Child(wrapper, "agTask");
             switch (operation)
@@ -134,11 +132,6 @@ namespace Backend
                     break;
             }
             return true;
-        }
-
-        private static XElement Child(XElement parent, string name)
-        {
-            return parent == null ? null : parent.Elements().FirstOrDefault(x => x.Name.LocalName == name);
         }
 
         private static int[] Ints(XElement list)

@@ -49,9 +49,7 @@ namespace Backend
             result = null;
             if (!TaskOperations.Contains(operation))
                 return false;
-            UserStore.User user = users.Find(userName, password);
-            if (user == null)
-                throw new InvalidOperationException("authentication failed");
+            SignedIn(userName, password);
             int cid = Arg<int>(wrapper, "cid");
             lock (taskLock)
                 result = RunTask(operation, cid, wrapper);
@@ -413,7 +411,7 @@ namespace Backend
         /// <summary>An argument of the operation's request wrapper, read with XmlSerializer as the client wrote it.</summary>
         private static T Arg<T>(XElement wrapper, string name)
         {
-            XElement e = wrapper.Elements().FirstOrDefault(x => x.Name.LocalName == name);
+            XElement e = Child(wrapper, name);
             if (e == null || (string)e.Attribute(XName.Get("nil", "http://www.w3.org/2001/XMLSchema-instance")) == "true")
                 return default(T);
             XmlSerializer serializer;
