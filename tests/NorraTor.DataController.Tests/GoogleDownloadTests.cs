@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using GoogleLogin;
 using NorraTor.Common;
 using NorraTor.DataController.AccData;
@@ -43,10 +41,7 @@ namespace NorraTor.DataController.Tests
             helper.Custom.DBConfig.CreateAGDataDB();
             RENTETIXCache.ClearAPIsCache();
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestHost.FreePort();
             // a user file of its own: the other stand-ins' data/users.txt land in the same output folder
             string users = Path.GetTempFileName();
             File.WriteAllText(users, "api.user@example.com\tPASSWORD_PLACEHOLDER\n");

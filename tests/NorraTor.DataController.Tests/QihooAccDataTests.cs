@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.Data;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using NorraTor.Common;
 using NorraTor.DataController;
 using NorraTor.Entity;
@@ -43,11 +38,8 @@ namespace NorraTor.DataController.Tests
             helper.Custom.DBConfig.CreateAGDataDB();
             RENTETIXCache.ClearAPIsCache();
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            SetAppSetting("QihooApiHost", "http://127.0.0.1:" + port);
+            int port = TestHost.FreePort();
+            TestHost.SetAppSetting("QihooApiHost", "http://127.0.0.1:" + port);
             store = QihooApi.AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "qihoo.xml"));
             server = new QihooApi.ApiServer(port, store);
             server.Start();
@@ -60,17 +52,6 @@ namespace NorraTor.DataController.Tests
             Directory.Delete(dataPath, true);
         }
 
-        // Under Mono, System.Web (loaded by the SOAP clients) puts its own configuration system in place, which keeps one
-        // read-only appSettings collection; the test puts that system in place first and writes the address into it.
-        private static void SetAppSetting(string key, string value)
-        {
-            string appPath = System.Web.HttpRuntime.AppDomainAppVirtualPath;
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            FieldInfo readOnly = typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance);
-            readOnly.SetValue(settings, false);
-            settings[key] = value;
-            readOnly.SetValue(settings, true);
-        }
 
         // The all-objects job through CLService lands the CSV as <acc>_Qihoo_<yyyyMMddHHmmss>.csv (it waits 100 s for the
         // file state, as written), then the account tree's 360 import loads it into the local database.

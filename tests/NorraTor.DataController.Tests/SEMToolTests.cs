@@ -171,10 +171,7 @@ namespace NorraTor.DataController.Tests
 
         private static int FreePort()
         {
-            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestHost.FreePort();
             return port;
         }
 

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using NorraTor.Common;
 using NorraTor.DataController.AccData;
 using NorraTor.Entity;
@@ -43,16 +38,9 @@ namespace NorraTor.DataController.Tests
             helper.Custom.DBConfig.CreateAGDataDB();
             RENTETIXCache.ClearAPIsCache();
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            // once a SOAP client is made, Mono's System.Web serves the (read-only) appSettings: open them and set the Sogou keys
-            new SogouAccountServiceClient.AccountService().Dispose();
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false, null);
+            int port = TestHost.FreePort();
             foreach (string service in new[] { "AccountService", "AccountDownloadService", "CpcPlanService", "CpcGrpService", "CpcService", "CpcIdeaService" })
-                settings["Sogou" + service] = "http://127.0.0.1:" + port + "/Sogou" + service;
+                TestHost.SetAppSetting("Sogou" + service, "http://127.0.0.1:" + port + "/Sogou" + service);
             server = new ApiServer(port, AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sogou-account.xml")));
             server.Start();
         }

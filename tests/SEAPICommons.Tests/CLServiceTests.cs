@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using BaiduApi;
 using SEAPICommons.common;
@@ -18,10 +16,7 @@ namespace SEAPICommons.Tests
 
         public CLServiceTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestHost.FreePort();
             com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = "http://127.0.0.1:" + port + "/sem/sms/v3/";
             com.baidu.api.sem.pro.v2.Properties.Settings.Default["SmsV2Url"] = "http://127.0.0.1:" + port + "/sem/sms/v2/";
             server = new ApiServer(port, AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml")));

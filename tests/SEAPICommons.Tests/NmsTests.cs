@@ -1,11 +1,6 @@
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using NmsApi;
 using SEAPICommons.API.baidunms;
 using SEAPICommons.common;
@@ -21,17 +16,9 @@ namespace SEAPICommons.Tests
 
         public NmsTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            // Under Mono, System.Web takes over the app settings when the first SOAP client is made, so one is made
-            // first; the settings collection is read-only, so it is opened before the addresses are written.
-            new NMSAPIV2.AccountService.AccountServiceClient();
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+            int port = TestHost.FreePort();
             foreach (string service in new[] { "Account", "Ad", "Campaign", "Plan", "Group", "GroupConfig", "Code" })
-                settings["Nms" + service + "Service"] = "http://127.0.0.1:" + port + "/nms/v2/" + service + "Service";
+                TestHost.SetAppSetting("Nms" + service + "Service", "http://127.0.0.1:" + port + "/nms/v2/" + service + "Service");
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
             server = new NmsServer(port, NmsStore.Load(Path.Combine(data, "nms-account.xml"), Path.Combine(data, "nms-codes.xml")));
             server.Start();

@@ -1,11 +1,6 @@
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using SEAPICommons.API.qihoo;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
@@ -21,11 +16,8 @@ namespace SEAPICommons.Tests
 
         public QihooTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            SetAppSetting("QihooApiHost", "http://127.0.0.1:" + port);
+            int port = TestHost.FreePort();
+            TestHost.SetAppSetting("QihooApiHost", "http://127.0.0.1:" + port);
             server = new QihooApi.ApiServer(port, QihooApi.AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "qihoo.xml")));
             server.Start();
         }
@@ -35,17 +27,6 @@ namespace SEAPICommons.Tests
             server.Dispose();
         }
 
-        // Under Mono, System.Web (loaded by the SOAP clients) puts its own configuration system in place, which keeps one
-        // read-only appSettings collection; the test puts that system in place first and writes the address into it.
-        internal static void SetAppSetting(string key, string value)
-        {
-            string appPath = System.Web.HttpRuntime.AppDomainAppVirtualPath;
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            FieldInfo readOnly = typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance);
-            readOnly.SetValue(settings, false);
-            settings[key] = value;
-            readOnly.SetValue(settings, true);
-        }
 
         private static CLService Qihoo(string password = "demo-360-password")
         {

@@ -1,11 +1,6 @@
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
@@ -24,27 +19,17 @@ namespace SEAPICommons.Tests
 
         public SogouStandIn()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestHost.FreePort();
             PointSettingsAt(port);
             server = new ApiServer(port, AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sogou-account.xml")));
             server.Start();
         }
 
-        /// <summary>
-        /// Once a SOAP client is made, Mono's System.Web serves the appSettings (a read-only collection
-        /// that then stays the same): a client is made first, then the collection is opened and the
-        /// Sogou keys are set in it.
-        /// </summary>
+        /// <summary>The Sogou clients' address settings, pointed at the stand-in's port.</summary>
         public static void PointSettingsAt(int port)
         {
-            new SogouAccountServiceClient.AccountService().Dispose();
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false, null);
             foreach (string service in new[] { "AccountService", "AccountDownloadService", "CpcPlanService", "CpcGrpService", "CpcService", "CpcIdeaService" })
-                settings["Sogou" + service] = "http://127.0.0.1:" + port + "/Sogou" + service;
+                TestHost.SetAppSetting("Sogou" + service, "http://127.0.0.1:" + port + "/Sogou" + service);
         }
 
         public void Dispose()
