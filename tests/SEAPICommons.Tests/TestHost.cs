@@ -26,9 +26,13 @@ namespace SEAPICommons.Tests
             string appPath = System.Web.HttpRuntime.AppDomainAppVirtualPath;
             NameValueCollection settings = ConfigurationManager.AppSettings;
             FieldInfo readOnly = typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance);
-            readOnly.SetValue(settings, false);
-            settings[key] = value;
-            readOnly.SetValue(settings, true);
+            // test classes set their addresses at the same time: one opens and closes the collection at a time
+            lock (settings)
+            {
+                readOnly.SetValue(settings, false);
+                settings[key] = value;
+                readOnly.SetValue(settings, true);
+            }
         }
     }
 }
