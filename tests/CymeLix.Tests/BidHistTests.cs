@@ -19,32 +19,18 @@ namespace CymeLix.Tests
     /// </summary>
     public class BidHistTests : IDisposable
     {
-        private readonly string dataPath = Path.Combine(Path.GetTempPath(), "cymelix-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string dataPath;
         private FrmBidHist form;
 
         public BidHistTests()
         {
-            Directory.CreateDirectory(dataPath);
             // the user32 stand-in goes beside CymeLix.exe as in the program's folder (the test host runs a shadow copy of it)
             string shadow = Path.Combine(Path.GetDirectoryName(typeof(FrmBidHist).Assembly.Location), "libuser32.so");
             if (!File.Exists(shadow)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libuser32.so"), shadow);
-            UserInfoHelper user = UserInfoHelper.GetInstance();
-            user.Custom.AppInfo = new AGApplicationInfo { DataPath = dataPath };
-            user.Account.AuthHeader = new AGAuthHeader { UserID = "demo" };
-            user.Account.CurUserAccountInfo = new List<ZallaBexInfo> { new ZallaBexInfo { Accid = 7, Accname = "acc", MediaId = 1 } };
-            user.Custom.DBConfig.CreateAGSettingDB();
-            user.Custom.DBConfig.CreateAGDataDB();
-            GlobalSetting.InitAccountList();
-
-            SQLite.SQLite db = new SQLite.SQLite();
-            foreach (string table in new[] { "AD1", "AD2", "AD3" })
-                user.Custom.DBConfig.CreateAGTable(Const.DB_AGDATA, table + "_7", db, user.Custom.DBConfig.GetAGTableConfig(Const.DB_AGDATA, table));
-            db.OpenDB(Const.DB_AGDATA, Const.DB_PASSWORD);
-            db.ExecuteNonQuery("insert into AD1_7(accid,src1,des1,pause,priceRatio) values(7,11,'plan1',0,1)");
-            db.ExecuteNonQuery("insert into AD2_7(accid,src1,src2,des2,pause) values(7,11,21,'unit1',0)");
-            db.ExecuteNonQuery("insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status,url) values(7,11,21,31,'kw one','EXACT',2.5,0,'有效','http://www.example.com/a')");
-            db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
-            CommonDaoUtil.GetInstance().CreateDataTable(7);
+            dataPath = LocalAccount.Create("cymelix-tests",
+                "insert into AD1_7(accid,src1,des1,pause,priceRatio) values(7,11,'plan1',0,1)",
+                "insert into AD2_7(accid,src1,src2,des2,pause) values(7,11,21,'unit1',0)",
+                "insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status,url) values(7,11,21,31,'kw one','EXACT',2.5,0,'有效','http://www.example.com/a')");
             SQLite.SQLite rankDb = CommonDaoUtil.GetInstance().getSQLiteByDBName(Const.DB_AGBIDDINGRANKDATA);
             rankDb.ExecuteNonQuery("insert into TRACKINGURL_HISTORY_7 values(null,'2026-12-13 10:00:00',11,21,31,'http://www.example.com/a?kw=31',1,'')");
             rankDb.CloseDB(Const.DB_AGBIDDINGRANKDATA, Const.DB_PASSWORD);

@@ -19,20 +19,12 @@ namespace CymeLix.Tests
     /// </summary>
     public class BidWindowTests : IDisposable
     {
-        private readonly string dataPath = Path.Combine(Path.GetTempPath(), "cymelix-bidwindow-" + Guid.NewGuid().ToString("N"));
+        private readonly string dataPath;
         private static readonly Assembly Program = typeof(GlobalSetting).Assembly;
 
         public BidWindowTests()
         {
-            Directory.CreateDirectory(dataPath);
-            UserInfoHelper user = UserInfoHelper.GetInstance();
-            user.Custom.AppInfo = new AGApplicationInfo { DataPath = dataPath };
-            user.Account.AuthHeader = new AGAuthHeader { UserID = "demo" };
-            user.Account.CurUserAccountInfo = new List<ZallaBexInfo> { new ZallaBexInfo { Accid = 7, Accname = "acc", MediaId = 1 } };
-            user.Custom.DBConfig.CreateAGSettingDB();
-            user.Custom.DBConfig.CreateAGDataDB();
-            GlobalSetting.InitAccountList();
-            CommonDaoUtil.GetInstance().CreateDataTable(7);
+            dataPath = LocalAccount.Create("cymelix-bidwindow");
             object settingDao = Activator.CreateInstance(Program.GetType("CymeLix.Dao.Setting_Dao"), true);
             settingDao.GetType().GetMethod("GetValsaTiaSettings").Invoke(settingDao, null);
         }

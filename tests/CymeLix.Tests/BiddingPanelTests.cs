@@ -25,32 +25,18 @@ namespace CymeLix.Tests
     /// </summary>
     public class BiddingPanelTests : IDisposable
     {
-        private readonly string dataPath = Path.Combine(Path.GetTempPath(), "cymelix-panel-" + Guid.NewGuid().ToString("N"));
+        private readonly string dataPath;
         private readonly List<Form> forms = new List<Form>();
 
         public BiddingPanelTests()
         {
-            Directory.CreateDirectory(dataPath);
-            UserInfoHelper user = UserInfoHelper.GetInstance();
-            user.Custom.AppInfo = new AGApplicationInfo { DataPath = dataPath };
-            user.Account.AuthHeader = new AGAuthHeader { UserID = "demo" };
-            user.Account.CurUserAccountInfo = new List<ZallaBexInfo> { new ZallaBexInfo { Accid = 7, Accname = "acc", MediaId = 1 } };
-            user.Custom.DBConfig.CreateAGSettingDB();
-            user.Custom.DBConfig.CreateAGDataDB();
-            GlobalSetting.InitAccountList();
-
-            SQLite.SQLite db = new SQLite.SQLite();
-            foreach (string table in new[] { "AD1", "AD2", "AD3" })
-                user.Custom.DBConfig.CreateAGTable(Const.DB_AGDATA, table + "_7", db, user.Custom.DBConfig.GetAGTableConfig(Const.DB_AGDATA, table));
-            db.OpenDB(Const.DB_AGDATA, Const.DB_PASSWORD);
-            db.ExecuteNonQuery("insert into AD1_7(accid,src1,des1,pause,priceRatio) values(7,11,'plan1',0,1.5)");
-            db.ExecuteNonQuery("insert into AD2_7(accid,src1,src2,des2,pause) values(7,11,21,'unit1',0)");
-            db.ExecuteNonQuery("insert into AD2_7(accid,src1,src2,des2,pause) values(7,11,22,'unit2',0)");
-            db.ExecuteNonQuery("insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status) values(7,11,21,31,'kw one','EXACT',2.5,0,'有效')");
-            db.ExecuteNonQuery("insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status) values(7,11,21,32,'kw two','BROAD',1.2,0,'有效')");
-            db.ExecuteNonQuery("insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status) values(7,11,22,33,'kw three','EXACT',0.8,0,'有效')");
-            db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
-            CommonDaoUtil.GetInstance().CreateDataTable(7);
+            dataPath = LocalAccount.Create("cymelix-panel",
+                "insert into AD1_7(accid,src1,des1,pause,priceRatio) values(7,11,'plan1',0,1.5)",
+                "insert into AD2_7(accid,src1,src2,des2,pause) values(7,11,21,'unit1',0)",
+                "insert into AD2_7(accid,src1,src2,des2,pause) values(7,11,22,'unit2',0)",
+                "insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status) values(7,11,21,31,'kw one','EXACT',2.5,0,'有效')",
+                "insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status) values(7,11,21,32,'kw two','BROAD',1.2,0,'有效')",
+                "insert into AD3_7(accid,src1,src2,src3,des3,matchType,price,pause,status) values(7,11,22,33,'kw three','EXACT',0.8,0,'有效')");
             AccTreeData.ResetAccData();
             ReadSettings();
             Setting.GetType().GetField("Domain").SetValue(Setting, "example.com");
