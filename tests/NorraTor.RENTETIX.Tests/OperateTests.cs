@@ -194,6 +194,23 @@ namespace NorraTor.RENTETIX.Tests
             Assert.True(kw.Pause);
         }
 
+        // A unit just added has no keywords: a row for it is not found there, so it is added.
+        [Fact]
+        public void UpdateKeyword_InAUnitWithNoKeywords_AddsTheKeyword()
+        {
+            new UnitOperate().AddUnit(new List<OperateInfo> { new UnitInfo { AccName = Acc, PlanName = "鲜花速递", Name = "郁金香", Pause = "启用", MediaID = 1 } }, true);
+            List<OperateInfo> rows = new List<OperateInfo>
+            {
+                new KeyWordInfo { AccName = Acc, PlanName = "鲜花速递", UnitName = "郁金香", Name = "紫色郁金香", Price = "1.9", MatchType = "EXACT", RealURL = "http://www.example.com/tulip", MediaID = 1 },
+            };
+            OperateInfo result = new KeywordOperate().UpdateKeyword(rows, false, false);
+            SEKeyword kw = Service.GetKeywordByName("鲜花速递", "郁金香", "紫色郁金香");
+            Print("UpdateKeyword into an empty unit", result, rows);
+            Console.WriteLine("read back: id={0} price={1} match={2}", kw == null ? 0 : kw.KeywordId, kw == null ? 0 : kw.Price, kw == null ? null : kw.MatchType);
+            Assert.Equal("成功", rows[0].OperateResult);
+            Assert.Equal(1.9, kw.Price, 3);
+        }
+
         [Fact]
         public void DeleteKeyword_RemovesTheKeyword()
         {

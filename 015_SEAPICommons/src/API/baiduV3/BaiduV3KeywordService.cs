@@ -159,7 +159,7 @@ namespace SEAPICommons.API.baiduV3
             // empty keyword list.
             if (seGKwds != null && seGKwds[0] != null)
             {
-                SEKeyword[] kws = buildSEKeyword(seGKwds[0].keywordTypes);
+                SEKeyword[] kws = buildSEKeyword(seGKwds[0].keywordTypes ?? new KeywordType[0]);
                 adjustKeywordMap(kws);
                 return kws;
             }
