@@ -59,7 +59,7 @@ namespace NorraTor.DataController.Tests
                 string.Join("\t", "cost", Cid, Accid, day, Src3["百合花"], "百合", 80, 2, 3, 3, 0, day + " 09:00:00"),
                 string.Join("\t", "event", Cid, Accid, Src3["百合花"], "v1", day + " 10:00:00", day + " 10:01:00", 7, "", "", "", ""),
                 string.Join("\t", "event", Cid, Accid, Src3["玫瑰花"], "v1", day + " 11:00:00", day + " 11:05:00", 9, "order-1", "30", "", ""),
-                string.Join("\t", "revdef", Cid, 9, "订单", 1, 1, ""),
+                string.Join("\t", "revdef", Cid, 9, "订单", 1, 1, "evtp2"),
                 string.Join("\t", "eiddef", Cid, 9, "下单", "订单号", "金额", "", ""),
             }, Encoding.UTF8);
             string users = Path.Combine(Path.GetTempPath(), "backend-users-" + Cid + ".txt");
@@ -152,11 +152,11 @@ namespace NorraTor.DataController.Tests
 
         // The revenue report (type 1): the job lists one zipped file per account and day; the day is shown
         // in BaiduReport\<name>.csv with the chosen columns, then imported in the background into
-        // TrackingREVReport_yyyyMM and marked saved.
+        // TrackingREVReport_yyyyMM and marked saved; the custom column 订单 sums the order's amount (evtp2).
         [Fact]
         public void RevenueReport_IsDownloadedShownAndImportedIntoTheMonthlyTable()
         {
-            AGReportDownloadTask task = Task(1, "rev" + backend.Cid, "账户", "关键词", "展现", "点击", "消费");
+            AGReportDownloadTask task = Task(1, "rev" + backend.Cid, "账户", "关键词", "展现", "点击", "消费", "订单");
             string msg = "";
             bool done = AGReportFactory.GetInstance().CreateAGReport(1).DownLoadReport(task, new BindingList<AGReportDownloadTask> { task }, ref msg);
 
@@ -165,13 +165,13 @@ namespace NorraTor.DataController.Tests
             string table = "TrackingREVReport_" + backend.Day.ToString("yyyyMM");
             DataTable rows = null;
             for (int i = 0; i < 100 && (rows == null || rows.Rows.Count < 2); i++, Thread.Sleep(100))
-                rows = Query("SELECT des3, sumimp, sumclick, sumcost, orev FROM " + table + " WHERE accid = " + backend.Accid + " ORDER BY src3");
+                rows = Query("SELECT des3, sumimp, sumclick, sumcost, orev, rev1, uname FROM " + table + " WHERE accid = " + backend.Accid + " ORDER BY src3");
             foreach (DataRow r in rows.Rows)
                 Console.WriteLine(table + ": " + string.Join(" ", r.ItemArray));
 
             Assert.True(done);
-            Assert.Contains(backend.Acc + "\t玫瑰花\t300\t6\t15", shown);
-            Assert.Equal(new object[] { "玫瑰花", "300", "6", "15", "30" }, rows.Rows[0].ItemArray.Select(v => (object)v.ToString()).ToArray());
+            Assert.Contains(backend.Acc + "\t玫瑰花\t300\t6\t15\t30", shown);
+            Assert.Equal(new object[] { "玫瑰花", "300", "6", "15", "30", "30", "花束" }, rows.Rows[0].ItemArray.Select(v => (object)v.ToString()).ToArray());
             Assert.Equal("百合花", rows.Rows[1]["des3"]);
         }
 
@@ -248,7 +248,8 @@ namespace NorraTor.DataController.Tests
             Assert.Equal("6", row["点击"]);
         }
 
-        // Search words of the period: one row per keyword and search word, with the custom revenue column.
+        // Search words of the period: one row per keyword and search word, with the custom revenue column (col0,
+        // the keyword's orders).
         [Fact]
         public void SearchWords_OfThePeriod()
         {
@@ -263,16 +264,17 @@ namespace NorraTor.DataController.Tests
             foreach (DataRow r in dt.Rows)
                 Console.WriteLine("search word: " + string.Join(" | ", r.ItemArray));
             Assert.Equal("订单", UserInfoHelper.GetInstance().Custom.CustomCols.Single().Name);
-            Assert.Equal(new[] { "玫瑰 价格|玫瑰花|0", "百合|百合花|0", "红玫瑰|玫瑰花|30" },
-                dt.Rows.Cast<DataRow>().Select(r => r["searchWord"] + "|" + r["keyword"] + "|" + r["rev"]).OrderBy(s => s, StringComparer.Ordinal).ToArray());
+            Assert.Equal(new[] { "玫瑰 价格|玫瑰花|0|30", "百合|百合花|0|0", "红玫瑰|玫瑰花|30|30" },
+                dt.Rows.Cast<DataRow>().Select(r => r["searchWord"] + "|" + r["keyword"] + "|" + r["rev"] + "|" + r["col0"]).OrderBy(s => s, StringComparer.Ordinal).ToArray());
         }
 
-        // The cost and revenue graph by account for the day.
+        // The cost and revenue graph by account for the day, with the custom revenue column.
         [Fact]
         public void CostAndRevenueGraph_ByAccount()
         {
+            UserInfoHelper.GetInstance().Custom.CustomCols = new DataReader().GetCustomCols();
             DataTable dt = new DataTable();
-            foreach (string c in new[] { "selected", "account", "startDiff", "endDiff", "impress_P1", "click_P1", "cost_P1", "cpc_P1", "ctr_P1", "rank_P1", "rev_P1", "roi_P1", "ID", "grainName" })
+            foreach (string c in new[] { "selected", "account", "startDiff", "endDiff", "impress_P1", "click_P1", "cost_P1", "cpc_P1", "ctr_P1", "rank_P1", "rev_P1", "roi_P1", "rev1_P1", "ID", "grainName" })
                 dt.Columns.Add(c);
             Dictionary<string, int> grainIDs;
 
@@ -280,7 +282,7 @@ namespace NorraTor.DataController.Tests
 
             DataRow row = Assert.Single(dt.Rows.Cast<DataRow>());
             Console.WriteLine("graph: " + string.Join(" | ", row.ItemArray));
-            Assert.Equal(new[] { backend.Acc, "380", "8", "18", "30" }, new[] { row["grainName"], row["impress_P1"], row["click_P1"], row["cost_P1"], row["rev_P1"] }.Select(v => v.ToString()).ToArray());
+            Assert.Equal(new[] { backend.Acc, "380", "8", "18", "30", "30" }, new[] { row["grainName"], row["impress_P1"], row["click_P1"], row["cost_P1"], row["rev_P1"], row["rev1_P1"] }.Select(v => v.ToString()).ToArray());
         }
 
         // Tracking events of the day for the customer's events (GetEidColumns): the order, with its keyword and

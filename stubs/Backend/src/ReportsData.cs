@@ -7,6 +7,10 @@
 //   eiddef  cid eid ename evtp1 evtp2 evtp3 evtp4            (a customer's tracking events)
 // Keywords (plan, unit, keyword text, match type, bid, urls) and account names are read through
 // FennoRix from MariaDB; report rows and files are built from both.
+// A report row's revenue column revindex (rev1..rev12) is worked out from the events of its eid on the
+// row's keywords whose event time falls in the row's period: valtype 1 sums the numbers in the event
+// parameter that formula names (evtp1..evtp4), any other valtype counts the events. Events name no
+// search word, so each search-word row of a keyword carries the keyword's events.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -85,8 +89,26 @@ namespace Backend
             return new KeywordOperator().GetKeywordInfoBySrc3(cid, src3) ?? new Keyword { Src3 = src3 };
         }
 
-        public const string Header = "cid\taccid\taccname\tmedianame\tchannelname\tstartdiff\tenddiff\tsumimp\tsumclick\tsumcost\ttotalCPC\tposition\tbid\t"
-            + "des1\tdes2\tdes3\tsrc1\tsrc2\tsrc3\tseid\tmatchtype\tqs\tuid\tuname\tpause\tstatus\tcreatetime\tkwurl\tkwtrackingurl\torev\troi";
+        public static readonly string Header = "cid\taccid\taccname\tmedianame\tchannelname\tstartdiff\tenddiff\tsumimp\tsumclick\tsumcost\ttotalCPC\tposition\tbid\t"
+            + "des1\tdes2\tdes3\tsrc1\tsrc2\tsrc3\tseid\tmatchtype\tqs\tuid\tuname\tpause\tstatus\tcreatetime\tkwurl\tkwtrackingurl\torev\troi"
+            + string.Concat(Enumerable.Range(1, 12).Select(i => "\trev" + i));
+
+        /// <summary>The customer's revenue columns (rev1..rev12) over the events of the cost lines' keywords from one day to another.</summary>
+        public static double[] Rev(int cid, IEnumerable<Fact> costs, DateTime from, DateTime to)
+        {
+            double[] rev = new double[12];
+            List<Fact> events = Of("event", cid).Where(e => costs.Any(f => f.Accid == e.Accid && f.F[4] == e.F[3])
+                && Date(e.F[6]).Date >= from.Date && Date(e.F[6]).Date <= to.Date).ToList();
+            foreach (Fact def in Of("revdef", cid))
+            {
+                int p = Array.IndexOf(new[] { "evtp1", "evtp2", "evtp3", "evtp4" }, def.F[6]);
+                IEnumerable<Fact> of = events.Where(e => e.F[7] == def.F[2]);
+                double n;
+                rev[int.Parse(def.F[4]) - 1] = def.F[5] == "1" && p >= 0
+                    ? of.Sum(e => double.TryParse(e.F[8 + p], NumberStyles.Float, CultureInfo.InvariantCulture, out n) ? n : 0) : of.Count();
+            }
+            return rev;
+        }
 
         /// <summary>
         /// Report rows, one per account, plan, unit or keyword (level) and period: days when daily, else one
@@ -112,9 +134,9 @@ namespace Backend
                 DateTime to = daily ? g.Key.Day : end.Date;
                 rows.Add(string.Join("\t", new object[] { cid, g.Key.Accid, acc == null ? "" : acc.AccName, MediaName(acc), ChannelName(acc),
                     g.Key.Day.ToString("yyyy-MM-dd"), to.ToString("yyyy-MM-dd"), imp, click, cost, click > 0 ? cost / click : 0, position, k.Price,
-                    k.Des1, k.Des2, k.Des3, k.Src1, k.Src2, k.Src3, k.SeId, (int)k.MatchType, k.Qs, k.Uid, "", k.Pause, k.Status,
+                    k.Des1, k.Des2, k.Des3, k.Src1, k.Src2, k.Src3, k.SeId, (int)k.MatchType, k.Qs, k.Uid, k.Des2, k.Pause, k.Status,
                     k.CreateTime.ToString("yyyy-MM-dd HH:mm:ss"), k.Url, k.TrackingUrl, rev, cost > 0 ? rev / cost : 0 }
-                    .Select(v => Convert.ToString(v, CultureInfo.InvariantCulture))));
+                    .Concat(Rev(cid, g.Facts, g.Key.Day, to).Cast<object>()).Select(v => Convert.ToString(v, CultureInfo.InvariantCulture))));
             }
             return rows;
         }

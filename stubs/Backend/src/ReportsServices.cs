@@ -183,7 +183,8 @@ namespace Backend
                     cid = cid, accid = first.Accid, accname = acc == null ? "" : acc.AccName, medianame = ReportsData.MediaName(acc), channelname = ReportsData.ChannelName(acc),
                     imp = imp, click = click, cost = cost, cpc = click > 0 ? cost / click : 0, ctr = imp > 0 ? (double)click / imp : 0,
                     position = imp > 0 ? g.Sum(f => ReportsData.Num(f.F[9]) * ReportsData.Num(f.F[6])) / imp : 0, orev = rev, roi = cost > 0 ? rev / cost : 0,
-                    rev = new double[12], des1 = level == "ACCID" ? null : k.Des1, des2 = level == "ACCID" || level == "AD1" ? null : k.Des2,
+                    rev = ReportsData.Rev(cid, g, from, to), des1 = level == "ACCID" ? null : k.Des1, des2 = level == "ACCID" || level == "AD1" ? null : k.Des2,
+                    uname = level == "ACCID" || level == "AD1" ? null : k.Des2,
                     des3 = level == "AD3" || level == "SEARCHWORD" ? k.Des3 : null, src3 = level == "AD3" || level == "SEARCHWORD" ? k.Src3 : null,
                     searchword = level == "SEARCHWORD" ? first.F[5] : null, matchType = (int)k.MatchType, bid = k.Price, qs = k.Qs, pause = k.Pause, status = k.Status,
                     uid = k.Uid, seid = k.SeId, kwurl = k.Url, kwtrackingurl = k.TrackingUrl, createTime = k.CreateTime,
@@ -214,7 +215,7 @@ namespace Backend
                     LevelClick click = Click(cid, f, 1);
                     return new TrackEvtDataRes
                     {
-                        rkey = f.F[4], ukey = f.F[3], accname = click.accname, media = click.media, des1 = click.des1, des2 = click.des2, des3 = click.des3,
+                        rkey = f.F[4], ukey = f.F[3], uname = click.uname, accname = click.accname, media = click.media, des1 = click.des1, des2 = click.des2, des3 = click.des3,
                         indatetime = click.indatetime, evtdatetime = ReportsData.Date(f.F[6]), eventid = int.Parse(f.F[7]),
                         evtp1 = f.F[8], evtp2 = f.F[9], evtp3 = f.F[10], evtp4 = f.F[11]
                     };
@@ -228,7 +229,7 @@ namespace Backend
             return new LevelClick
             {
                 level = level, accname = acc == null ? "" : acc.AccName, media = ReportsData.MediaName(acc), des1 = k.Des1, des2 = k.Des2, des3 = k.Des3,
-                indatetime = ReportsData.Date(f.F[5]), uname = ""
+                indatetime = ReportsData.Date(f.F[5]), uname = k.Des2
             };
         }
 
