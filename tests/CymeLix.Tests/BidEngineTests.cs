@@ -35,7 +35,7 @@ namespace CymeLix.Tests
 
         public EngineStandIns()
         {
-            int port = FreePort();
+            int port = TestHost.FreePort();
             com.baidu.api.sem.pro.v3.Properties.Settings.Default["SmsV3Url"] = "http://127.0.0.1:" + port + "/sem/sms/v3/";
             AccountStore store = AccountStore.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "account.xml"));
             store.Keywords.Rows.Add(new com.baidu.api.sem.pro.v3.keywordV3.KeywordType { keywordId = 3010, adgroupId = 2001, keyword = "香槟玫瑰", price = 2.0, priceSpecified = true, matchType = 1, status = 41, keywordIdSpecified = true, adgroupIdSpecified = true, matchTypeSpecified = true, pauseSpecified = true });
@@ -55,15 +55,6 @@ namespace CymeLix.Tests
             pages.Start();
             // the crawlers reach the result pages through the process' proxy; this machine's services directly
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + pages.Port, true, new[] { @"127\.0\.0\.1" });
-        }
-
-        public static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         public void Dispose()
