@@ -28,6 +28,7 @@ namespace NorraTor.RENTETIX.Operate
             // "错误".
             OperateInfo operResult = new OperateInfo();
             int i = 0;
+            HashSet<string> sentAccounts = new HashSet<string>();
             // The counter i goes up only when an attempt throws, and a finished attempt leaves
             // through the break. Each failure waits 1000 ms, then 400 ms more before the API
             // calls, so five failures take at least 7 seconds.
@@ -55,7 +56,9 @@ namespace NorraTor.RENTETIX.Operate
                 try
                 {
                     // The pools are rebuilt from scratch on every attempt. A row that was
-                    // annotated in an earlier attempt is checked and pooled again.
+                    // annotated in an earlier attempt is checked and pooled again, but the
+                    // creatives of an account already sent in an earlier attempt are not sent
+                    // again.
                     for (int j = 0; j < creatives.Count; j++)
                     {
                         #region "获取数据"
@@ -267,6 +270,8 @@ namespace NorraTor.RENTETIX.Operate
                                 // An account with no API client is skipped without a message.
                                 if (renteTix == null)
                                     continue;
+                                if (sentAccounts.Contains(key))
+                                    continue;
                                 #endregion
 
                                 SECreative[] cresource = creativeList[key].ToArray();
@@ -275,6 +280,7 @@ namespace NorraTor.RENTETIX.Operate
                                     errorPreFix = getErrPreFix(renteTix.SE);
 
                                     OperResult result = renteTix.clService.AddCreative(cresource);
+                                    sentAccounts.Add(key);
                                     // Maps the API outcome back onto the source rows of this
                                     // account, in pool order.
                                     OperateInfo resoult = GetResult(result, origincreativeList[key], errorPreFix);
@@ -934,7 +940,8 @@ namespace NorraTor.RENTETIX.Operate
         #region /验证
         /// <summary>
         /// True for a null row or a blank row where ID, account, plan, ad group and title are all
-        /// empty. Such rows are marked "忽略" without a message.
+        /// empty. Blank rows are marked "忽略" without a message; null, from a row that is not a
+        /// CreativeInfo, is only skipped.
         /// </summary>
         private bool isNullOrEmptyOrSuccessData(CreativeInfo data)
         {
@@ -953,7 +960,8 @@ namespace NorraTor.RENTETIX.Operate
         {
             if (isNullOrEmptyOrSuccessData(data))
             {
-                data.OperateResult = "忽略";
+                if (data != null)
+                    data.OperateResult = "忽略";
                 return false;
             }
 
@@ -1001,7 +1009,8 @@ namespace NorraTor.RENTETIX.Operate
         {
             if (isNullOrEmptyOrSuccessData(data))
             {
-                data.OperateResult = "忽略";
+                if (data != null)
+                    data.OperateResult = "忽略";
                 return false;
             }
 
@@ -1044,7 +1053,8 @@ namespace NorraTor.RENTETIX.Operate
         {
             if (isNullOrEmptyOrSuccessData(data))
             {
-                data.OperateResult = "忽略";
+                if (data != null)
+                    data.OperateResult = "忽略";
                 return false;
             }
 
