@@ -116,6 +116,7 @@ namespace NorraTor.RENTETIX
             lock (this)
             {
                 authheader = new SEAuthHeader();
+                clService = null;
                 //判断搜索引擎代码
                 if (accInfo.SE == 2)
                 {
@@ -128,7 +129,7 @@ namespace NorraTor.RENTETIX
                         DDL.DataReader reader = new DDL.DataReader();
                         //获取媒体公开的开发者标记
                         List<ZallaBexInfo> accinfoList = reader.GetAGDefaultAccount(accInfo.MediaId, accInfo.ChannelId);
-                        if (accinfoList != null)
+                        if (accinfoList != null && accinfoList.Count > 0)
                             devToken = accinfoList[0].DeveloperToken;
                     }
                     authheader.ClientID = accInfo.ClientID;
@@ -398,6 +399,11 @@ namespace NorraTor.RENTETIX
                 words[0].Price = price;
                 // A null destination URL is sent on purpose, so the update carries only the price.
                 words[0].PcDestinationUrl = null;
+                if (authheader == null) return false;
+                if (clService == null)
+                {
+                    clService = new CLService(authheader);
+                }
                 int retryCnt = 0;
                 while (true)
                 {
@@ -454,6 +460,11 @@ namespace NorraTor.RENTETIX
                 // value, with -1 when no pause value is given.
                 words[0].PauseStatus = 1;
                 words[0].PcDestinationUrl = null;
+                if (authheader == null) return false;
+                if (clService == null)
+                {
+                    clService = new CLService(authheader);
+                }
                 int retryCnt = 0;
                 while (true)
                 {
