@@ -175,6 +175,8 @@ namespace NorraTor.RENTETIX
 							{
 								api = ana_api;
 								CLLog.Debug(string.Format("account:{0}---rquota:{1}", authHeader.Accname, ((SEAccountInfoBaiduV2)accinfo).Rquota));
+								ana_api = new RENTETIX();
+								ana_api.NextProxyIndex = api.NextProxyIndex;
 							}
 							ana_api.NextProxyIndex += 1;
 							var proxy = ana_api.GetNextProxy(authHeader);
