@@ -126,6 +126,7 @@ namespace NorraTor.Common.Config
             try
             {
                 List<string> sqls = new List<string>();
+                List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
                 sqlite.OpenDB(Config.Const.DB_AGSETTING, Config.Const.DB_PASSWORD);
                 if (this._allUser != null)
                 {
@@ -138,7 +139,8 @@ namespace NorraTor.Common.Config
 
                         if (user.UserName == UserInfoHelper.GetInstance().Account.AuthHeader.UserID)
                         {
-                            List<string> sql = this.updateTableSettings(user);
+                            SQLiteParameter[] domainPars;
+                            List<string> sql = this.updateTableSettings(user, out domainPars);
 
                             if (sql == null || sql.Count <= 0)
                             {
@@ -146,11 +148,15 @@ namespace NorraTor.Common.Config
                             }
 
                             sqls.AddRange(sql.ToArray());
+                            // The user's last statement, the delete of the domains no longer
+                            // listed, takes domainPars.
+                            sqlparas.AddRange(new SQLiteParameter[sqls.Count - 1 - sqlparas.Count][]);
+                            sqlparas.Add(domainPars);
                         }
                     }
                 }
 
-                sqlite.Transaction(sqls.ToArray(), null);
+                sqlite.Transaction(sqls.ToArray(), sqlparas.ToArray());
             }
             catch (Exception ex1)
             {
@@ -167,6 +173,7 @@ namespace NorraTor.Common.Config
             try
             {
                 List<string> sqls = new List<string>();
+                List<SQLiteParameter[]> sqlparas = new List<SQLiteParameter[]>();
                 sqlite.OpenDB(Config.Const.DB_AGSETTING, Config.Const.DB_PASSWORD);
                 if (this._allUser != null)
                 {
@@ -178,7 +185,8 @@ namespace NorraTor.Common.Config
                         }
                         if (user.UserName == UserInfoHelper.GetInstance().Account.AuthHeader.UserID)
                         {
-                            List<string> sql = this.updateTableSettings(user);
+                            SQLiteParameter[] domainPars;
+                            List<string> sql = this.updateTableSettings(user, out domainPars);
 
                             if (sql == null || sql.Count <= 0)
                             {
@@ -186,11 +194,15 @@ namespace NorraTor.Common.Config
                             }
 
                             sqls.AddRange(sql.ToArray());
+                            // The user's last statement, the delete of the domains no longer
+                            // listed, takes domainPars.
+                            sqlparas.AddRange(new SQLiteParameter[sqls.Count - 1 - sqlparas.Count][]);
+                            sqlparas.Add(domainPars);
                         }
                     }
                 }
 
-                sqlite.Transaction(sqls.ToArray(), null);
+                sqlite.Transaction(sqls.ToArray(), sqlparas.ToArray());
             }
             catch (Exception ex1)
             {
@@ -300,8 +312,9 @@ namespace NorraTor.Common.Config
         /// </summary>
         /// <param name="user"></param>
         /// <returns></returns>
-        private List<string> updateTableSettings(Entity.User user)
+        private List<string> updateTableSettings(Entity.User user, out SQLiteParameter[] domainPars)
         {
+            domainPars = null;
             if (!sqlite.IsTableExisted("Settings")) return null;
 
             List<string> sqls = new List<string>();
@@ -369,6 +382,8 @@ namespace NorraTor.Common.Config
                     sqls.Add(this.getUpdateSettingSQL("Domain", itemKey, "", domain));
                     index2++;
                 }
+                sqls.Add("delete from Settings where cid=@cid and itemType='Domain' and cast(substr(itemKey,7) as integer)>=@index");
+                domainPars = new SQLiteParameter[] { new SQLiteParameter("cid", UserInfoHelper.GetInstance().Account.UserCID), new SQLiteParameter("index", index2) };
             }
             catch (Exception ex2)
             {
