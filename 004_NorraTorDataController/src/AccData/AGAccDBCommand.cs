@@ -650,7 +650,10 @@ namespace NorraTor.DataController.AccData
                         unitList.Add(unitInfo);
 
 
-                        addKeyword(tableName, sqls, sqlparas, accid_planid_unitid_keywordID, ukey, accid, src1, src2, src3, des3, matchType, price, trackingUrl, url, pause, quality, status, mobileDestinationUrl, mobilequality);
+                        if (!keywordIDDic.ContainsKey(accid_planid_unitid_keywordID))
+                        {
+                            addKeyword(tableName, sqls, sqlparas, accid_planid_unitid_keywordID, ukey, accid, src1, src2, src3, des3, matchType, price, trackingUrl, url, pause, quality, status, mobileDestinationUrl, mobilequality);
+                        }
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -817,7 +820,10 @@ namespace NorraTor.DataController.AccData
                         unitInfo.MaxPrice = BaiduDefaultSettings.untiMaxPrice.ToString();
                         unitInfo.Pause = BaiduDefaultSettings.planPause.ToString();
                         unitList.Add(unitInfo);
-                        addCreative(tableName, sqls, sqlparas, accid_planid_unitid_creativeID, ukey, accid, src1, src2, src3, des3, des4, des5, url, displayUrl, pause, status, mobileDestinationUrl, mobileDisplayUrl);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_creativeID))
+                        {
+                            addCreative(tableName, sqls, sqlparas, accid_planid_unitid_creativeID, ukey, accid, src1, src2, src3, des3, des4, des5, url, displayUrl, pause, status, mobileDestinationUrl, mobileDisplayUrl);
+                        }
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -2226,11 +2232,12 @@ namespace NorraTor.DataController.AccData
                         }
                         // 当前客户已读取完毕，则继续读下一个客户的数据
                         accIndex++;
-                        len -= kwTab.Rows.Count;
+                        len = 1001 - kwTab.Rows.Count;
                     }
                     catch (Exception ex)
                     {
                         NorraTor.Function.CLLog.Error("DBToKeywordDataByAccount()", ex);
+                        accIndex++;
                     }
                 }
             }
@@ -2238,13 +2245,16 @@ namespace NorraTor.DataController.AccData
             {
                 while (accIndex < accNames.Count)
                 {
-                    // With a search key, every account in the list is queried on each pass of the
-                    // outer loop, starting from index 0. accIndex is only advanced after a
-                    // non-null result.
-                    for (int i = 0; i < accNames.Count; i++)
+                    // With a search key, each pass of the outer loop queries only the account at
+                    // accIndex, and accIndex then moves on unless the page is full.
+                    int i = accIndex;
                     {
                         accid = NorraTor.RENTETIX.RENTETIXCache.GetAccID(accNames[i]);
-                        if (accid < 0) continue;
+                        if (accid < 0)
+                        {
+                            accIndex++;
+                            continue;
+                        }
 
                         string tableName = getDataTableName(accid, "AD3");
 
@@ -2272,12 +2282,17 @@ namespace NorraTor.DataController.AccData
                                 }
                                 // 当前客户已读取完毕，则继续读下一个客户的数据
                                 accIndex++;
-                                len -= kwTab.Rows.Count;
+                                len = 1001 - kwTab.Rows.Count;
+                            }
+                            else
+                            {
+                                accIndex++;
                             }
                         }
                         catch (Exception ex)
                         {
                             NorraTor.Function.CLLog.Error("DBToKeywordDataByAccount()", ex);
+                            accIndex++;
                         }
                     }
                 }
