@@ -558,8 +558,11 @@ namespace NorraTor.DataController.AccData
         public void ClearKeyword()
         {
             // Clearing removes both the links and the entities. Units keep their entries in
-            // unitMap but no longer have keyword lists.
-            unitKeywordMap.Clear();
+            // unitMap and keep their keyword lists, now empty.
+            foreach (List<string> kwList in unitKeywordMap.Values)
+            {
+                kwList.Clear();
+            }
             keywordMap.Clear();
         }
         /// <summary>
@@ -567,7 +570,10 @@ namespace NorraTor.DataController.AccData
         /// </summary>
         public void ClearCreative()
         {
-            unitCreativeMap.Clear();   
+            foreach (List<string> cList in unitCreativeMap.Values)
+            {
+                cList.Clear();
+            }
             creativeMap.Clear();
         }
     }
