@@ -85,9 +85,13 @@ namespace NorraTor.DataController.AccData
             files[3] = null;
             files[4] = filepath + "\\" + Function.GetReportFileName(curAccname, "创意", dateStr);
 
-            // Here the name is not trimmed and errMsg is not passed, unlike the overload above. A
-            // null api would throw on the next line.
-            RENTETIX.RENTETIX api = RENTETIXCache.GetAPIPro(curAccname);
+            // Here the name is not trimmed, unlike the overload above. On failure errMsg is filled
+            // by GetAPIPro and "-1" is returned.
+            RENTETIX.RENTETIX api = RENTETIXCache.GetAPIPro(curAccname, ref errMsg);
+            if (api == null)
+            {
+                return "-1";
+            }
             // Both dates are DateTime.Now, so downDate only shapes the file names and never the
             // reported range.
             OperResult result = api.clService.GetAllStatusReportFile(files, DateTime.Now, DateTime.Now);
