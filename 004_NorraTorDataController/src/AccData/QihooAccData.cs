@@ -493,9 +493,9 @@ namespace NorraTor.DataController.AccData
                             numRegion += regionAndidDic[perRegionPro] + ";";
                         }
                     }
-                    // If a group has no known names, numRegion is still null here and TrimEnd
-                    // throws; an empty regionStr leads to the same result.
-                    numRegion = numRegion.TrimEnd(';');
+                    // If no known names have been added yet, numRegion is still null here and is
+                    // treated as empty; an empty regionStr gives an empty result.
+                    numRegion = (numRegion ?? string.Empty).TrimEnd(';');
                     numRegion += "|";
                 }
             }
