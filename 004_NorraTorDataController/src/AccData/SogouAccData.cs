@@ -86,8 +86,12 @@ namespace NorraTor.DataController.AccData
             url[4] = filepath + "\\" + NorraTor.Common.Function.GetReportFileName(curAccname, "创意", downdate);
 
 
-            // Uses the overload without an error message; if it returns null the next line throws.
-            RENTETIX.RENTETIX api = RENTETIXCache.GetAPIPro(curAccname);
+            // On failure errMsg is filled by GetAPIPro and "-1" is returned.
+            RENTETIX.RENTETIX api = RENTETIXCache.GetAPIPro(curAccname, ref errMsg);
+            if (api == null)
+            {
+                return "-1";
+            }
             SEAPICommons.common.OperResult result = api.clService.GetAllStatusReportFile(url, DateTime.Now, DateTime.Now);
             //下载失败则不执行剩余操作，并提示用户
             if (result.Code != (SEAPICommons.common.Entity.AGSTATUS)0)
@@ -393,9 +397,9 @@ namespace NorraTor.DataController.AccData
                     {
                         string[] strArr = strLine.Split(new char[] { ',' });
 
-                        // Rows with 9 or fewer fields are skipped, but field 10 (quality) is read
-                        // below, so a row of exactly 10 fields throws.
-                        if (strArr.Length <= 9)
+                        // Rows with 10 or fewer fields are skipped because field 10 (quality) is
+                        // read below.
+                        if (strArr.Length <= 10)
                         { continue; }
                         string negativeWords = "";
 
@@ -509,9 +513,9 @@ namespace NorraTor.DataController.AccData
                         // splitter instead of a plain Split(',').
                         string[] strArr = NorraTor.Function.CLFunction.DevideCSVString(strLine);
 
-                        // Rows with 10 or fewer fields are skipped, but field 12 (status) is read
-                        // below, so rows of 11 or 12 fields throw.
-                        if (strArr.Length <= 10)
+                        // Rows with 12 or fewer fields are skipped because field 12 (status) is
+                        // read below.
+                        if (strArr.Length <= 12)
                         { continue; }
                         long adgroupid = 0;
                         if (!long.TryParse(strArr[0], out adgroupid))
