@@ -339,9 +339,8 @@ namespace NorraTor.DataController
 
         /// <summary>
         /// For each keyword, a plan and a unit with default budget, price and pause are merged into
-        /// the cache. AddPlan on an existing plan overwrites its budget and pause with these
-        /// defaults, and AddUnit overwrites an existing unit's pause. The keyword itself is not
-        /// added to KeywordMap here.
+        /// the cache. A plan or unit that is already cached keeps its budget, price and pause. The
+        /// keyword itself is not added to KeywordMap here.
         /// </summary>
         public static void AddKeywordToDB(List<OperateInfo> keywordList)
         {
@@ -357,7 +356,8 @@ namespace NorraTor.DataController
                 plan.Name = keyword.PlanName;
                 plan.Budget = BaiduDefaultSettings.planBudget.ToString();
                 plan.Pause = BaiduDefaultSettings.planPause.ToString();
-                AddPlan(plan.AccName, plan);
+                if (!accountTreeData[plan.AccName].PlanMap.ContainsKey(plan.ID))
+                    AddPlan(plan.AccName, plan);
 
                 UnitInfo unit = new UnitInfo();
                 unit.AccName = keyword.AccName;
@@ -367,7 +367,8 @@ namespace NorraTor.DataController
                 unit.Name = keyword.UnitName;
                 unit.MaxPrice = BaiduDefaultSettings.untiMaxPrice.ToString();
                 unit.Pause = BaiduDefaultSettings.planPause.ToString();
-                AddUnit(unit.AccName, unit);
+                if (!accountTreeData[unit.AccName].UnitMap.ContainsKey(unit.PID + "_" + unit.ID))
+                    AddUnit(unit.AccName, unit);
 
             }
         }
@@ -390,7 +391,8 @@ namespace NorraTor.DataController
                 plan.Name = creative.PlanName;
                 plan.Budget = BaiduDefaultSettings.planBudget.ToString();
                 plan.Pause = BaiduDefaultSettings.planPause.ToString();
-                AddPlan(plan.AccName, plan);
+                if (!accountTreeData[plan.AccName].PlanMap.ContainsKey(plan.ID))
+                    AddPlan(plan.AccName, plan);
 
                 UnitInfo unit = new UnitInfo();
                 unit.AccName = creative.AccName;
@@ -400,7 +402,8 @@ namespace NorraTor.DataController
                 unit.Name = creative.UnitName;
                 unit.MaxPrice = BaiduDefaultSettings.untiMaxPrice.ToString(); ;
                 unit.Pause = BaiduDefaultSettings.planPause.ToString();
-                AddUnit(unit.AccName, unit);
+                if (!accountTreeData[unit.AccName].UnitMap.ContainsKey(unit.PID + "_" + unit.ID))
+                    AddUnit(unit.AccName, unit);
             }
         }
 
@@ -453,8 +456,8 @@ namespace NorraTor.DataController
         }
 
         /// <summary>
-        /// Same cache effect as AddKeywordToDB: defaults are written over an existing plan's budget
-        /// and pause, and KeywordMap is not touched.
+        /// Same cache effect as AddKeywordToDB: defaults only fill in a plan or unit that is not
+        /// cached yet, and KeywordMap is not touched.
         /// </summary>
         public static void UpdateKeywordToDB(List<OperateInfo> keywordList)
         {
@@ -470,7 +473,8 @@ namespace NorraTor.DataController
                 plan.Name = keyword.PlanName;
                 plan.Budget = BaiduDefaultSettings.planBudget.ToString();
                 plan.Pause = BaiduDefaultSettings.planPause.ToString();
-                AddPlan(plan.AccName, plan);
+                if (!accountTreeData[plan.AccName].PlanMap.ContainsKey(plan.ID))
+                    AddPlan(plan.AccName, plan);
 
                 UnitInfo unit = new UnitInfo();
                 unit.AccName = keyword.AccName;
@@ -480,7 +484,8 @@ namespace NorraTor.DataController
                 unit.Name = keyword.UnitName;
                 unit.MaxPrice = BaiduDefaultSettings.untiMaxPrice.ToString();
                 unit.Pause = BaiduDefaultSettings.planPause.ToString();
-                AddUnit(unit.AccName, unit);
+                if (!accountTreeData[unit.AccName].UnitMap.ContainsKey(unit.PID + "_" + unit.ID))
+                    AddUnit(unit.AccName, unit);
 
             }
         }
@@ -1092,9 +1097,8 @@ namespace NorraTor.DataController
 
         /// <summary>
         /// Adds a keyword and creates any missing plan and unit with default values. For an
-        /// existing keyword only the first non-empty field among MatchType, Price, URL and Pause is
-        /// applied. For example, a keyword carrying both MatchType and Price only updates
-        /// MatchType.
+        /// existing keyword every non-empty field among MatchType, Price, URL and Pause is
+        /// applied. For example, a keyword carrying both MatchType and Price updates both.
         /// </summary>
         public static KeyWordInfo AddKeyWord(string curAccname, KeyWordInfo keyword)
         {
@@ -1166,16 +1170,16 @@ namespace NorraTor.DataController
                 {
                     accountTreeData[curAccname].KeywordMap[keyKey].MatchType = keyword.MatchType;
                 }
-                else if (!string.IsNullOrEmpty(keyword.Price))
+                if (!string.IsNullOrEmpty(keyword.Price))
                 {
                     accountTreeData[curAccname].KeywordMap[keyKey].Price = keyword.Price;
                 }
-                else if (!string.IsNullOrEmpty(keyword.URL))
+                if (!string.IsNullOrEmpty(keyword.URL))
                 {
                     accountTreeData[curAccname].KeywordMap[keyKey].URL = keyword.URL;
 
                 }
-                else if (!string.IsNullOrEmpty(keyword.Pause))
+                if (!string.IsNullOrEmpty(keyword.Pause))
                 {
                     if (keyword.Pause.ToLower() == "true" || keyword.Pause.ToLower() == "暂停")
                     {
