@@ -297,9 +297,8 @@ namespace NorraTor.DataController
                         float item = 0;
                         float itemCount = 0;
 
-                        // The numerator is read from dataList row i, the input rows, not from the
-                        // grouped totals in viewerDataList.
-                        float.TryParse(dataList[i][col.ColumnIndex], out item);
+                        // The numerator is read from viewerDataList row i, the grouped totals.
+                        float.TryParse(viewerDataList[i][col.ColumnIndex], out item);
                         if (col.ColumnIndex == this.reportSettings.AVGRankCol)
                         {
                             float.TryParse(this._dtViewerRow.Rows[i]["ImpressSum"].ToString(), out itemCount);
