@@ -73,9 +73,11 @@ namespace NorraTor.DataController.Condition
 
         private DataTable checkSchma(ReportSettings reportSettings, AGSchema agschema)
         {
-            // The tables are rebuilt on every call, but scopeValue and bidAndpause are not
-            // cleared, so keys from an earlier call can still fill in rows.
+            // The tables are rebuilt and scopeValue and bidAndpause are cleared on every call, so
+            // only keys from this call fill in rows.
             initDataTable();
+            scopeValue.Clear();
+            bidAndpause.Clear();
             // A null argument or a schema without rules gives back the empty table, columns only.
             if (reportSettings == null || agschema == null || agschema.AllRules.Count == 0) return dtAllData;
             Dictionary<string,string[]> dataList=new Dictionary<string,string[]>();
@@ -266,11 +268,11 @@ namespace NorraTor.DataController.Condition
                     if (!allReportData.ContainsKey(agscopeList[j][0]+"_"+strTime))
                     {                      
                         Dictionary<string, List<string>> rptData = null;
-                        // customCols gets the custom indexes again on every uncached fetch, and
-                        // nothing here removes duplicates. Each extra entry adds another column to
-                        // every row that is saved later.
+                        // customCols is refilled with the custom indexes on every uncached fetch,
+                        // so every row that is saved later gets one column per custom field.
                         if (UserInfoHelper.GetInstance().Custom.CustomCols != null && UserInfoHelper.GetInstance().Custom.CustomCols.Count>0)
                         {
+                            customCols.Clear();
                             for (int i = 0; i < UserInfoHelper.GetInstance().Custom.CustomCols.Count; i++)
                             {
                                 customCols.Add(UserInfoHelper.GetInstance().Custom.CustomCols[i].RevIndex);
