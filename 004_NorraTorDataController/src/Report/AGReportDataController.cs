@@ -735,7 +735,7 @@ namespace NorraTor.DataController.Report
                     // Values are joined with tabs, and the trailing separator is trimmed off.
                     strLineContent += dataMap[key][i] + "\t";
                 }
-                sw.WriteLine(strLineContent.Trim('\t'));
+                sw.WriteLine(strLineContent.Substring(0, Math.Max(0, strLineContent.Length - 1)));
             }
         }
     }
