@@ -31,6 +31,7 @@ namespace NorraTor.DataController.Report
 
         private string rptFileName = null;
         private string reportName = null;
+        private bool addREVReportFailed = false;
 
         #region IAGReport Members
         public bool DownLoadReport(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
@@ -41,8 +42,8 @@ namespace NorraTor.DataController.Report
 
         #region GetKeywordDailyReportDataAsync
         /// <summary>
-        /// The background manager is paused while downloading and resumed only when this method
-        /// reaches its end normally. The method returns true after a logged exception.
+        /// The background manager is paused while downloading and resumed when this method
+        /// ends, whatever the outcome. The method returns false after a logged exception.
         /// </summary>
         private bool GetKeywordDailyReportDataAsync(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
         {
@@ -80,6 +81,11 @@ namespace NorraTor.DataController.Report
             catch (Exception e)
             {
                 CLLog.Error("GetKeywordDailyReportDataAsync() : ", e);
+                return false;
+            }
+            finally
+            {
+                BackGroundProManager.GetInstance().IsActive = true;
             }
 
             return true;
@@ -159,11 +165,12 @@ namespace NorraTor.DataController.Report
         /// </summary>
         public void AddREVDataToDB(AGDownLoadInfo downloadInfo)
         {
-            DeleteREVDataFromDB(downloadInfo);
-
             bool result = true;
             DataTable dt = GetReportData(downloadInfo.IsContainsRouteData, downloadInfo.FileName, ref result);
+            if (!result) return;
+            DeleteREVDataFromDB(downloadInfo);
             addREVReportToDB(dt, downloadInfo.IsContainsRouteData,downloadInfo.CKey);
+            if (addREVReportFailed) return;
             downloadInfo.Status = (int)DownloadStatus.Saved;
             UpdateTrackingREVDownLoadInfoStatus(downloadInfo);
             dt = null;
@@ -547,6 +554,22 @@ namespace NorraTor.DataController.Report
                         needSaveDBInfoDic[accountCode].CKey));
                 }
             }
+            else
+            {
+                foreach (AGDownLoadInfo fileInfo in needSaveDBInfoDic.Values)
+                {
+                    AddREVDataToDB(fileInfo);
+                    if (fileInfo.Status == (int)DownloadStatus.Saved)
+                    {
+                        string fileDateFix = fileInfo.RptDate.ToString("yyyyMM");
+                        if (!historyInfoDic.ContainsKey(fileDateFix))
+                        {
+                            historyInfoDic.Add(fileDateFix, new List<string>());
+                        }
+                        historyInfoDic[fileDateFix].Add(fileInfo.CKey);
+                    }
+                }
+            }
 
             #region 等待服务器处理下载任务,并下载数据
             int runNum = 0;
@@ -709,11 +732,13 @@ namespace NorraTor.DataController.Report
                                 }
                                 info = new AGDownLoadInfo();
                                 info.TaskType = (int)BaseTask.eTaskType.GetRPT;
-                                info.Cid = updateTimeInfo[accNameDateKey].Cid;
+                                AGUpdateTimeInfo timeInfo = null;
+                                updateTimeInfo.TryGetValue(accNameDateKey, out timeInfo);
+                                info.Cid = timeInfo != null ? timeInfo.Cid : NorraTor.Common.UserInfoHelper.GetInstance().Account.UserCID;
                                 info.AccName = accName;
                                 info.Accid = accid;
                                 info.RptDate = rptdate;
-                                info.UpdateTime = updateTimeInfo[accNameDateKey].UpdateTime;
+                                info.UpdateTime = timeInfo != null ? timeInfo.UpdateTime : DateTime.MinValue;
                                 // Each download gets a fresh GUID ckey. All rows stored for that
                                 // account/day are tagged with it and deleted by it.
                                 info.CKey = Guid.NewGuid().ToString();
@@ -1469,6 +1494,7 @@ namespace NorraTor.DataController.Report
         #region addREVReportToDB
         private void addREVReportToDB(DataTable dt, bool routeData,string ckey)
         {
+            addREVReportFailed = false;
             #region
             if (dt == null || string.IsNullOrEmpty(ckey))
             {
@@ -1537,6 +1563,7 @@ namespace NorraTor.DataController.Report
             catch (Exception e)
             {
                 CLLog.Error("AddREVReportToDB() : ", e);
+                addREVReportFailed = true;
             }
         }
 
