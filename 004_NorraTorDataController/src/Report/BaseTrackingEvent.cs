@@ -93,9 +93,9 @@ namespace NorraTor.DataController.Report
 
                 if (string.IsNullOrEmpty(rkey))
                 {
-                    // Events with no rkey get the prefix plus the batch size, so every keyless
-                    // event in one batch shares the same rkey.
-                    rkey = preSymbol + datalist.Count.ToString();
+                    // Events with no rkey get the prefix plus a new GUID, so every keyless
+                    // event gets its own rkey.
+                    rkey = preSymbol + Guid.NewGuid().ToString();
 
                 }
 
@@ -707,6 +707,10 @@ namespace NorraTor.DataController.Report
                             if (needupdateData(ckey, i, revMinUpdateTime))
                             {
                                 deleteTrackingDataToDB(ckey);
+                                if (!revMinDownTime.ContainsKey(pair))
+                                {
+                                    revMinDownTime.Add(pair, revMinUpdateTime);
+                                }
                                 needgetList.Add(i);
 
                             }
@@ -788,9 +792,8 @@ namespace NorraTor.DataController.Report
 
                             }
 
-                            // Download-info rows are written only for days that had no cache
-                            // entry. Refetched days keep no download-info row after the delete
-                            // above.
+                            // Download-info rows are written for days that had no cache entry
+                            // and for refetched days whose row was deleted above.
                             foreach (NameValuePair pair in revMinDownTime.Keys)
                             {
                                 NameValuePair newPair = pair;
