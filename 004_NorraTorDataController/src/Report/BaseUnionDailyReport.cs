@@ -32,9 +32,9 @@ namespace NorraTor.DataController.Report
             catch (Exception e)
             {
                 CLLog.Error("执行网盟报表下载DownLoadReport()时出错，错误原因为：", e);
+                return false;
             }
-            // Returns true even after an exception, which is only logged; false means only that
-            // the download failed.
+            // Returns false when the download fails or an exception is logged.
             return true;
         }
 
@@ -143,9 +143,8 @@ namespace NorraTor.DataController.Report
                     {
                         // accid_yyyyMMdd.zip;accid_yyyyMMdd.csv
                         string zipFileName = path + agDownloadInfo.Accid + "_" + agDownloadInfo.RptDate.ToString("yyyyMMdd") + ".zip";
-                        // isSuccessed is reassigned for every entry, so only the last entry
-                        // decides the result. An earlier failed entry is skipped silently while
-                        // the loop goes on.
+                        // A failed entry stops the loop, so the job is reported as failed.
+                        if (!isSuccessed) break;
                         if (isSuccessed = DownloadFile(agDownloadInfo.FileName, zipFileName))
                         {
                             if (isSuccessed = UnZipFile(zipFileName))
