@@ -20,12 +20,13 @@ namespace NorraTor.DataController.Report
         /// </summary>
         public bool DownLoadReport(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
         {
+            bool isSuccessed = false;
             try
             {
                 // Increase Progress
                 SetDownloadProgress(agTask, dataSourceList, 2);
                 #region Report的下载
-                bool isSuccessed = DownLoadReportFile(agTask, dataSourceList, ref msg);
+                isSuccessed = DownLoadReportFile(agTask, dataSourceList, ref msg);
                 if (!isSuccessed) return false;
                 #endregion End
                 #region 把数据插入数据库中
@@ -39,6 +40,7 @@ namespace NorraTor.DataController.Report
             catch (Exception e)
             {
                 CLLog.Error("执行网盟报表下载DownLoadReport()时出错，错误原因为：", e);
+                if (!isSuccessed) return false;
             }
             return true;
         }
