@@ -321,14 +321,16 @@ namespace NorraTor.DataController.Report.ReportDownloadFile
                                 }
                                 newDownloadInfo = new AGDownLoadInfo();
                                 newDownloadInfo.TaskType = 0;
-                                // This assumes the server returned this key; a day missing from
-                                // the server but also missing locally makes this index throw,
-                                // which ends the loop and is only logged.
-                                newDownloadInfo.Cid = updateTimeInfoDic[key].Cid;
+                                // A day the server did not return is still downloaded, with the
+                                // user's cid and no update time, so any later server update time
+                                // is newer and fetches it again.
+                                AGUpdateTimeInfo timeInfo = null;
+                                updateTimeInfoDic.TryGetValue(key, out timeInfo);
+                                newDownloadInfo.Cid = timeInfo != null ? timeInfo.Cid : UserInfoHelper.GetInstance().Account.UserCID;
                                 newDownloadInfo.AccName = accName;
                                 newDownloadInfo.Accid = accId;
                                 newDownloadInfo.RptDate = rptDate;
-                                newDownloadInfo.UpdateTime = updateTimeInfoDic[key].UpdateTime;
+                                newDownloadInfo.UpdateTime = timeInfo != null ? timeInfo.UpdateTime : DateTime.MinValue;
                                 // A fresh GUID identifies this download; the old ckey of a
                                 // replaced day was already put in the delete map by
                                 // IsNeedDownLoad.
@@ -772,6 +774,7 @@ namespace NorraTor.DataController.Report.ReportDownloadFile
             {
                 String sourceCsv =null;
                 List<AGDownLoadInfo> downloadInfoList = GetDownloadInfoFromFile(fileName);
+                Boolean allDaysOk = true;
                 foreach (AGDownLoadInfo info in downloadInfoList)
                 {
 
@@ -808,9 +811,11 @@ namespace NorraTor.DataController.Report.ReportDownloadFile
                             }
                         }
                     }
+                    allDaysOk = allDaysOk && isSuccess;
                 }
+                isSuccess = isSuccess && allDaysOk;
             }
-            // The result reflects the last day processed, because each step overwrites isSuccess.
+            // The result is false if the result file or any listed day failed.
             return isSuccess;
         }
 
