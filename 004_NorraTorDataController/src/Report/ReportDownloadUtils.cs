@@ -541,7 +541,7 @@ namespace NorraTor.DataController.Report
                 // BuildHeaderIndexMap also lower-cases and trims header names. For example
                 // "totalCPC" is looked up as "totalcpc".
                 index = GetValue(temp, headerDic);
-                if (index >= 0)
+                if (index >= 0 && (data[index].Length > 0 || column.DataType == typeof(string)))
                 {
                     // The raw text is assigned and DataRow converts it to the column type. A
                     // non-numeric value in an int or double column throws, and GetReportData then
@@ -551,7 +551,8 @@ namespace NorraTor.DataController.Report
                 else
                 {
                     dataType = column.DataType;
-                    // A column missing from the header gets a typed default: 0 for int, 0.00 for
+                    // A column missing from the header, or an empty value in a non-string column,
+                    // gets a typed default: 0 for int, 0.00 for
                     // double, DateTime.MinValue for dates. String columns and the untyped extra
                     // columns from AddColumns are left DBNull.
                     switch (dataType.Name.Trim().ToLower())
