@@ -1523,7 +1523,7 @@ namespace NorraTor.DataController.SEMTool
 
                         if (AgentName == "本地")
                         {
-                            parserResult = DDL.Parser.GetPositions(kwname, 1, 1, false, AgentName,out fullname);
+                            parserResult = DDL.Parser.GetPositions(kwname, oneAGSEMTool.SeType, 1, false, AgentName,out fullname);
 
                             if (parserResult.Code != 1)
                             {
@@ -1536,7 +1536,7 @@ namespace NorraTor.DataController.SEMTool
                             // an empty result, pausing every fifth.
                             while (parserResult.Code == 1 && (allresult == null || allresult.Length == 0) && pageNo < 16)
                             {
-                                parserResult = DDL.Parser.GetPositions(kwname, 1, 1, false, AgentName, out fullname);
+                                parserResult = DDL.Parser.GetPositions(kwname, oneAGSEMTool.SeType, 1, false, AgentName, out fullname);
                                 allresult = parserResult.allPositions;
                                 pageNo++;
                                 if (pageNo % 5 == 0)
@@ -2186,6 +2186,10 @@ namespace NorraTor.DataController.SEMTool
                                             range = Round(range);
 
                                         }
+                                        else
+                                        {
+                                            break;
+                                        }
 
                                     }
 
@@ -2667,9 +2671,8 @@ namespace NorraTor.DataController.SEMTool
             List<AGSEMTool> agSEMToolList, TextBox txtoutput_price, bool isLast)
         {
             int currTaskCount = 0;
-            // keyQty is read before the null check below, so keyArray must not be null when this
-            // method is called.
-            int keyQty = keyArray.Count;
+            // keyQty is 0 when keyArray is null; the check below handles that case.
+            int keyQty = keyArray == null ? 0 : keyArray.Count;
             if (keyArray == null || keyArray.Count == 0)
             {
                 string errMsg = "\r\n请检查当前网络连接状况\r\n";
@@ -2715,7 +2718,7 @@ namespace NorraTor.DataController.SEMTool
                             Entity.KeywordRequest currKeywordRequest = parseKeyToKeywordRequestMapDict[keyArray[i]];
                             AGSEMTool currAGSEMTool = this.findAGSEMTool(currKeywordRequest, agSEMToolList);
                             currAGSEMTool.Date = DateTime.Now;
-                            if (txtoutput_price != null)
+                            if (txtoutput_price != null && (currKeywordRequest.PageNo != 1 || currAGSEMTool.SemLeftNum.ContainsKey(1)))
                             {
                                 displayAnalyzeResultToTxt(currAGSEMTool, txtoutput_price, currKeywordRequest.PageNo);
                             }
@@ -2886,14 +2889,23 @@ namespace NorraTor.DataController.SEMTool
 
                     string localExsitPath = string.Empty;
 
-                    // Only the local agent fetches results here. For other agents flag stays true
-                    // while parserResult stays null.
+                    // The local agent fetches results through the local parser; other agents use
+                    // the web service.
                     if (oneAGSEMTool.Agent == "本地")
                     {
                         localExsitPath = string.Empty;
                         parserResult = this.getTaskRankResultByLocalDLL(oneAGSEMTool.KeyWord,
                             oneAGSEMTool.SeType, pageNo, this.isExistLocal, oneAGSEMTool.Agent, out localExsitPath);
                         flag = this.checkTaskRankResultOfLocalDLL(parserResult, oneAGSEMTool, pageNo, txtoutput_price);
+                        oneAGSEMTool.Localpath = localExsitPath;
+                        oneAGSEMTool.Date = DateTime.Now;
+                    }
+                    else
+                    {
+                        localExsitPath = string.Empty;
+                        parserResult = this.getTaskRankResultByWebService(oneAGSEMTool.KeyWord,
+                            oneAGSEMTool.SeType, pageNo, this.isExistLocal, oneAGSEMTool.Agent, out localExsitPath);
+                        flag = this.checkTaskRankResultOfWebService(parserResult, oneAGSEMTool, pageNo, txtoutput_price);
                         oneAGSEMTool.Localpath = localExsitPath;
                         oneAGSEMTool.Date = DateTime.Now;
                     }
@@ -3074,7 +3086,7 @@ namespace NorraTor.DataController.SEMTool
                 seeAllWebSite(onlyAllWebSiteSEPositionList, oneAGSEMTool, pageNo, sumseonum);
 
                 #endregion
-                oneAGSEMTool.PResult.Add(pageNo, allresult);
+                oneAGSEMTool.PResult[pageNo] = allresult;
 
                 CLLog.Debug(string.Format("{0}-关键词：{1} 再次释放锁！", oneAGSEMTool.SeType, oneAGSEMTool.KeyWord));
 
@@ -3300,6 +3312,15 @@ namespace NorraTor.DataController.SEMTool
                                 tempresult = DDL.Parser.getParserResultLocalExsit(oneAGSEMTool.KeyWord, oneAGSEMTool.SeType, pageNo, isExistLocal,
                                     oneAGSEMTool.Agent, out localExsitPath);
                                 flag = checkTaskRankResultOfLocalDLL(tempresult, oneAGSEMTool, pageNo, txtoutput_price);
+                                oneAGSEMTool.Localpath = localExsitPath;
+                                oneAGSEMTool.Date = DateTime.Now;
+                            }
+                            else
+                            {
+                                localExsitPath = string.Empty;
+                                tempresult = getTaskRankResultByWebService(oneAGSEMTool.KeyWord, oneAGSEMTool.SeType, pageNo, isExistLocal,
+                                    oneAGSEMTool.Agent, out localExsitPath);
+                                flag = checkTaskRankResultOfWebService(tempresult, oneAGSEMTool, pageNo, txtoutput_price);
                                 oneAGSEMTool.Localpath = localExsitPath;
                                 oneAGSEMTool.Date = DateTime.Now;
                             }
