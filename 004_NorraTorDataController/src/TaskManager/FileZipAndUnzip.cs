@@ -265,6 +265,7 @@ namespace NorraTor.DataController.TaskManager
 			catch (Exception ex)
 			{
 				CLLog.Error("解压文件的时候出错！", ex);
+				throw ex;
 			}
 			return outFileName;
 		}
