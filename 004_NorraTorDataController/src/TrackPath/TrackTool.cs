@@ -89,10 +89,10 @@ namespace NorraTor.DataController.TrackPath
                         item.AccName = lstClick[j].AccName;
                         //插入的时候保证按照level的大小顺序一致，防止有部分数据没有了层级的顺序，搞得路径时好时坏
                         bool isLast = true;
-                        // Each click is inserted before the last item with a higher level, so the
-                        // path stays ordered by level. The loop stops at k > 1 and never moves a
+                        // Each click is inserted before the first item with a higher level, so the
+                        // path stays ordered by level. The loop starts at k = 2 and never moves a
                         // click ahead of indexes 0 and 1.
-                        for(int k = lstTrackItem.Count - 1; k>1; k--)
+                        for(int k = 2; k < lstTrackItem.Count; k++)
                         {
                             if (item.Level < lstTrackItem[k].Level)
                             {
@@ -303,6 +303,11 @@ namespace NorraTor.DataController.TrackPath
             return getAGTrackingEvts(start, end, enames);
         }
 
+        private static string normalizeName(string s)
+        {
+            return string.IsNullOrEmpty(s) ? s : s.Trim().ToLower();
+        }
+
         /// <summary>
         /// Returns events whose path reaches the given account, campaign, ad group or keyword. The
         /// path is searched from the deepest item, so the latest matching click is used. For
@@ -345,9 +350,9 @@ namespace NorraTor.DataController.TrackPath
                         e = PathToAGTrackingEvt(trackPath, trackItem1.Level - 1);
                         ts.Add(e);
                         // A match counts as indirect when it was found at a click level but the
-                        // converting item, path[1], is different. Note that trackPath[1] is not
+                        // converting item, path[1], is different. trackPath[1] is trimmed and
                         // lowercased before it is compared with value.
-                        if (trackItem1.Level > 1 && trackPath[1].Keyword != value)
+                        if (trackItem1.Level > 1 && normalizeName(trackPath[1].Keyword) != value)
                             indirectTransCnt = indirectTransCnt + 1;
                         break;
                     }
@@ -355,7 +360,7 @@ namespace NorraTor.DataController.TrackPath
                     {
                         e = PathToAGTrackingEvt(trackPath, trackItem1.Level - 1);
                         ts.Add(e);
-                        if (trackItem1.Level > 1 && trackPath[1].Unit != value)
+                        if (trackItem1.Level > 1 && normalizeName(trackPath[1].Unit) != value)
                             indirectTransCnt = indirectTransCnt + 1;
                         break;
                     }
@@ -363,7 +368,7 @@ namespace NorraTor.DataController.TrackPath
                     {
                         e = PathToAGTrackingEvt(trackPath, trackItem1.Level - 1);
                         ts.Add(e);
-                        if (trackItem1.Level > 1 && trackPath[1].Plan != value)
+                        if (trackItem1.Level > 1 && normalizeName(trackPath[1].Plan) != value)
                             indirectTransCnt = indirectTransCnt + 1;
                         break;
                     }
