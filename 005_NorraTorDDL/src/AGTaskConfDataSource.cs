@@ -234,7 +234,7 @@ namespace NorraTor.DDL
                                 tmp.CronType = (AGTask.scheduleType)2;
                                 if (!string.IsNullOrEmpty(tmpstr))
                                 {
-                                    List<int> lastTaskResult = getLastTaskStatus(tmpstr);
+                                    List<int> lastTaskResult = getLastTaskStatus(tmpstr.Substring(0, tmpstr.LastIndexOf(',')).TrimEnd(',') + ",");
                                     tmp.Status = lastTaskResult[lastTaskResult.Count - 1];
                                 }
                                 else
@@ -312,7 +312,7 @@ namespace NorraTor.DDL
 
                         // Unlike GetTaskList, a task with an empty trigger list is still added
                         // below, with schedule and status left at their defaults.
-                        if (triggerarr.Length != 0)
+                        if (triggerarr != null && triggerarr.Length != 0)
                         {
                             string triggerkey = triggerarr[0].Trkey.KeyStr;
                             tmp.PreTime = triggerarr[0].PrevFireTime;
@@ -472,9 +472,13 @@ namespace NorraTor.DDL
             NorraTor.DDL.TaskConfAndTrigger.TaskConfigItem taskConfigItem;
             // taskConfigItem is the same object as the fetched config, so the InputFileUrl change
             // below is what UpdateTaskConf sends.
+            if (taskConfigWithTrigger == null)
+            {
+                return result;
+            }
             taskConfigItem = taskConfigWithTrigger;
 
-            if (taskConfigWithTrigger != null && taskConfigWithTrigger.triggerlist[0] != null)
+            if (taskConfigWithTrigger.triggerlist != null && taskConfigWithTrigger.triggerlist.Length > 0 && taskConfigWithTrigger.triggerlist[0] != null)
             {
                 // Only the first trigger is edited.
                 triggerItem = taskConfigWithTrigger.triggerlist[0];
