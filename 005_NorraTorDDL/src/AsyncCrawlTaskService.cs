@@ -46,6 +46,8 @@ namespace NorraTor.DDL
                     {
                         Function.CLLog.Info("请求的关键词数与返回的ID数不一致。 再发出第"+requestTime+"次请求！");
                         idStringList = service.GetCrawlResultId(requestList, 1);
+                        if (idStringList != null)
+                            break;
                     }
                 }
                 // If every attempt returned null, the method returns null rather than an empty
