@@ -45,7 +45,8 @@ namespace NorraTor.DDL
                     info.routeType = 2; //固定
                     // Builds the event id list from the user's custom columns, in their configured
                     // order.
-                    info.eid = GetCustomEidList().ToArray();
+                    List<int> eidLst = GetCustomEidList();
+                    info.eid = eidLst != null ? eidLst.ToArray() : new int[0];
                     // Local machine time, not UTC.
                     info.startTime = DateTime.Now;
                 }
@@ -53,6 +54,7 @@ namespace NorraTor.DDL
             catch (Exception exp)
             {
                 CLLog.Error("执行TransTrackingEventReportJobInfo时发生错误！", exp);
+                throw;
             }
             return info;
         }
