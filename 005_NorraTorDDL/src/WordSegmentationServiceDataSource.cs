@@ -25,7 +25,7 @@ namespace NorraTor.DDL
                 authHeader.password = UserInfoHelper.GetInstance().Account.AuthHeader.PassWord;
                 // 字符串转换成内容超长的对象，需要Zip压缩，这里对压缩后的内容解压
                 // 统一使用这种方式：先做压缩，然后在客户端做解压
-                byte[] ret = wordService.GetSolrZipKeywordsByModeOrderLimit(authHeader, words[0], mode, limit, 2); //1 升序，2 降序  
+                byte[] ret = wordService.GetSolrZipKeywordsByModeOrderLimit(authHeader, words[0], mode, limit, orderby); //1 升序，2 降序  
 
                 if (ret != null)
                 {
