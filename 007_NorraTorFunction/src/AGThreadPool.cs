@@ -77,6 +77,7 @@ namespace NorraTor.Function
             int submitedCount = 0;
             int maxResStatus = this.smartThreadPool.MaxThreads;
             this.itemList = new List<IWorkItemResult>();
+            this.isCompleted = false;
 
             try
             {
