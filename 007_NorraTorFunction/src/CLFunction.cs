@@ -75,7 +75,8 @@ namespace NorraTor.Function
         public static string TransAGStatus(string agStatus)
         {
             int status = -1;
-            int.TryParse(agStatus, out status);
+            if (!int.TryParse(agStatus, out status))
+                status = -1;
             switch (status)
             {
                 case 0:
@@ -119,6 +120,7 @@ namespace NorraTor.Function
             switch (matchType.Trim().ToLower())
             {
                 case "abroadmatch":
+                case "broadmatch":
                 case "广泛匹配":
                 case "广泛":
                     return 2;
@@ -149,7 +151,7 @@ namespace NorraTor.Function
 
             URL = URL.TrimStart(new char[] { '.', '@', '&' });
 
-            if (URL.IndexOf("http://") == -1)
+            if (URL.IndexOf("http://") == -1 && URL.IndexOf("https://") == -1)
             {
                 URL = "http://" + URL;
             }
@@ -278,7 +280,7 @@ namespace NorraTor.Function
         /// <returns>是否是手机</returns> 
         public static bool IsMobile(string source)
         { 
-            return Regex.IsMatch(source, @"^1[35]\d{9}$", RegexOptions.IgnoreCase); 
+            return Regex.IsMatch(source, @"^1[3578]\d{9}$", RegexOptions.IgnoreCase); 
         }
 
         /// <summary>
@@ -322,7 +324,7 @@ namespace NorraTor.Function
 
             if ("www." + _url == _domain)
                 return true;
-            string domainStr = GetHostName(_url, false);
+            string domainStr = GetHostName(url.Trim(), false);
             domainStr = isCaseSensitive ? domainStr : domainStr.ToUpper().Trim();
 
             if (("." + domainStr).EndsWith("." + _domain))
@@ -358,8 +360,10 @@ namespace NorraTor.Function
                 httprequest.MaximumAutomaticRedirections = 10; //得到由HttpWebRequest返回的HttpWebResponse
                 httprequest.Credentials = CredentialCache.DefaultCredentials;
                 httprequest.AllowAutoRedirect = true;
-                HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
-                return (int)httpresponse.StatusCode;
+                using (HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse())
+                {
+                    return (int)httpresponse.StatusCode;
+                }
             }
             catch (Exception ex)
             {
@@ -834,7 +838,7 @@ namespace NorraTor.Function
             if (noColumnHeaders)
                 worksheet.Cells[index * maxCountOfOneDT + 1, 0].CopyFromDataTable(data, SetDataFlags.NoColumnHeaders);
             else
-                worksheet.Cells[index * maxCountOfOneDT, 0].CopyFromDataTable(data, SetDataFlags.None);
+                worksheet.Cells[index * (maxCountOfOneDT + 1), 0].CopyFromDataTable(data, SetDataFlags.None);
         }
 
         /// <summary>
@@ -973,7 +977,7 @@ namespace NorraTor.Function
                     bool removeEndQuotationMarks = data.Contains("\"\"");
                     if (!removeEndQuotationMarks)
                     {
-                        removeEndQuotationMarks = data.Contains("-");
+                        removeEndQuotationMarks = data.Contains("-") && data.StartsWith("\"") && data.EndsWith("\"");
                     }
                     //去除不是csv分隔符的双引号产生的多余数据，原先是去除两个双引号为一个双引号
                     data = data.Replace("\"\"", "\"");
