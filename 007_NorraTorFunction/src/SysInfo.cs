@@ -18,23 +18,23 @@ namespace NorraTor.Function
             /// unsigned int
             public uint dwMemoryLoad;
 
-            /// unsigned int
-            public uint dwTotalPhys;
+            /// SIZE_T
+            public UIntPtr dwTotalPhys;
 
-            /// unsigned int
-            public uint dwAvailPhys;
+            /// SIZE_T
+            public UIntPtr dwAvailPhys;
 
-            /// unsigned int
-            public uint dwTotalPageFile;
+            /// SIZE_T
+            public UIntPtr dwTotalPageFile;
 
-            /// unsigned int
-            public uint dwAvailPageFile;
+            /// SIZE_T
+            public UIntPtr dwAvailPageFile;
 
-            /// unsigned int
-            public uint dwTotalVirtual;
+            /// SIZE_T
+            public UIntPtr dwTotalVirtual;
 
-            /// unsigned int
-            public uint dwAvailVirtual;
+            /// SIZE_T
+            public UIntPtr dwAvailVirtual;
         }
 
         [DllImport("kernel32", EntryPoint = "GlobalMemoryStatus")]
@@ -163,13 +163,18 @@ namespace NorraTor.Function
             }
         }
 
+        private static PerformanceCounter cpuCounter = null;
+
         private static double CPUUtilization()
         {
-            PerformanceCounter cpuCounter = new PerformanceCounter();
-            cpuCounter.CategoryName = "Processor";
-            cpuCounter.CounterName = "% Processor Time";
-            cpuCounter.InstanceName = "_Total";
-            cpuCounter.MachineName = ".";
+            if (cpuCounter == null)
+            {
+                cpuCounter = new PerformanceCounter();
+                cpuCounter.CategoryName = "Processor";
+                cpuCounter.CounterName = "% Processor Time";
+                cpuCounter.InstanceName = "_Total";
+                cpuCounter.MachineName = ".";
+            }
 
             return Math.Round((double)cpuCounter.NextValue());
         }
