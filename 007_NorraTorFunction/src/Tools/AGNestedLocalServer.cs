@@ -72,6 +72,8 @@ namespace NorraTor.Function.Tools
 
                     if (!IsInsideDataPath(filePath) || !File.Exists(filePath))
                     {
+                        response.StatusCode = 404;
+                        response.Close();
                         continue;
                     }
 
@@ -101,7 +103,7 @@ namespace NorraTor.Function.Tools
                     try
                     {
                         writer = new StreamWriter(response.OutputStream);
-                        reader = new StreamReader(new FileStream(filePath, FileMode.Open));
+                        reader = new StreamReader(new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
 
                         if (textYN)
                         {
