@@ -232,8 +232,7 @@ namespace FennoRix.Operation
             int accid = -1;
             MySqlConnection conn = null;
             MySqlDataReader rd = null;
-            // On an empty table MAX returns NULL, which reaches int.Parse as an empty string and
-            // throws, so AddAccount fails for a cid with no accounts yet.
+            // On an empty table MAX returns NULL, which counts as 0, so the first accid is 1.
             string sql = string.Format("SELECT MAX(accid) AS accid FROM {0}", CidConfigHelper.GetTableName("AD_BASE.Account",cid));
             try
             {
@@ -241,7 +240,7 @@ namespace FennoRix.Operation
                 rd = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, sql);
                 if (rd.Read())
                 {
-                    accid = int.Parse(rd["accid"].ToString());
+                    accid = rd["accid"] == DBNull.Value ? 0 : int.Parse(rd["accid"].ToString());
                 }
             }
             catch (Exception e)
