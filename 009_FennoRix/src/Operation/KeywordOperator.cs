@@ -552,6 +552,11 @@ namespace FennoRix.Operation
                     sqlUpdate += " and seid=@seid";
                     parameters.Add(buildParameter("@seid", keywordInfo.SeId));
                 }
+                else if (!string.IsNullOrEmpty(keywordInfo.Src3))
+                {
+                    sqlUpdate += " and src3=@src3";
+                    parameters.Add(buildParameter("@src3", keywordInfo.Src3));
+                }
                 else
                 {
                     // In the des3 path the SET clause and the WHERE clause both take their value
@@ -617,9 +622,9 @@ namespace FennoRix.Operation
             {
                 conn = getMySqlConnection(cid);
 
-                // Lookup priority is src3, then seid, then des3. The src3 branch deliberately
-                // reports "bydes3", so a keyword found by src3 is later updated through the des3
-                // path.
+                // Lookup priority is src3, then seid, then des3. The src3 branch reports
+                // "bydes3", so a keyword found by src3 is later updated through the non-seid
+                // path, which matches on its src3.
                 if (!string.IsNullOrEmpty(src3))
                 {
                     sql = string.Format("SELECT cid,accid,uid,seid,src1,src2,src3,des1,des2,des3,matchtype,ukey,url,trackingurl,price,miniprice,pause,status,qs,tag,createtime,updatetime from {0} where cid={1} and accid={2} and src1=@src1 and src2=@src2 and src3=@src3",
@@ -716,7 +721,7 @@ namespace FennoRix.Operation
                 // finds the row even when the caller matched it by seid or des3.
                 k.Src3 = keywordCheckResult.MyKeyword.Src3;
                 // Only the seid lookup selects the seid update path. Both the src3 and des3
-                // lookups use the des3 path.
+                // lookups use the other path, which matches on src3 when it is known.
                 if (keywordCheckResult.returnMsg == "byseid")
                 {
                     updateResult = updateKeywordSpecific(cid, k, true);
@@ -1040,15 +1045,18 @@ namespace FennoRix.Operation
             try
             {
                 conn = getMySqlConnection(cid);
-                sqlDelete = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and src1=@src1 and src2=@src2 and pause<>-1 and seid=@seid",
+                string keyFilter = !string.IsNullOrEmpty(keywordInfo.SeId) ? "seid=@seid"
+                    : !string.IsNullOrEmpty(keywordInfo.Src3) ? "src3=@src3"
+                    : "des3=@des3 and (seid is null or seid='')";
+                sqlDelete = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and src1=@src1 and src2=@src2 and pause<>-1 and {4}",
                CidConfigHelper.GetTableName("AD_BASE.AD3", cid), sql, cid,
 
-               keywordInfo.Accid);
+               keywordInfo.Accid, keyFilter);
 
                 // A zero row count, for example when the row was already deleted, gives FAIL with
                 // no failType.
                 int count = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sqlDelete,
-                    new MySqlParameter[] { buildParameter("@src1", keywordInfo.Src1), buildParameter("@src2", keywordInfo.Src2), buildParameter("@seid", keywordInfo.SeId) });
+                    new MySqlParameter[] { buildParameter("@src1", keywordInfo.Src1), buildParameter("@src2", keywordInfo.Src2), buildParameter("@seid", keywordInfo.SeId), buildParameter("@src3", keywordInfo.Src3), buildParameter("@des3", keywordInfo.Des3) });
                 if (count > 0)
                 {
                     opResult.code = OpResult.STATUS.SUCCESS;
@@ -1085,7 +1093,7 @@ namespace FennoRix.Operation
         {
             List<KeywordOpResult> opResult = new List<KeywordOpResult>();
             // The existence check below only decides whether to continue; its lookup route is not
-            // used. The delete itself always matches on seid, whatever route found the row.
+            // used. The delete matches on seid when given, else src3, else des3 among rows with no seid.
             foreach (Keyword k in keywordList)
             {
                 //检查推广单元，防止删除到非本推广计划的关键词
