@@ -17,12 +17,15 @@ namespace FennoRix.Operation
     public class MediaOperator
     {
         static readonly string method = "FennoRix.MediaOperator";
+        private static readonly object addMediaLock = new object();
         public OpResult AddMedia(Media mediaInfo)
         {
             OpResult result = new OpResult(OpResult.OPER_TYPE.ADD);
+            lock (addMediaLock)
+            {
             // The next media number is one above the current maximum. On an empty table
             // GetMaxMediaId returns -1, so the first media gets 0. The max is read on a separate
-            // connection before the insert, so two concurrent adds can compute the same number.
+            // connection before the insert, so concurrent adds are serialised by addMediaLock.
             int mediaid = GetMaxMediaId() + 1;
             string sql = string.Format("INSERT INTO {0}(mediaid,medianame,createtime,updatetime)values(@mediaid,@medianame,@createtime,@updatetime)", "AD_MEDIA.Media");
             MySqlParameter[] parameters = new MySqlParameter[]
@@ -64,6 +67,7 @@ namespace FennoRix.Operation
             {
                 if (conn != null)
                     conn.Close();
+            }
             }
             return result;
         }
