@@ -194,14 +194,14 @@ namespace CymeLix.Controls
         }
 
         /// <summary>
-        /// Only the import thread is aborted here; workThread keeps running until its next cancel
-        /// check.
+        /// Only the import thread is aborted here, and not from itself when it reports its own
+        /// error; workThread keeps running until its next cancel check.
         /// </summary>
         public void AbortWorkingThread()
         {
             try
             {
-                if (saveDataThread != null)
+                if (saveDataThread != null && saveDataThread != Thread.CurrentThread)
                 {
                     saveDataThread.Abort();
                 }
@@ -216,6 +216,11 @@ namespace CymeLix.Controls
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new Action<int>(SetProgress), step);
+                    return;
+                }
                 pnlProgress.BringToFront();
 
                 prgDownAccount.Properties.Step = step;
@@ -234,6 +239,11 @@ namespace CymeLix.Controls
         /// <param name="picName"></param>
         public void SetInfo(string info,string picName)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string, string>(SetInfo), info, picName);
+                return;
+            }
             // Matching ignores case, so only the error icon turns the text red.
             if (picName.ToLower() == "downloaderror.png")
             {
@@ -377,6 +387,7 @@ namespace CymeLix.Controls
             catch (System.Exception e)
             {
                 CLLog.Error("AccountDownloadControl.SaveDataToDB()时发生错误！ accName" + accName, e);
+                SetCancleDownLoadMsg("下载失败！数据入库出错。", "DownLoadError.png");
             }
         }
 
@@ -394,7 +405,7 @@ namespace CymeLix.Controls
                 }
 
                 status = 0;
-                pnlProgress.BringToFront();
+                this.BeginInvoke(new MethodInvoker(pnlProgress.BringToFront));
                 
                 string errMsg = null;
 
@@ -578,7 +589,7 @@ namespace CymeLix.Controls
                 // Share of this file's progress budget per read, at least 1. With a budget of 10
                 // and 5 reads each read adds 2; with 20 reads 10 / 20 is 0, so each read adds 1
                 // until the budget is used.
-                stepInner = ((progress / times) == 0) ? 1 : progress / times;
+                stepInner = (times <= 0 || (progress / times) == 0) ? 1 : progress / times;
 
 
                 while (i > 0)
