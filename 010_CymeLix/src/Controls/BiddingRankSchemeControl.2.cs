@@ -49,6 +49,11 @@ namespace CymeLix.Controls
         /// </summary>
         Dictionary<string, ValsaTiaPlanInfo> _planDic = null;
 
+        /// <summary>
+        /// 串行化账户树焦点节点更改的处理线程
+        /// </summary>
+        private readonly object _focusedNodeLock = new object();
+
         private int scheme = -1;
 
         public BiddingRankSchemeControl()
@@ -952,6 +957,8 @@ namespace CymeLix.Controls
         /// </summary>
         private void FocusedNodeChanged()
         {
+            lock (_focusedNodeLock)
+            {
             //刷新面包屑导航
             TreeListNode changedFocusedNode = accountTreeList.FocusedNode;
             DrawBreadCrumbNavigationControl(changedFocusedNode);
@@ -994,8 +1001,12 @@ namespace CymeLix.Controls
             // reset here by hand.
             if (dataSourceList == null || dataSourceList.Count == 0)
             {
-                ModifyButtonsState(null);
-                strategyControl.KeywordList = null;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    ModifyButtonsState(null);
+                    strategyControl.KeywordList = null;
+                }));
+            }
             }
         }
         #endregion
