@@ -944,7 +944,8 @@ namespace CymeLix.Controls
                             plan.Device = planDevice;
 
                             double planPriceRatio = 1.0f;
-                            double.TryParse(dr["priceRatio"].ToString(), out planPriceRatio);
+                            if (!double.TryParse(dr["priceRatio"].ToString(), out planPriceRatio))
+                                planPriceRatio = 1.0f;
                             plan.PriceRatio = planPriceRatio;
                             //将计划对象加入到字典中
                             _planDic.Add(planId, plan);
