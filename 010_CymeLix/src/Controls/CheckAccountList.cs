@@ -10,7 +10,7 @@ namespace CymeLix.Controls
 {
     public partial class CheckAccountList : UserControl
     {
-        private List<ZallaBexInfo> curUserAccountInfo = null;
+        private List<ZallaBexInfo> curUserAccountInfo = new List<ZallaBexInfo>();
         private bool check = false;
 
         public CheckAccountList()
