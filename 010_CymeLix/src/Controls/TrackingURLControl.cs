@@ -410,7 +410,7 @@ namespace CymeLix.Controls
                     this.status = COMPLETE;
                     if (this.Completed != null)
                     {
-                        this.Completed();
+                        this.Invoke((MethodInvoker)delegate { this.Completed(); });
                     }
                 }
             }
@@ -613,7 +613,7 @@ namespace CymeLix.Controls
                             verifySatus++;
                         }
 
-                        if (verifySatus == UserInfoHelper.GetInstance().Account.SuperAccoutInfo.Count)
+                        if (verifySatus == sZallaBexs.Count)
                         {
                             accountIsValidate = false;
                         }
@@ -670,8 +670,8 @@ namespace CymeLix.Controls
             {
                 if (IsUserCancel()) return null;
 
-                // A failed read returns null. The keyword list is then null, and UpdateKeyword
-                // does nothing.
+                // A failed read shows the error and returns null. The keyword list is then null,
+                // and UpdateKeyword does nothing.
                 DataTable dtALL = GetCurAccidKeyword(accid);
                 SetProgress(5);
 
@@ -836,6 +836,7 @@ namespace CymeLix.Controls
             catch (Exception e)
             {
                 CLLog.Error("GetCurAccidKeyword()  Accid : " + accid, e);
+                SetCancleDownLoadMsg("预处理数据时出错", "DownLoadError.png");
             }
             finally
             {
@@ -913,6 +914,11 @@ namespace CymeLix.Controls
         /// <param name="msg"></param>
         public void SetCancleDownLoadMsg(String msg, String picName)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((MethodInvoker)delegate { SetCancleDownLoadMsg(msg, picName); });
+                return;
+            }
             //下载状态不被取消，确保本次下载是无效下载
             if (this.status != USERCANCEL && this.status != COMPLETE)
             {
@@ -931,6 +937,11 @@ namespace CymeLix.Controls
         /// <param name="info"></param>
         public void SetInfo(string info, string picName)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((MethodInvoker)delegate { SetInfo(info, picName); });
+                return;
+            }
             // The error picture name alone decides the red text, compared without regard to case.
             if (picName.ToLower() == "downloaderror.png")
             {
@@ -955,6 +966,11 @@ namespace CymeLix.Controls
         /// <param name="step"></param>
         public void SetProgress(Int32 step)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((MethodInvoker)delegate { SetProgress(step); });
+                return;
+            }
             try
             {
                 pnlProgress.BringToFront();
