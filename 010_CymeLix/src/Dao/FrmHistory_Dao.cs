@@ -189,19 +189,16 @@ namespace CymeLix.Dao
             try
             {      
                 string hisTableName = CommonDaoUtil.GetInstance().getEnterpriseTableNameByAccid(accid, GlobalSetting.LocalBidResultHistoryDB);
-                // This name is not resolved per account, so cmd2 clears the execution-time rows of
-                // every account.
-                string historyExcuteTimeTableName = GlobalSetting.ExecuteTimeInfoDB;
+                // The execution-time table is not per account: its one ckey per day is shared by
+                // every account's history, so its rows are left for DelHistoryFile to purge.
                 string strategyTableName = CommonDaoUtil.GetInstance().getEnterpriseTableNameByAccid(accid, GlobalSetting.StrategySettingDB);
                 
                 string cmd1 = string.Format("delete from {0}", hisTableName);
-                string cmd2 = string.Format("delete from {0}", historyExcuteTimeTableName);
                 // Keeps the strategy rows but drops their link to the deleted history rows.
                 string cmd3 = string.Format("update {0} set bidHistoryId = null", strategyTableName);
 
                 m_sqlite_AG = CommonDaoUtil.GetInstance().getSQLiteByDBName(Const.DB_AGBIDDINGRANKDATA);
                 m_sqlite_AG.ExecuteNonQuery(cmd1);
-                m_sqlite_AG.ExecuteNonQuery(cmd2);
                 m_sqlite_AG.ExecuteNonQuery(cmd3);
                
             }
