@@ -79,7 +79,7 @@ namespace CymeLix.Dao
             }
             finally {
                 if (sqliteObj != null)
-                    sqliteObj.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                    sqliteObj.CloseDB(Const.DB_AGBIDDINGRANKDATA, Const.DB_PASSWORD);
             }
         }
 
@@ -141,7 +141,7 @@ namespace CymeLix.Dao
             finally
             {
                 if (sqliteObj != null)
-                    sqliteObj.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                    sqliteObj.CloseDB(Const.DB_AGBIDDINGRANKDATA, Const.DB_PASSWORD);
             }
         }
 
