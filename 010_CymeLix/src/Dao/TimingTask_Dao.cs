@@ -55,9 +55,9 @@ namespace CymeLix.Dao
             finally
             {
                 // This opens DB_AGBIDDINGRANKDATA but closes with DB_AGDATA arguments. If
-                // getSQLiteByDBName throws, db is still null here, and the finally block throws a
-                // NullReferenceException that replaces the logged error.
-                db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                // getSQLiteByDBName throws, db is still null here and there is nothing to close.
+                if (db != null)
+                    db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
             return tti;
 
@@ -78,7 +78,8 @@ namespace CymeLix.Dao
             }
             finally
             {
-                db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (db != null)
+                    db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
         }
 
@@ -118,7 +119,8 @@ namespace CymeLix.Dao
             }
             finally
             {
-                db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (db != null)
+                    db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
             return tti;
         }
@@ -148,7 +150,8 @@ namespace CymeLix.Dao
             }
             finally
             {
-                db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (db != null)
+                    db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
         }
 
@@ -171,7 +174,8 @@ namespace CymeLix.Dao
             }
             finally
             {
-                db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (db != null)
+                    db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
         }
     }
