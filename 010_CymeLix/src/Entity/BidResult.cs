@@ -24,7 +24,7 @@ namespace CymeLix.Entity
         public bool IsNeedRetry
         {
             get { return isNeedRetry; }
-            set { isNeedRetry = true; }
+            set { isNeedRetry = value; }
         }
         public object Arg
         {
