@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace CymeLix.view.Controls
@@ -206,9 +207,10 @@ namespace CymeLix.view.Controls
                 e.Handled = false;
                 return true;
             }
-            // The text before any '%' must parse as an integer from -95 to 1000; int.Parse throws
-            // if it is empty or not a whole number.
-            if ((int.Parse(tb.Text.Split('%')[0]) > 1000) || (int.Parse(tb.Text.Split('%')[0]) < -95))
+            // The text before any '%' must be an integer from -95 to 1000; text that does not
+            // parse (such as an empty editor) lets the key through.
+            int percent;
+            if (int.TryParse(tb.Text.Split('%')[0], NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out percent) && ((percent > 1000) || (percent < -95)))
             {
                 return false;
             }
