@@ -858,7 +858,7 @@ namespace CymeLix.view.Controls
                                 // also multiplied by the ratio. Example: price 2.0, percent 0.2
                                 // and ratio 1.5 give 2.0 × 1.2 × 1.5 = 3.6.
                                 this.specifyBidPercentageControlMultiplyPercent.ObjectiveBid =
-                                    straUnits[8].cacheParms.price * (1 + straUnits[8].cacheParms.percent) * (float)straUnits[8].cacheParms.priceRatio;
+                                    straUnits[8].cacheParms.price * (1 + straUnits[8].cacheParms.percent) * GetUsablePriceRatio(straUnits[8].cacheParms.priceRatio);
                             }
                             else
                             {
@@ -875,7 +875,7 @@ namespace CymeLix.view.Controls
                         {
                             // The PC price undoes the ratio. Continuing the example above, 3.6 /
                             // 1.5 = 2.4.
-                            this.specifyBidPercentageControlMultiplyPercent.PCPriceNum = (float)this.specifyBidPercentageControlMultiplyPercent.ObjectiveBid / (float)straUnits[8].cacheParms.priceRatio;
+                            this.specifyBidPercentageControlMultiplyPercent.PCPriceNum = (float)this.specifyBidPercentageControlMultiplyPercent.ObjectiveBid / GetUsablePriceRatio(straUnits[8].cacheParms.priceRatio);
                         }
 
                         this.specifyBidPercentageControlMultiplyPercent.PriceRatio = (float)straUnits[8].cacheParms.priceRatio;
@@ -931,7 +931,7 @@ namespace CymeLix.view.Controls
         /// Recomputes the target bid as (1 + percent) × shared price, times the ratio on mobile.
         /// Example: percent 0.1 and price 3.0 give 3.3, or 6.6 with ratio 2. A price of -1
         /// (keywords differ) blanks the target text instead. The PC price is the target bid divided
-        /// by the editor's PriceRatio.
+        /// by the shared ratio, or by 1 when the keywords have different ratios.
         /// </summary>
         void specifyBidPercentageControlMultiplyPercent_ValueChangedEvent()
         {
@@ -940,7 +940,7 @@ namespace CymeLix.view.Controls
                 if (this.deviceType == SUPPORT_DEVICE_TYPE_PHONE)
                 {
                     this.specifyBidPercentageControlMultiplyPercent.ObjectiveBid =
-                        (this.specifyBidPercentageControlMultiplyPercent.PriceRange + 1) * this.keywordListStaticsInfo.price * (float)keywordListStaticsInfo.priceRatio;
+                        (this.specifyBidPercentageControlMultiplyPercent.PriceRange + 1) * this.keywordListStaticsInfo.price * GetUsablePriceRatio(keywordListStaticsInfo.priceRatio);
                 }
                 else
                 {
@@ -948,7 +948,7 @@ namespace CymeLix.view.Controls
                         (this.specifyBidPercentageControlMultiplyPercent.PriceRange + 1) * this.keywordListStaticsInfo.price;
                 }
                 this.specifyBidPercentageControlMultiplyPercent.PCPriceNum = 
-                    this.specifyBidPercentageControlMultiplyPercent.ObjectiveBid / this.specifyBidPercentageControlMultiplyPercent.PriceRatio;
+                    this.specifyBidPercentageControlMultiplyPercent.ObjectiveBid / GetUsablePriceRatio(keywordListStaticsInfo.priceRatio);
             }
             else this.specifyBidPercentageControlMultiplyPercent.ObjectiveBidText = "";
 
@@ -1371,6 +1371,14 @@ namespace CymeLix.view.Controls
                 return ((OptimizePriceStrategy)keyword.BidStrategy).Percent;
             else
                 return 0;
+        }
+
+        /// <summary>
+        /// Returns the shared price ratio, or 1 when it is the -1 "differ" marker.
+        /// </summary>
+        private float GetUsablePriceRatio(double priceRatio)
+        {
+            return priceRatio < 0 ? 1f : (float)priceRatio;
         }
 
         /// <summary>
