@@ -258,6 +258,11 @@ namespace CymeLix.view
         /// </summary>
         void checkProxyValidation()
         {
+            checkProxyValidation(cmb_Agent1, lb_proxyMsg1);
+        }
+
+        private void checkProxyValidation(ImageComboBoxEdit cmbAgent, LabelControl lbProxyMsg)
+        {
             string msg = string.Empty;
             bool isValid = true;
             Invoke(new MethodInvoker(() =>
@@ -265,10 +270,10 @@ namespace CymeLix.view
                 EnableControls(false);
                 progressPanel1.Description = "正在检查代理服务器的可用性...";
                 this.progressPanel1.Visible = true;
-                this.cmb_Agent1.Enabled = false;
+                cmbAgent.Enabled = false;
                 this.btn_execute.Enabled = false;
                 this.btn_cycleExecute.Enabled = false;
-                this.lb_proxyMsg1.Visible = false;
+                lbProxyMsg.Visible = false;
             }));
             
             // The check fills msg with text shown to the user, whether the check succeeds or
@@ -279,16 +284,16 @@ namespace CymeLix.view
             {
                 if (isValid)
                 {
-                    cmb_Agent1.Enabled = true;
+                    cmbAgent.Enabled = true;
                     // A success message appears only for a real proxy location, not for the
                     // default-proxy entry.
-                    if (cmb_Agent1.Text != Language.FrmBid_Msg_SelectLocationOfDefaultProxy)
+                    if (cmbAgent.Text != Language.FrmBid_Msg_SelectLocationOfDefaultProxy)
                     {
-                        lb_proxyMsg1.Text = msg;
-                        this.lb_proxyMsg1.Visible = true;
+                        lbProxyMsg.Text = msg;
+                        lbProxyMsg.Visible = true;
                     }
                     else {
-                        lb_proxyMsg1.Text = string.Empty;
+                        lbProxyMsg.Text = string.Empty;
                     }
                     
                     this.btn_execute.Enabled = true;
@@ -299,8 +304,8 @@ namespace CymeLix.view
                     SmbMessageBox.ShowErr(msg, "warning");
                     // On failure the selection falls back to the first default region, and both
                     // execute buttons stay disabled.
-                    this.cmb_Agent1.SelectedText = defaultRegions.Keys.First();
-                    this.cmb_Agent1.Enabled = true;
+                    cmbAgent.SelectedText = defaultRegions.Keys.First();
+                    cmbAgent.Enabled = true;
                     this.btn_execute.Enabled = false;
                     this.btn_cycleExecute.Enabled = false;
                 }
@@ -419,7 +424,7 @@ namespace CymeLix.view
             {
                 //proxy validity check
                 bidTool.MyProxy = proxyDic[selectedRegion];
-                workThread = new Thread(checkProxyValidation);
+                workThread = new Thread(() => checkProxyValidation(cmb_Agent2, lb_proxyMsg2));
                 workThread.Start();
             }
             else
