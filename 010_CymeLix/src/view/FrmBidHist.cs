@@ -511,7 +511,7 @@ namespace CymeLix.view
         {
             try
             {
-                Thread workThread = new Thread(new ThreadStart(doBidHistSearch));
+                workThread = new Thread(new ThreadStart(doBidHistSearch));
                 workThread.Start();
             }
             catch (Exception ex)
