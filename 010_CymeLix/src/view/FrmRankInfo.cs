@@ -285,11 +285,11 @@ namespace CymeLix.view
                     isRunning = false;
                     // Reached as soon as EnQueueUserWorkItem returns, and isRunning is cleared
                     // just before, so FormClosing goes down the non-running branch.
-                    Close();
+                    this.Invoke(new MethodInvoker(Close));
                 }
                 else
                 {
-                    Close();
+                    this.Invoke(new MethodInvoker(Close));
                 }
             }
             catch (Exception ex)
