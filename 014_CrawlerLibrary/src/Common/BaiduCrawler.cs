@@ -22,11 +22,14 @@ namespace CrawlerLibrary.Common
     public class BaiduCrawler:ICrawler
     {
         /// <summary>
-        /// These match flags are static, so concurrent Parse calls on any instances share them;
+        /// These match flags are thread-static, so Parse calls on separate threads do not share them;
         /// each Analyze method resets its own flag before use.
         /// </summary>
+        [ThreadStatic]
         private static bool rightTemplateMatch;
+        [ThreadStatic]
         private static bool leftTopTemplateMatch;
+        [ThreadStatic]
         private static bool leftContentTemplateMatch;
         private static XmlDocument rightTemplateDoc;
         private static XmlDocument leftTopTemplateDoc;
