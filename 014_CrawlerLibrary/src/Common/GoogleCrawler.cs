@@ -197,7 +197,7 @@ namespace CrawlerLibrary.Common
                         rankInfo.semType = 3;
                         rankInfo.seoPos = 0;
 
-                        rankInfo.url = aNode.InnerText;
+                        rankInfo.url = aNode.InnerText.Trim();
                         //remove leading www.360buy.com &rsaquo; 图书 &rsaquo; ...
                         if (rankInfo.url.Contains("&rsaquo;"))
                             rankInfo.url = Regex.Split(rankInfo.url, "&rsaquo;")[0].Trim();
@@ -221,7 +221,7 @@ namespace CrawlerLibrary.Common
                         rankInfo.semType = 3;
                         rankInfo.seoPos = 0;
 
-                        rankInfo.url = aNode.InnerText;
+                        rankInfo.url = aNode.InnerText.Trim();
                         //remove leading www.360buy.com &rsaquo; 图书 &rsaquo; ...
                         if (rankInfo.url.Contains("&rsaquo;"))
                             rankInfo.url = Regex.Split(rankInfo.url, "&rsaquo;")[0].Trim();
