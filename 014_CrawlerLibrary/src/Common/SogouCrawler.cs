@@ -223,16 +223,17 @@ namespace CrawlerLibrary.Common
                     // tempItem refers to the same node as item, so these removals change the
                     // parsed document itself. What remains becomes the ad description.
                     HtmlNode tempItem = item;
-                    tempItem.RemoveChild(headNode);
+                    if (headNode != null)
+                        headNode.ParentNode.RemoveChild(headNode);
                     if (ideaNode != null)
                     {
                         tempItem.RemoveChild(ideaNode);
                     }
                     //获取redWords
-                    rankInfo.Title = titleNode.InnerText.Trim();
+                    rankInfo.Title = titleNode != null ? titleNode.InnerText.Trim() : null;
                     rankInfo.Idea = tempItem.InnerText.Trim();
                     //Ex：<h3><a href="#" target="_blank"><em>sem营销</em>专家，有效提升<em>搜索</em>排名，解决商家竞价难题</a></h3>
-                    HtmlNodeCollection titleEmNodes = titleNode.SelectNodes(".//em");
+                    HtmlNodeCollection titleEmNodes = titleNode != null ? titleNode.SelectNodes(".//em") : null;
                     HtmlNodeCollection ideaEmNodes = tempItem.SelectNodes(".//em");
 
                     if (titleEmNodes != null)
@@ -271,6 +272,10 @@ namespace CrawlerLibrary.Common
                     if (urlNode != null)//截取url
                     {
                         rankInfo.url = urlNode.InnerText;
+                    }
+                    if (rankInfo.url == null)
+                    {
+                        continue;
                     }
                     rankInfo.url = rankInfo.url.Trim();
                     rankInfo.url = rankInfo.url.Replace("&nbsp;", " ");
@@ -322,7 +327,7 @@ namespace CrawlerLibrary.Common
                     // display:none are still parsed.
                     if (curStyle == "display:none;") continue;//隐藏的节点跳过
 
-                    string curClass = item.Attributes["class"].Value.ToString();
+                    string curClass = item.Attributes["class"] != null ? item.Attributes["class"].Value.ToString() : string.Empty;
                     List<string> redWords = new List<string>();
                     RankInfo rankInfo = new RankInfo();
 
@@ -586,9 +591,9 @@ namespace CrawlerLibrary.Common
                     HtmlNode tempItem = item;
                     HtmlNodeCollection titleEmNodes = null;
                     HtmlNodeCollection ideaEmNodes = null;
-                    // Unlike AnalyzeLeft, a missing h3 or direct link is tolerated here.
+                    // A missing h3 or direct link is tolerated here, as in AnalyzeLeft.
                     if (headNode != null)
-                        tempItem.RemoveChild(headNode);
+                        headNode.ParentNode.RemoveChild(headNode);
                     if (ideaNode != null)
                     {
                         tempItem.RemoveChild(ideaNode);
@@ -641,6 +646,10 @@ namespace CrawlerLibrary.Common
                     {
                         rankInfo.url = urlNode.InnerText;
                     }
+                    if (rankInfo.url == null)
+                    {
+                        continue;
+                    }
                     rankInfo.url = rankInfo.url.Trim();
                     rankInfo.url = rankInfo.url.Replace("&nbsp;", " ");
                     rankInfo.url = rankInfo.url.Replace("&amp;", "&");
@@ -686,7 +695,7 @@ namespace CrawlerLibrary.Common
                     HtmlNode urlNode = item.SelectSingleNode(".//div[@class='fb']/.//cite");
                     // The class must equal "pt " with the trailing space for XPath to match.
                     HtmlNode aNode = item.SelectSingleNode(".//h3[@class='pt ']");
-                    HtmlNodeCollection titlea = aNode.SelectNodes("./a");//过滤标题指向的a
+                    HtmlNodeCollection titlea = aNode != null ? aNode.SelectNodes("./a") : null;//过滤标题指向的a
                     if (titlea != null)//截取标题
                     {
                         // Only the first direct link under the heading is used as the title.
