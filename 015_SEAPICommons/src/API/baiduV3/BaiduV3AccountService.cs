@@ -83,7 +83,7 @@ namespace SEAPICommons.API.baiduV3
                 // Failures are joined one per line; the trailing line break added after each
                 // message is trimmed once the loop ends.
                 string error = string.Empty;
-                foreach (var failure in response.failures)
+                foreach (var failure in response.failures ?? new com.baidu.api.sem.pro.v3.accountV3.Failure[0])
                 {
                     if (!string.IsNullOrEmpty(error)) error += "\r\n";
                     Entity.OperFailure of = new Entity.OperFailure();
@@ -92,8 +92,8 @@ namespace SEAPICommons.API.baiduV3
                     error += of.FailureMessage + "\r\n";
                     result.Error = error;
                 }
-                // If failures is empty, Error is never assigned, so this trim runs on a null
-                // Error.
+                // If failures is empty or null, Error is never assigned and keeps its empty start
+                // value, so this trim leaves it empty.
                 result.Error = result.Error.TrimEnd('\r', '\n');
             }
             return result;
