@@ -376,9 +376,9 @@ namespace SEAPICommons.API.baiduV3
                 OperResult getReportSate = GetReportState(reportId);
 
                 // GetReportState sets Code to SUCESS only when the state is 3 and the header has
-                // no failures, so this check also ends the method when the report is not yet at
-                // state 3.
-                if (AGSTATUS.SUCESS != getReportSate.Code)
+                // no failures, and to PARTIAL_FAIL when the report is not yet at state 3, in which
+                // case polling continues.
+                if (AGSTATUS.SUCESS != getReportSate.Code && AGSTATUS.PARTIAL_FAIL != getReportSate.Code)
                 {
                     return false;
                 }
