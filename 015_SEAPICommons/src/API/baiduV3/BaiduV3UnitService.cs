@@ -111,9 +111,9 @@ namespace SEAPICommons.API.baiduV3
             com.baidu.api.sem.pro.v3.adgroupV3.ResHeader response = client.getAdgroupIdByCampaignId(header, new long[] { planId }, out campaignAdgroupId);
             log.Debug("Unit--GetUnitIdByPlan--End--" + DateTime.Now.ToString());
             string result = "";
-            // campaignAdgroupId is indexed without a null check, so a call that returns no array
-            // throws here.
-            if (null != campaignAdgroupId[0] && null != campaignAdgroupId[0].adgroupIds)
+            // campaignAdgroupId is checked before indexing, so a call that returns no array
+            // gives a null result.
+            if (null != campaignAdgroupId && campaignAdgroupId.Length > 0 && null != campaignAdgroupId[0] && null != campaignAdgroupId[0].adgroupIds)
             {
                 for (int i = 0; i < campaignAdgroupId[0].adgroupIds.Length; i++)
                 {
@@ -128,7 +128,7 @@ namespace SEAPICommons.API.baiduV3
             if (0 == response.status) log.Debug(msg);
             else log.Error(msg);
 
-            return campaignAdgroupId[0].adgroupIds;
+            return (null != campaignAdgroupId && campaignAdgroupId.Length > 0 && null != campaignAdgroupId[0]) ? campaignAdgroupId[0].adgroupIds : null;
         }
 
         public OperResult AddUnit(SEUnit unit)
