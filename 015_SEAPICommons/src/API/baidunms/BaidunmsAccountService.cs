@@ -59,7 +59,7 @@ namespace SEAPICommons.API.baidunms
                 string error = string.Empty;
                 string errorMessage = string.Empty;
                 // Each failure code is turned into a message and joined with line breaks.
-                foreach (Failure failure in resHeader.failures)
+                foreach (Failure failure in resHeader.failures ?? new Failure[0])
                 {
                     if (!string.IsNullOrEmpty(error))
                         error += "\r\n";
@@ -68,8 +68,8 @@ namespace SEAPICommons.API.baidunms
                     error = error + errorMessage + "\r\n";
                     info.Error = error;
                 }
-                // Strips the trailing line break left after the last message. Error stays null
-                // when the failure list is empty, so this call needs at least one failure.
+                // Strips the trailing line break left after the last message. Error keeps its
+                // empty start value when the failure list is empty or null.
                 info.Error = info.Error.TrimEnd(new char[] { '\r', '\n' });
             }
             return info;
