@@ -47,7 +47,8 @@ namespace SEAPICommons.API.google
         {
             List<SEAccountInfo> list = null;
             var selector = new Selector();
-            // An empty Selector is sent, with no fields or predicates set.
+            selector.fields = new string[] { "Login", "CustomerId", "Name", "CompanyName", "CanManageClients" };
+            // Only the fields are set on the Selector; no predicates are sent.
             ManagedCustomerPage page = accountserv.get(selector);
             if (page.entries != null)
             {
@@ -226,6 +227,7 @@ namespace SEAPICommons.API.google
             try
             {
                 var selector = new Selector();
+                selector.fields = new string[] { "Login" };
                 ManagedCustomerPage page = accountserv.get(selector);
                 if (page.entries != null)
                 {
@@ -522,9 +524,16 @@ namespace SEAPICommons.API.google
                 log.Debug(string.Format("Report was downloaded to '{0}'.------{1}",
                     (folder + "\\" + tempFilename), DateTime.Now.ToString()));
 
-                // UnZipFile logs and swallows its own errors, so the code below still runs and
-                // SUCESS is still set if unpacking failed.
-                UnZipFile(filename, folder);
+                // UnZipFile logs and rethrows its own errors, so a failed unpack returns FAIL.
+                try
+                {
+                    UnZipFile(filename, folder);
+                }
+                catch (Exception)
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    return result;
+                }
                 log.Debug("Report was unziped to " + fileName);
                 // The .zip is removed only on success. If an exception is caught above, the file
                 // may stay behind.
@@ -594,7 +603,15 @@ namespace SEAPICommons.API.google
                 log.Debug(string.Format("Report was downloaded to '{0}'.------{1}",
                     (folder + "\\" + tempFilename), DateTime.Now.ToString()));
 
-                UnZipFile(filename, folder);
+                try
+                {
+                    UnZipFile(filename, folder);
+                }
+                catch (Exception)
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    return result;
+                }
                 log.Debug("Report was unziped to " + fileName);
                 File.Delete(folder + "\\" + tempFilename);
                 log.Debug(".zip file was deleted ");
@@ -672,6 +689,7 @@ namespace SEAPICommons.API.google
             catch (Exception e)
             {
                 log.Error("Report UnZipFile Exception.", e);
+                throw;
             }
             finally
             {
