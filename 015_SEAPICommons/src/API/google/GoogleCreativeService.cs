@@ -93,7 +93,7 @@ namespace SEAPICommons.API.google
             //每次调用Creative API GET 的步骤
             Selector selector = new Selector()
             {
-                fields = new string[] { "Id", "Status"},
+                fields = new string[] { "Id", "AdGroupId", "Status", "Headline", "Description1", "Description2", "Url", "DisplayUrl" },
                 ordering = new OrderBy[] { new OrderBy() { field = "Id", sortOrder = SortOrder.ASCENDING } },
                 predicates = new Predicate[] {
                     new Predicate() { field = "AdGroupId", @operator = PredicateOperator.EQUALS, values = new string[] {  actualAdGroupId.ToString() } },
@@ -248,7 +248,7 @@ namespace SEAPICommons.API.google
                             // GetFailurePosition yields -1 when the field path names no operation.
                             // In that case the failure carries only its code and message.
                             int failurePosition = apiInfoService.GetFailurePosition(error.fieldPath);
-                            AdGroupAd adGroupAd = operations[failurePosition].operand;
+                            AdGroupAd adGroupAd = failurePosition != -1 ? operations[failurePosition].operand : null;
                             if (!string.IsNullOrEmpty(failures)) failures += "|";
                             failures += string.Format("Error type is '{0}' and fieldPath is '{1}' and trigger is {2} and error string is {3}", error.ApiErrorType,
                                 error.fieldPath, error.trigger, error.errorString);
@@ -404,7 +404,7 @@ namespace SEAPICommons.API.google
                         {
                             OperFailure failure = new OperFailure(); 
                             int failurePosition = apiInfoService.GetFailurePosition(error.fieldPath);
-                            AdGroupAd adGroupAd = operations[failurePosition].operand;
+                            AdGroupAd adGroupAd = failurePosition != -1 ? operations[failurePosition].operand : null;
                             if (!string.IsNullOrEmpty(failures)) failures += "|";
                             failures += string.Format("Error type is '{0}' and fieldPath is '{1}' and trigger is {2} and error string is {3}", error.ApiErrorType,
                                 error.fieldPath, error.trigger, error.errorString);
@@ -573,7 +573,7 @@ namespace SEAPICommons.API.google
                         {
                             OperFailure failure = new OperFailure();
                             int failurePosition = apiInfoService.GetFailurePosition(error.fieldPath);
-                            AdGroupAd adGroupAd = operations[failurePosition].operand;
+                            AdGroupAd adGroupAd = failurePosition != -1 ? operations[failurePosition].operand : null;
                             if (!string.IsNullOrEmpty(failures)) failures += "|";
                             failures += string.Format("Error type is '{0}' and fieldPath is '{1}' and trigger is {2} and error string is {3}", error.ApiErrorType,
                                 error.fieldPath, error.trigger, error.errorString);
@@ -618,7 +618,7 @@ namespace SEAPICommons.API.google
                         foreach (ApiError error in ex.ApiException.errors)
                         {
                             int failurePosition = apiInfoService.GetFailurePosition(error.fieldPath);
-                            AdGroupAd adGroupAd = operations[failurePosition].operand;
+                            AdGroupAd adGroupAd = failurePosition != -1 ? operations[failurePosition].operand : null;
                             if (!string.IsNullOrEmpty(failures)) failures += "|";
                             failures += string.Format("Error type is '{0}' and fieldPath is '{1}' and trigger is {2} and error string is {3}", error.ApiErrorType,
                                 error.fieldPath, error.trigger, error.errorString);
