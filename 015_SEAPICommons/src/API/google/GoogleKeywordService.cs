@@ -150,10 +150,9 @@ namespace SEAPICommons.API.google
                                 // not paused.
                                 kw.Pause = bagCriterion.userStatus == UserStatus.PAUSED;//（ENABLED=0, PAUSED=2,REMOVED=1）
                                 // Non-negative criteria are assumed to be
-                                // BiddableAdGroupCriterion. A null biddingStrategyConfiguration
-                                // would throw here, and the catch below would then drop the rest
-                                // of the page.
-                                Bids[] bids = (adGroupCriterion as BiddableAdGroupCriterion).biddingStrategyConfiguration.bids;
+                                // BiddableAdGroupCriterion. A criterion with no
+                                // biddingStrategyConfiguration is kept without a price.
+                                Bids[] bids = bagCriterion.biddingStrategyConfiguration != null ? bagCriterion.biddingStrategyConfiguration.bids : null;
                                 if (bids != null)
                                 {
                                     foreach (Bids bid in bids.ToList())
@@ -186,9 +185,9 @@ namespace SEAPICommons.API.google
             catch (Exception e)
             {
                 BaseService.log.Error("Failed to retrieve criteria. Exception says \"{0}\"",e);
+                throw;
             }
-            // The cache is updated even after a failed call. A failure leaves kws empty, so only
-            // the unit ID is recorded and no keyword entries are added.
+            // The cache is updated only after a successful call.
             adjustUnitMap(unitId);
             adjustKeywordMap(kws.ToArray());
             return kws.ToArray();
