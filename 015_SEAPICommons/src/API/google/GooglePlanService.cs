@@ -303,7 +303,7 @@ namespace SEAPICommons.API.google
                     }
                     string logContent = "[Google.Plan] Add - result={" + tmpResultPlan + "}";
                     // This is only reached when retVal is not null. A null retVal throws here, and
-                    // the general catch below swallows that exception.
+                    // the general catch below reports that exception as a failure.
                     if (retVal.value == null)
                     {
                         log.Error(logContent);
@@ -372,6 +372,9 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to create ad group criteria.", ex);
+                    resetFailures(operResult, new List<int>(), plan);
+                    operResult.Code = AGSTATUS.FAIL;
+                    operResult.Message = ex.Message;
                 }
             }
             return operResult;
@@ -650,6 +653,9 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to update ad group criteria. ", ex);
+                    resetFailures(operResult, new List<int>(), plan);
+                    operResult.Code = AGSTATUS.FAIL;
+                    operResult.Message = ex.Message;
                 }
             }
             return operResult;
