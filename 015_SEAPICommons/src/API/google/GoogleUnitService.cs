@@ -327,9 +327,10 @@ namespace SEAPICommons.API.google
                 }
                 catch (Exception e)
                 {
-                    // Other exceptions are only logged. The returned OperResult keeps its default
-                    // Code and has no failures.
+                    // Other exceptions are logged, and every unit is reported as failed.
                     log.Error("Failed to create ad group.", e);
+                    resetFailures(or, new List<int>(), unitArray);
+                    or.Code = Entity.AGSTATUS.FAIL;
                 }
             }
             return or;
@@ -472,6 +473,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to update ad group.", e);
+                    resetFailures(or, new List<int>(), unitArray);
+                    or.Code = Entity.AGSTATUS.FAIL;
                 }
             }
             return or;
@@ -578,6 +581,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to delete ad group.", e);
+                    resetFailures(or, new List<int>(), unit);
+                    or.Code = Entity.AGSTATUS.FAIL;
                 }
             }
             return or;
