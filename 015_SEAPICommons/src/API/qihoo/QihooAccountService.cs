@@ -246,6 +246,7 @@ namespace SEAPICommons.API.qihoo
         private bool DownloadFile(String URL, String filename)
         {
             System.IO.Stream fs = null;
+            System.Net.HttpWebResponse myrp = null;
             int iNum = 0;
             // The download gets at most 3 attempts with a 100 ms pause between them. Each attempt
             // starts a new request and recreates the file with FileMode.Create, so a partial
@@ -262,7 +263,7 @@ namespace SEAPICommons.API.qihoo
                     Myrq.Timeout = 5000;//5s超时
                     Myrq.ReadWriteTimeout = 5000;
 
-                    System.Net.HttpWebResponse myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
+                    myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
                     System.IO.Stream st = myrp.GetResponseStream();
                     fs = new System.IO.FileStream(filename, System.IO.FileMode.Create);
                     byte[] by = new byte[1024];
@@ -287,8 +288,13 @@ namespace SEAPICommons.API.qihoo
                 catch (Exception E)
                 {
                     log.Error("DownloadFile(" + URL + ") errors.", E);
-                    // Only the file stream is closed on failure. It is set to null so a later
-                    // attempt does not close it twice.
+                    if (myrp != null)
+                    {
+                        myrp.Close();
+                        myrp = null;
+                    }
+                    // The response and the file stream are closed on failure. Each is set to null
+                    // so a later attempt does not close it twice.
                     if (fs != null)
                     {
                         fs.Flush();
