@@ -580,7 +580,7 @@ namespace SEAPICommons.API.qihoo
             {
                 queryParams.Remove("status");
                 result = UpdateCreative(creative, queryParams);
-                if (result.Code == AGSTATUS.SUCESS)
+                if (result != null && result.Code == AGSTATUS.SUCESS)
                 {
                     queryParams = new Dictionary<string, string>();
                     queryParams.Add("id", creative.CreativeId.ToString());
