@@ -186,6 +186,13 @@ namespace SEAPICommons.API.qihoo
                 // null.
                 if (affectRows == 1)
                 {
+                    if (_planMap != null)
+                    {
+                        foreach (string key in _planMap.Where(p => p.Value == plan.PlanId).Select(p => p.Key).ToList())
+                        {
+                            _planMap.Remove(key);
+                        }
+                    }
                     result = new OperResult();
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = plan;
