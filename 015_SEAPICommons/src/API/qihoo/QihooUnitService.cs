@@ -131,8 +131,8 @@ namespace SEAPICommons.API.qihoo
             http.SystemParams = GetSystemParams_Qihoo(_seheader);
             string result = http.Get(_apiurl, paramStr);
             log.Debug("Unit--GetUnitIdByPlan--End--" + DateTime.Now.ToString());
-            // Parsing runs before the result code is checked, so a failed call can still throw
-            // here from a missing root node rather than reach the error log.
+            // Parsing runs before the result code is checked; a failed call whose response lacks
+            // the expected root node gives null ids.
             unitIds = TransResponseToIdList(result);
             string resultids = "";
             if (null != unitIds)
@@ -416,8 +416,9 @@ namespace SEAPICommons.API.qihoo
             xdoc.XmlResolver = null;
             xdoc.LoadXml(responeseXML);
             XmlNode delRes = xdoc.SelectSingleNode("group_getIdListByCampaignId_response");
-            // Throws if the response root is missing, e.g. when the platform returns an error
+            // Gives null if the response root is missing, e.g. when the platform returns an error
             // document with a different root element.
+            if (delRes == null) return null;
             foreach (XmlNode node in delRes.ChildNodes)
             {
                 foreach (XmlNode node2 in node.ChildNodes)
@@ -449,6 +450,7 @@ namespace SEAPICommons.API.qihoo
             xdoc.LoadXml(responeseXML);
             // The root element name depends on the operation, e.g. "add" gives group_add_response.
             XmlNode addRes = xdoc.SelectSingleNode("group_" + type + "_response");
+            if (addRes == null) return intSYSID;
             foreach(XmlNode node in addRes.ChildNodes)
             {
                 // Only the first child element is read; if it does not parse, TryParse leaves 0
@@ -467,6 +469,7 @@ namespace SEAPICommons.API.qihoo
             xdoc.XmlResolver = null;
             xdoc.LoadXml(responeseXML);
             XmlNode delRes = xdoc.SelectSingleNode("group_deleteById_response");
+            if (delRes == null) return intSYSID;
             foreach (XmlNode node in delRes.ChildNodes)
             {
                 // Same first-child rule as TransUnitResponse; a failed parse gives 0.
