@@ -178,9 +178,9 @@ namespace SEAPICommons.API.sogou
             accountService.AuthHeaderValue = header;
             AccountInfoType account = accountService.getAccountInfo();
             ResHeader resHeader = accountService.ResHeaderValue;
-            // The response status is not checked here; the balance is returned as the service sent
-            // it.
-            dblBalance = account.balance;
+            // The balance is taken only when the response status is 0; otherwise -1 is returned.
+            if (resHeader.status == 0 && account != null)
+                dblBalance = account.balance;
             log.Debug("[Sogou.GetBalance] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota);
             
             return dblBalance;
@@ -395,9 +395,9 @@ namespace SEAPICommons.API.sogou
                 {
                     tmpName = rptFileNames[4];
                 }
-                // File.Copy without overwrite throws if the target already exists; an unmatched
-                // name leaves tmpName empty and the copy throws too.
-                File.Copy(fileName, tmpName);
+                // File.Copy overwrites an existing target; an unmatched name leaves tmpName empty
+                // and the copy throws.
+                File.Copy(fileName, tmpName, true);
                 File.Delete(fileName);
             }
         }
