@@ -27,9 +27,11 @@ namespace NorraTor.Common.Tests
 
                 user.SEMSettings = new SEMSettings { CorpName = "O'Neil Flowers", CompetitorSite = "a.com|b.com", MaxBid = 9.5, LeftOnly = true, Rule_forever = true };
                 user.SEMSettings.Domains.Add("flowers.example");
+                user.SEMSettings.Domains.Add("gifts.example");
                 config.SaveConfig();
-                // Fewer competitor sites on a later save must drop the old extra ones.
+                // Fewer competitor sites and domains on a later save must drop the old extra ones.
                 user.SEMSettings.CompetitorSite = "c.com";
+                user.SEMSettings.Domains.Remove("gifts.example");
                 config.SaveConfig();
 
                 UserConfig reread = new UserConfig();
