@@ -12,6 +12,7 @@ namespace FennoRix.Operation
     public class AccountOperator
     {
         private static readonly string method = "FennoRix.AccountOperator";
+        private static readonly object addAccountLock = new object();
         /// <summary>
         /// 添加广告户账户
         /// </summary>
@@ -23,9 +24,10 @@ namespace FennoRix.Operation
             OpResult result = new OpResult(OpResult.OPER_TYPE.ADD);
 
             MySqlConnection conn = null;
+            lock (addAccountLock)
+            {
             // The next accid is the current maximum plus one, read on a separate connection before
-            // the insert; two concurrent adds for the same cid can read the same maximum and
-            // produce the same accid.
+            // the insert; concurrent adds are serialised by addAccountLock.
             int accid = GetMaxAccid(cid)+1;
 
             // Numeric, date and float values are formatted straight into the SQL text, while every
@@ -87,6 +89,7 @@ namespace FennoRix.Operation
             {
                 if (conn != null)
                     conn.Close();
+            }
             }
 
             return result;
