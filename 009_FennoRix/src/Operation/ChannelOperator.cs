@@ -16,12 +16,15 @@ namespace FennoRix.Operation
     public class ChannelOperator
     {
         private static readonly string method = "FennoRix.ChannelOperator";
+        private static readonly object addChannelLock = new object();
 
         public OpResult AddChannel(Channel channelInfo)
         {
-            // The id is MAX(channelid)+1, read on a separate connection before the insert. Two
-            // concurrent adds can compute the same id. On an empty table MAX is NULL, so int.Parse
-            // in GetMaxChannelId throws instead of yielding 0.
+            lock (addChannelLock)
+            {
+            // The id is MAX(channelid)+1, read on a separate connection before the insert;
+            // concurrent adds are serialised by addChannelLock. On an empty table MAX is NULL,
+            // which leaves GetMaxChannelId at -1, so the first channel gets 0.
             int channelid = this.GetMaxChannelId()+1;//通过最大id+1添加自定义id
             OpResult operResult = new OpResult(OpResult.OPER_TYPE.ADD);
 
@@ -65,6 +68,7 @@ namespace FennoRix.Operation
                 }
             }
             return operResult;
+            }
         }
 
         /// <summary>
@@ -81,7 +85,7 @@ namespace FennoRix.Operation
             {
                 conn = ConnectionFactory.GetInstance().CreateNormalConnection(ReadFlag.BACKUPFIRST, "admedia");
                 dr = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, strSql);
-                if (dr.Read())
+                if (dr.Read() && dr["channelid"] != DBNull.Value)
                 {
                     maxid = int.Parse(dr["channelid"].ToString());
                 }
