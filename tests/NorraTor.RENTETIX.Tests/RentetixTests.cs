@@ -156,6 +156,27 @@ namespace NorraTor.RENTETIX.Tests
         }
 
         [Fact]
+        public void SetKeywordBid_RightAfterSetAuthHead_ChangesTheBidOfThatAccountOnly()
+        {
+            ZallaBexInfo demo = new ZallaBexInfo { Accname = "demo-account", Accpass = "demo-password", Token = "demo-token", MediaId = 1 };
+            RENTETIX api = new RENTETIX();
+            RENTETIX reader = new RENTETIX();
+            reader.SetAuthHead(demo);
+            double price;
+
+            api.SetAuthHead(demo);
+            Assert.True(api.SetKeywordBid("鲜花速递", "玫瑰", "玫瑰花", 2.7));
+            Assert.True(reader.GetKeywordBid("鲜花速递", "玫瑰", "玫瑰花", out price));
+            Assert.Equal(2.7, price, 3);
+
+            // the same object set to another account: its bids no longer go out as demo-account
+            api.SetAuthHead(new ZallaBexInfo { Accname = "ghost-account", Accpass = "x", Token = "t", MediaId = 1 });
+            api.SetKeywordBid("鲜花速递", "玫瑰", "玫瑰花", 4.4);
+            Assert.True(reader.GetKeywordBid("鲜花速递", "玫瑰", "玫瑰花", out price));
+            Assert.Equal(2.7, price, 3);
+        }
+
+        [Fact]
         public void UpdateKeywordBid_RelativeBid_RowResults()
         {
             List<OperateInfo> rows = new List<OperateInfo>
