@@ -140,6 +140,41 @@ namespace NorraTor.DataController.Tests
             Assert.False(AccTreeData.AccnameIsExistInDB(SignedIn.Acc));
         }
 
+        // A keyword added under a new unit of a downloaded plan: the plan is cached with its real budget and pause.
+        private static KeyWordInfo tulip()
+        {
+            return new KeyWordInfo { AccName = SignedIn.Acc, PID = "1001", PlanName = "鲜花速递", UID = "2009", UnitName = "郁金香", ID = "3009",
+                Name = "郁金香", MatchType = "EXACT", Price = "1.5", URL = "http://www.example.com/tulip", Pause = "false" };
+        }
+
+        [Fact]
+        public void AddingAKeywordUnderANewUnit_KeepsTheCachedPlansBudgetAndPause()
+        {
+            downloadAccount();
+            AccTreeData.ResetAccData();
+            AccTreeData.InitDataFromDB(SignedIn.Acc, 3);
+            AccTreeData.AddKeywordToDB(new List<OperateInfo> { tulip() });
+
+            PlanInfo plan = AccTreeData.AccountTreeData[SignedIn.Acc].PlanMap["1001"];
+            Console.WriteLine("cached plan 1001 after adding a keyword: budget={0} pause={1}", plan.Budget, plan.Pause);
+            Assert.Equal("120", plan.Budget);
+            Assert.Equal("false", plan.Pause);
+            Assert.True(AccTreeData.AccountTreeData[SignedIn.Acc].UnitMap.ContainsKey("1001_2009"));
+        }
+
+        [Fact]
+        public void AddingTheSameKeywordTwiceUnderANewUnit_StoresTheUnitAndTheKeywordOnce()
+        {
+            downloadAccount();
+            AccTreeData.ResetAccData();
+            AccTreeData.InitDataFromDB(SignedIn.Acc, 3);
+            AccTreeData.AddKeywordToDB(new List<OperateInfo> { tulip(), tulip() });
+
+            Assert.Single(AccTreeData.DBToUnitByAccount(SignedIn.Acc).Select("src2 = 2009"));
+            Assert.Single(AccTreeData.DBToKeywordByAccount(SignedIn.Acc).Select("src3 = 3009"));
+            Assert.Equal(5, AccTreeData.DBToKeywordByAccount(SignedIn.Acc).Rows.Count);
+        }
+
         [Fact]
         public void BaiduDownload_RefusedSignIn_GivesNoFilesAndTheReason()
         {
