@@ -106,5 +106,16 @@ namespace NorraTor.DataController.Tests
             Assert.Equal("Red Roses Today", creative["des3"]);
             Assert.Equal("Fresh roses delivered today", creative["des4"]);
         }
+
+        // The file download for an account that gives no API object: "-1" and the reason, as the other overload.
+        [Fact]
+        public void GoogleDownload_OfAnAccountNotLinked_FailsWithTheReason()
+        {
+            string errMsg = string.Empty;
+            string filepath = Path.Combine(Path.Combine(dataPath, "BatchData"), "local");
+            IAccountTreeData download = AccDataFactory.GetInstance().CreateAccountTreeData(2);
+            Assert.Equal("-1", download.DownLoad("unknown-google", filepath, DateTime.Now, ref errMsg));
+            Assert.Contains("不在您AG系统链接的账户列表里", errMsg);
+        }
     }
 }
