@@ -208,6 +208,24 @@ namespace NorraTor.DataController.Tests
             Assert.EndsWith("\t鲜花速递\t380\t8\t18", shown[1]);
         }
 
+        // A row of a merged report whose account name is empty (an account the backend no longer names): the
+        // empty account cell stays, and the keyword and numbers stay under their own columns.
+        [Fact]
+        public void CostReport_WithAnEmptyAccountCell_KeepsEachValueInItsColumn()
+        {
+            AGReportDownloadTask task = Task(2, "noacc" + backend.Cid, "账户", "关键词", "展现", "点击", "消费");
+            string dir = backend.DataPath + "\\BaiduReport\\";
+            File.WriteAllLines(dir + task.ReportName + ".csv", new[] { "accname\tdes3\tsumimp\tsumclick\tsumcost", "\t玫瑰花\t300\t6\t15" }, Encoding.GetEncoding("GB2312"));
+
+            bool done = new AGReportDataController().GetAGReport(task, task.ReportName, task.ReportName, dir, dir);
+
+            string[] shown = File.ReadAllLines(dir + task.ReportName + ".csv", Encoding.GetEncoding("GB2312"));
+            Console.WriteLine("empty account cell: " + done + "\n" + string.Join("\n", shown));
+            Assert.True(done);
+            Assert.Equal(new[] { "账户", "关键词", "展现", "点击", "消费" }, shown[0].Split('\t'));
+            Assert.Equal(new[] { "", "玫瑰花", "300", "6", "15" }, shown[1].Split('\t'));
+        }
+
         // The backend fails a job for an account that is not the customer's: the download stops with the reason.
         [Fact]
         public void CostReport_OfAnAccountTheBackendDoesNotHold_Fails()
