@@ -150,6 +150,16 @@ namespace NorraTor.DataController.Tests
             finally { sqlite.CloseDB(Const.DB_AGREPORTDATA, Const.DB_PASSWORD); }
         }
 
+        /// <summary>An unzipped revenue file of the day, as the backend lists it, for the background import.</summary>
+        private AGDownLoadInfo RevenueFile(string name, params string[] rows)
+        {
+            string file = Path.Combine(backend.DataPath, "AGReport", name + ".csv");
+            File.WriteAllLines(file, new[] { "cid\taccid\taccname\tstartdiff\tenddiff\tsumimp\tsumclick\tsumcost\tdes1\tdes2\tdes3\tsrc3\tposition\torev\trev1" }
+                .Concat(rows), Encoding.GetEncoding("GB2312"));
+            return new AGDownLoadInfo { TaskType = 0, Cid = backend.Cid, Accid = backend.Accid, AccName = backend.Acc, RptDate = backend.Day,
+                CKey = Guid.NewGuid().ToString(), FileName = file, Status = 1 };
+        }
+
         // The revenue report (type 1): the job lists one zipped file per account and day; the day is shown
         // in BaiduReport\<name>.csv with the chosen columns, then imported in the background into
         // TrackingREVReport_yyyyMM and marked saved; the custom column 订单 sums the order's amount (evtp2).
@@ -239,6 +249,28 @@ namespace NorraTor.DataController.Tests
             Console.WriteLine("failed job: " + done + " " + msg);
             Assert.False(done);
             Assert.Equal("下载失败原因：服务器下载失败", msg);
+        }
+
+        // A revenue file whose last row ends before its empty trailing columns (position, revenue) is imported
+        // whole: the missing numbers count as 0.
+        [Fact]
+        public void RevenueFile_WithAShortLastRow_IsImportedWhole()
+        {
+            // the day's monthly tables, as the program makes them
+            new BaseREVReport().GetKeywordReportData(new List<string> { backend.Acc }, backend.Day, backend.Day, "daily", false);
+            string day = backend.Day.ToString("yyyy-MM-dd");
+            AGDownLoadInfo info = RevenueFile("short" + backend.Cid,
+                string.Join("\t", backend.Cid, backend.Accid, backend.Acc, day, day, 200, 5, 12.5, "鲜花速递", "花束", "玫瑰花", backend.Src3["玫瑰花"], 2, 30, 30),
+                string.Join("\t", backend.Cid, backend.Accid, backend.Acc, day, day, 80, 2, 3, "鲜花速递", "花束", "百合花", backend.Src3["百合花"]));
+
+            new BaseREVReport().AddREVDataToDB(info);
+
+            DataTable rows = Query("SELECT des3, sumimp, position, orev, rev1 FROM TrackingREVReport_" + backend.Day.ToString("yyyyMM")
+                + " WHERE ckey = '" + info.CKey + "' ORDER BY des3");
+            foreach (DataRow r in rows.Rows)
+                Console.WriteLine("short last row: " + string.Join(" ", r.ItemArray));
+            Assert.Equal(new[] { "玫瑰花 200 2 30 30", "百合花 80 0 0 0" },
+                rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).OrderBy(x => x, StringComparer.Ordinal).ToArray());
         }
 
         // A rule "yesterday's clicks > 3" over the three keywords: only 玫瑰花 (6 clicks) matches; 百合花 has 2
