@@ -11,6 +11,7 @@ using System.Threading;
 using FennoRix.Entity;
 using FennoRix.Operation;
 using NorraTor.Common;
+using NorraTor.DataController.BackGroundPro;
 using NorraTor.DataController.Condition;
 using NorraTor.DataController.Graph;
 using NorraTor.DataController.Report;
@@ -271,6 +272,30 @@ namespace NorraTor.DataController.Tests
                 Console.WriteLine("short last row: " + string.Join(" ", r.ItemArray));
             Assert.Equal(new[] { "玫瑰花 200 2 30 30", "百合花 80 0 0 0" },
                 rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).OrderBy(x => x, StringComparer.Ordinal).ToArray());
+        }
+
+        // A revenue report that fails leaves the background import running: a day queued after it is imported.
+        [Fact]
+        public void RevenueReport_OfAnAccountTheBackendDoesNotHold_FailsAndImportsGoOn()
+        {
+            new BaseREVReport().GetKeywordReportData(new List<string> { backend.Acc }, backend.Day, backend.Day, "daily", false);
+            UserInfoHelper.GetInstance().Account.CurUserAccountInfo.Add(new ZallaBexInfo { Accid = 99999998, Accname = "gonerev" + backend.Cid });
+            AGReportDownloadTask task = Task(1, "gonerev" + backend.Cid, "账户", "关键词");
+            task.AccName = new List<string> { "gonerev" + backend.Cid };
+            string msg = "";
+            bool done = AGReportFactory.GetInstance().CreateAGReport(1).DownLoadReport(task, new BindingList<AGReportDownloadTask> { task }, ref msg);
+            string day = backend.Day.ToString("yyyy-MM-dd");
+            AGDownLoadInfo info = RevenueFile("queued" + backend.Cid,
+                string.Join("\t", backend.Cid, backend.Accid, backend.Acc, day, day, 80, 2, 3, "鲜花速递", "花束", "百合花", backend.Src3["百合花"], 3, 0, 0));
+
+            BackGroundProManager.GetInstance().AddWaitingTaskInfo(info);
+
+            DataTable rows = null;
+            for (int i = 0; i < 50 && (rows == null || rows.Rows.Count == 0); i++, Thread.Sleep(100))
+                rows = Query("SELECT des3 FROM TrackingREVReport_" + backend.Day.ToString("yyyyMM") + " WHERE ckey = '" + info.CKey + "'");
+            Console.WriteLine("failed revenue report: " + done + " " + msg + "; queued day imported: " + rows.Rows.Count);
+            Assert.False(done);
+            Assert.Equal("百合花", Assert.Single(rows.Rows.Cast<DataRow>())["des3"]);
         }
 
         // A rule "yesterday's clicks > 3" over the three keywords: only 玫瑰花 (6 clicks) matches; 百合花 has 2
