@@ -151,6 +151,14 @@ namespace NorraTor.DataController.Tests
             finally { sqlite.CloseDB(Const.DB_AGREPORTDATA, Const.DB_PASSWORD); }
         }
 
+        private static void Execute(string sql)
+        {
+            SQLite.SQLite sqlite = new SQLite.SQLite();
+            sqlite.OpenDB(Const.DB_AGREPORTDATA, Const.DB_PASSWORD);
+            try { sqlite.ExecuteNonQuery(sql); }
+            finally { sqlite.CloseDB(Const.DB_AGREPORTDATA, Const.DB_PASSWORD); }
+        }
+
         /// <summary>An unzipped revenue file of the day, as the backend lists it, for the background import.</summary>
         private AGDownLoadInfo RevenueFile(string name, params string[] rows)
         {
@@ -377,6 +385,23 @@ namespace NorraTor.DataController.Tests
             Assert.Equal(new object[] { 9, "order-1", "30", backend.Acc }, new object[] { order.EvenTid, order.Evtp1, order.Evtp2, order.AccName });
             // the visitor came through 百合花, then through 玫瑰花 and ordered
             Assert.Equal(new[] { "1 百合花", "2 玫瑰花" }, route.Select(c => c.Level + " " + c.Des5).ToArray());
+        }
+
+        // A day whose data the backend changed after it was fetched (its stored update time is older) is
+        // fetched again, and its events are still given.
+        [Fact]
+        public void TrackingEvents_OfADayChangedSinceItWasFetched_AreFetchedAgain()
+        {
+            UserInfoHelper.GetInstance().Custom.EidCols = new DataReader().GetEidColumns();
+            TrackTool.getAGTrackingEvts(backend.Day, backend.Day);
+            Execute("UPDATE TrackingDownLoadInfo SET updateTime = '2000-01-01T00:00:00' WHERE cid = " + backend.Cid);
+
+            List<AGTrackingEvt> events = TrackTool.getAGTrackingEvts(backend.Day, backend.Day);
+
+            Console.WriteLine("tracking events fetched again: " + events.Count);
+            AGTrackingEvt order = Assert.Single(events);
+            Assert.Equal("order-1", order.Evtp1);
+            Assert.Equal(new[] { "1 百合花", "2 玫瑰花" }, order.ClickLevelList.Single().LevelClickList.Select(c => c.Level + " " + c.Des5).ToArray());
         }
     }
 }
