@@ -88,6 +88,11 @@ namespace NorraTor.DataController.Tests
             Assert.Contains("SEM广告数: 本页1 (左侧1,右侧0)", output.Text);
             // the verification page: the task fails with the reason
             Assert.Equal("失败:页面获取失败，请稍后重试", list[1].Status);
+            // the same task monitored a second time
+            output.Text = "";
+            operations.TaskRank(list[0], output);
+            Assert.Equal("完成", list[0].Status);
+            Assert.Contains("lihua.net SEM排名: 1页左1", output.Text);
         }
 
         /// <summary>Runs the test against a Baidu SEM API stand-in of its own (the bid tools change its keywords).</summary>
