@@ -18,10 +18,11 @@ namespace CrawlerLibrary.Common
     public class BaiduMobileCrawler : ICrawler
     {
         /// <summary>
-        /// Shared by all three section parsers and reset at the start of each one. It turns true
-        /// once a template's nodePath finds result nodes, and that stops the search through further
-        /// templates.
+        /// Shared by all three section parsers of one thread and reset at the start of each one. It
+        /// turns true once a template's nodePath finds result nodes, and that stops the search
+        /// through further templates.
         /// </summary>
+        [ThreadStatic]
         private static bool topContentTemplateMatch;
         private static readonly XmlDocument topTemplateDoc;
         private static readonly XmlDocument middleTemplateDoc;
