@@ -20,6 +20,17 @@ namespace NorraTor.Function.Tests
         }
 
         [Fact]
+        public void ASecondQueueOnTheSamePoolRunsAllItsItems()
+        {
+            var pool = new AGThreadPool(1, 2);
+            pool.QueueUserWorkItem(a => { }, new List<object> { 1 });
+
+            var ran = new ConcurrentBag<object>();
+            pool.QueueUserWorkItem(a => ran.Add(a), new List<object> { 1, 2, 3, 4, 5 });
+            Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, ran.OrderBy(x => x).ToArray());
+        }
+
+        [Fact]
         public void InterruptedQueueFinishesRunningItemsAndRaisesInterrupted()
         {
             var ran = new ConcurrentBag<object>();
