@@ -33,6 +33,14 @@ namespace NorraTor.Function.Tests
                     Assert.Equal(HttpStatusCode.OK, response.StatusCode);
                     Assert.Equal("<p>saved rank page</p>", reader.ReadToEnd().Trim());
                 }
+
+                // a page that was never saved is answered, not left hanging
+                var missing = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + port + "/none.html");
+                missing.Host = "localhost:" + port;
+                missing.Accept = "text/html";
+                missing.Timeout = 10000;
+                var notFound = Assert.Throws<WebException>(() => missing.GetResponse());
+                Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)notFound.Response).StatusCode);
             }
             finally
             {
