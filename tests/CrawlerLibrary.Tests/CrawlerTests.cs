@@ -149,5 +149,30 @@ namespace CrawlerLibrary.Tests
                 Assert.Empty(none.RankInfoSet);
             }
         }
+
+        [Fact]
+        public void Sogou_Parse_TopAdWithWrappedHeadingOrNoCite()
+        {
+            // the first top ad's heading sits in a div, the second ad shows no site address
+            string page = "<html><body><span id=\"scd_num\">找到相关网页约1,000篇，用时0.02秒</span><div id=\"promotion_adv_container\"><ol>"
+                + "<li><div><h3><a href=\"http://www.xianhua-a.com/\"><em>鲜花</em>速递</a></h3></div><p>网上订鲜花</p><a href=\"http://www.xianhua-a.com/\"><cite>www.xianhua-a.com</cite></a></li>"
+                + "<li><h3><a href=\"http://www.lihua.net/\">礼花花店</a></h3><p>花篮</p></li>"
+                + "</ol></div><div class=\"results\"><div class=\"rb\"><h3 class=\"pt\"><a href=\"http://www.site1.com/p1\">鲜花站1</a></h3><div class=\"ft\">第1条</div><div class=\"fb\"><cite>www.site1.com/p1</cite></div></div></div></body></html>";
+            KeywordResult r = CrawlerFactory.CreateCralwer(SE_TYPE.SOGOU).Parse(page);
+
+            Assert.Equal(new[] { "1:1:0:1:xianhua-a.com", "0:0:1:1:site1.com" }, Ranks(r));
+            Assert.Equal(new object[] { "www.xianhua-a.com", "鲜花速递", "网上订鲜花" }, new object[] { r.RankInfoSet[0].url, r.RankInfoSet[0].Title, r.RankInfoSet[0].Idea });
+        }
+
+        [Fact]
+        public void Google_Parse_TopAdCiteWithSurroundingWhitespace()
+        {
+            string page = "<html><body><div id=\"resultStats\">获得约 1,000 条结果</div><div id=\"center_col\"><div id=\"tads\"><ol>"
+                + "<li><h3><a href=\"http://www.xianhua-a.com/\">鲜花速递</a></h3><div><cite>\n  www.xianhua-a.com/\n</cite></div><span>网上订鲜花</span></li>"
+                + "</ol></div></div></body></html>";
+            KeywordResult r = CrawlerFactory.CreateCralwer(SE_TYPE.GOOGLE).Parse(page);
+
+            Assert.Equal(new[] { "www.xianhua-a.com" }, r.RankInfoSet.Select(i => i.url));
+        }
     }
 }
