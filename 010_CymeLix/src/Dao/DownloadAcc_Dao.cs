@@ -47,7 +47,7 @@ namespace CymeLix.Dao
             }
             finally
             {
-                m_sqlite_AGData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (m_sqlite_AGData != null) m_sqlite_AGData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
             return accIDList;
         }
@@ -92,7 +92,7 @@ namespace CymeLix.Dao
             }
             finally
             {
-                m_sqlite_AGData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (m_sqlite_AGData != null) m_sqlite_AGData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
         }
 
@@ -135,7 +135,7 @@ namespace CymeLix.Dao
             }
             finally
             {
-                m_sqlite_AGData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (m_sqlite_AGData != null) m_sqlite_AGData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
         }
     }
