@@ -160,7 +160,7 @@ namespace CymeLix.Dao
             }
             finally
             {
-                sqlData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                if (sqlData != null) sqlData.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
             }
             return pause;
         }
