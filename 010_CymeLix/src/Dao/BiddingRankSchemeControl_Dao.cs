@@ -69,7 +69,8 @@ namespace CymeLix.Dao
             }
             finally
             {
-                sqlite.CloseDB(NorraTor.Common.Const.DB_AGDATA, NorraTor.Common.Const.DB_PASSWORD);
+                if (sqlite != null)
+                    sqlite.CloseDB(NorraTor.Common.Const.DB_AGDATA, NorraTor.Common.Const.DB_PASSWORD);
             }
 
             return ret;
@@ -102,7 +103,8 @@ namespace CymeLix.Dao
             }
             finally
             {
-                sqlite.CloseDB(NorraTor.Common.Const.DB_AGBIDDINGRANKDATA, Const.DB_PASSWORD);
+                if (sqlite != null)
+                    sqlite.CloseDB(NorraTor.Common.Const.DB_AGBIDDINGRANKDATA, Const.DB_PASSWORD);
             }
         }
         /// <summary>
