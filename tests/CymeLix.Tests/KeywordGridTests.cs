@@ -98,6 +98,27 @@ namespace CymeLix.Tests
         }
 
         [Fact]
+        public void PlanWithoutMobileRatioShowsTheMobileBidAsThePcBid()
+        {
+            SQLite.SQLite db = CommonDaoUtil.GetInstance().getSQLiteByDBName(Const.DB_AGDATA);
+            db.ExecuteNonQuery("update AD1_7 set priceRatio = null");
+            db.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+            // the account tree keeps the database it opened first: it reads this one, and the next test its own
+            FieldInfo treeDb = typeof(NorraTor.DataController.AccTreeData).GetField("accDBCommand", BindingFlags.NonPublic | BindingFlags.Static);
+            treeDb.SetValue(null, null);
+            try
+            {
+                ValsaTiaKeywordInfo one = Rows(ShowControl())[0];
+
+                Assert.Equal(new object[] { 2.5, 2.5 }, new object[] { one.CurrentBidDouble, one.CurrentBid_Mobile });
+            }
+            finally
+            {
+                treeDb.SetValue(null, null);
+            }
+        }
+
+        [Fact]
         public void PastedStrategyIsSavedAndShownAfterReload()
         {
             SaveStrategyRow("31", new LocRivalStrategy { Option = LocRivalStrategy.LocOption.Follow }.GetXml);
