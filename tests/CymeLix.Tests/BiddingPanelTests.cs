@@ -103,6 +103,53 @@ namespace CymeLix.Tests
             }
         }
 
+        private StrategyControl ShowStrategyEditor()
+        {
+            Form host = new Form { Width = 700, Height = 300 };
+            StrategyControl strategy = new StrategyControl { IsUsedInMain = true, Dock = DockStyle.Fill };
+            host.Controls.Add(strategy);
+            host.Show();
+            forms.Add(host);
+            return strategy;
+        }
+
+        private static ValsaTiaKeywordInfo PercentKeyword(string name, double ratio, float percent)
+        {
+            return new ValsaTiaKeywordInfo { Name = name, Price = "2", PriceRatio = ratio,
+                BidStrategy = new OptimizePriceStrategy { Option = OptimizePriceStrategy.OptPriceOption.MultiplyPercent, Percent = percent } };
+        }
+
+        [Fact]
+        public void MobilePercentageForKeywordsWithOnePriceButDifferentRatiosCanBeSaved()
+        {
+            StrategyControl strategy = ShowStrategyEditor();
+            strategy.SetMobileType();
+            strategy.KeywordList = new List<ValsaTiaKeywordInfo> { PercentKeyword("kw one", 1.0, 0.2f), PercentKeyword("kw two", 1.5, 0.2f) };
+
+            bool modified = false, valid = false;
+            BaseStrategy edited = strategy.GetStrategy(ref modified, ref valid);
+            SpecifyBidPercentageControl editor = Field<SpecifyBidPercentageControl>(strategy, "specifyBidPercentageControlMultiplyPercent");
+            Console.WriteLine("percent {0}, target bid {1}, pc price {2}, valid {3}", ((OptimizePriceStrategy)edited).Percent, editor.ObjectiveBid, editor.PCPriceNum, valid);
+
+            Assert.True(editor.ObjectiveBid > 0);
+            Assert.True(valid);
+        }
+
+        [Fact]
+        public void KeyTypedInTheEmptyPercentageOfKeywordsWithDifferentPercentsReachesTheEditor()
+        {
+            StrategyControl strategy = ShowStrategyEditor();
+            strategy.KeywordList = new List<ValsaTiaKeywordInfo> { PercentKeyword("kw one", 1.0, 0.2f), PercentKeyword("kw two", 1.0, 0.3f) };
+            SpinEdit spin = Field<SpinEdit>(Field<SpecifyBidPercentageControl>(strategy, "specifyBidPercentageControlMultiplyPercent"), "spineEditPriceSpec");
+
+            KeyPressEventArgs key = new KeyPressEventArgs('5');
+            Exception error = Record.Exception(() => typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(spin, new object[] { key }));
+            Console.WriteLine("editor text '{0}', key: {1}", spin.Text, error == null ? (key.Handled ? "blocked" : "passed") : error.InnerException.ToString());
+
+            Assert.Null(error);
+            Assert.False(key.Handled);
+        }
+
         [Fact]
         public void SidePanelsFollowTheGridWhenAnotherUnitIsShown()
         {
