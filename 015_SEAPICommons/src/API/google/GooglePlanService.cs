@@ -508,6 +508,9 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to delete ad group criteria.", ex);
+                    resetFailures(oresult, new List<int>(), plans);
+                    oresult.Code = AGSTATUS.FAIL;
+                    oresult.Message = ex.Message;
                 }
             }
             return oresult;
