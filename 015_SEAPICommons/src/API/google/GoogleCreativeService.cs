@@ -328,9 +328,10 @@ namespace SEAPICommons.API.google
                 }
                 catch (Exception e)
                 {
-                    // Any other exception is only logged. Code, Message and failures stay as
-                    // constructed.
+                    // Any other exception is logged, and every creative is reported as failed.
                     log.Error("Failed to create Ad(s).", e);
+                    resetFailures(result, new List<int>(), creatives);
+                    result.Code = AGSTATUS.FAIL;
                 }
             }
 
@@ -475,6 +476,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to create Ad(s). Exception says \"{0}\"", e);
+                    resetFailures(result, new List<int>(), creatives);
+                    result.Code = AGSTATUS.FAIL;
                 }
             }
 
@@ -641,6 +644,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to create Ad(s).", e);
+                    resetFailures(result, new List<int>(), creatives);
+                    result.Code = AGSTATUS.FAIL;
                 }
             }
 
