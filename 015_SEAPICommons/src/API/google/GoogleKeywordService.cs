@@ -378,8 +378,8 @@ namespace SEAPICommons.API.google
                     }
                     string logInfo = "[Google.KeyWord] Add - result={" + keywordIds + "}, failures=" + failures;
                     // When partial failure is reported, a null value list is treated as total
-                    // failure. If retVal itself is null, this line throws. The general catch below
-                    // then only logs, and the result keeps its default code.
+                    // failure. If retVal itself is null, this line throws, and the general catch
+                    // below reports every keyword as failed.
                     if (retVal.value == null)
                     {
                         BaseService.log.Error(logInfo);
@@ -438,6 +438,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     BaseService.log.Error("Failed to create ad group criteria.",e);
+                    resetFailures(result, new List<int>(), kwArray);
+                    result.Code = SEAPICommons.common.Entity.AGSTATUS.FAIL;
                 }
             }
             return result;
@@ -609,6 +611,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     BaseService.log.Error("Failed to update ad group criteria. Exception says \"{0}\"",e);
+                    resetFailures(result, new List<int>(), kwArray);
+                    result.Code = SEAPICommons.common.Entity.AGSTATUS.FAIL;
                 }
             }
             return result;
@@ -737,6 +741,8 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     BaseService.log.Error("Failed to delete ad group criteria.", e);
+                    resetFailures(result, new List<int>(), kwArray);
+                    result.Code = SEAPICommons.common.Entity.AGSTATUS.FAIL;
                 }
             }
             return result;
