@@ -601,6 +601,7 @@ namespace SEAPICommons.API.qihoo
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(responeseXML);
             XmlNode node = xmlDoc.SelectSingleNode("keyword_getIdListByGroupId_response");
+            if (node == null) return null;
             foreach (XmlNode childNode1 in node.ChildNodes)
             {
                 if (childNode1.Name.ToLower() == "keywordidlist")
@@ -772,6 +773,7 @@ namespace SEAPICommons.API.qihoo
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(responeseXML);
             XmlNode node = xmlDoc.SelectSingleNode("keyword_add_response");
+            if (node == null) return keywordIds;
             foreach (XmlNode childNode1 in node.ChildNodes)
             {
                 if (childNode1.Name.ToLower() == "keywordidlist")
@@ -858,6 +860,7 @@ namespace SEAPICommons.API.qihoo
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(responeseXML);
             XmlNode node = xmlDoc.SelectSingleNode("keyword_deleteByIdList_response");
+            if (node == null) return tempI;
             foreach (XmlNode childNode1 in node.ChildNodes)
             {
                 int.TryParse(childNode1.InnerText, out tempI);
