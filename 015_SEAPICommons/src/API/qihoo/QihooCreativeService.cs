@@ -360,6 +360,7 @@ namespace SEAPICommons.API.qihoo
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(responeseXML);
             XmlNode rootNode = xmlDoc.SelectSingleNode("creative_getIdListByGroupId_response");
+            if (rootNode == null) return null;
             foreach (XmlNode rootChild in rootNode.ChildNodes)
             {
                 if (rootChild.Name.ToLower() == "creativeidlist")
