@@ -290,9 +290,8 @@ namespace SEAPICommons.API.sogou
         }
 
         /// <summary>
-        /// Nothing is removed from the name cache on delete, so GetPlanIdByName can still return a
-        /// deleted plan's id until ClearCache runs. A null array or a null plan entry throws before
-        /// any request is sent.
+        /// The plans sent are removed from the name cache, so a later lookup reloads it from the
+        /// service. A null array or a null plan entry throws before any request is sent.
         /// </summary>
         public OperResult DeletePlan(SEPlan[] plans)
         {
@@ -308,6 +307,13 @@ namespace SEAPICommons.API.sogou
             client.AuthHeaderValue = header;
             client.deleteCpcPlan(planIds);
             ResHeader resheader = client.ResHeaderValue;
+            if (_planMap != null)
+            {
+                foreach (string key in new List<string>(_planMap.Keys))
+                {
+                    if (Array.IndexOf(planIds, _planMap[key]) >= 0) _planMap.Remove(key);
+                }
+            }
             log.Debug("Plan--DeletePlan--End--" + DateTime.Now.ToString());
             if (resheader.failures != null && resheader.failures.Length > 0)
             {
