@@ -134,5 +134,22 @@ namespace SEAPICommons.Tests
             Assert.Equal(AGSTATUS.SUCCESS, planDeleted.Code);
             Assert.Empty(Qihoo().GetPlanByName(new[] { "新品推广" }));
         }
+
+        [Fact]
+        public void DeletePlan_ThenAddAgain_GivesTheNewPlansId()
+        {
+            CLService service = Qihoo();
+            SEPlan first = new SEPlan { PlanName = "节日花礼", Budget = 100 };
+            service.AddPlan(new[] { first });
+            OperResult deleted = service.DeletePlan(new[] { new SEPlan { PlanName = "节日花礼" } });
+            SEPlan second = new SEPlan { PlanName = "节日花礼", Budget = 120 };
+            OperResult added = service.AddPlan(new[] { second });
+            long found = service.GetPlanIdByName("节日花礼");
+            Console.WriteLine("360 re-add: first={0} deleted={1} second={2}/{3} lookup={4}", first.PlanId, deleted.Code, added.Code, second.PlanId, found);
+            Assert.Equal(AGSTATUS.SUCCESS, deleted.Code);
+            Assert.Equal(AGSTATUS.SUCCESS, added.Code);
+            Assert.NotEqual(first.PlanId, second.PlanId);
+            Assert.Equal(second.PlanId, found);
+        }
     }
 }
