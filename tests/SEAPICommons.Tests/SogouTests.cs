@@ -142,6 +142,23 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void DeletePlan_ThenAddAgain_GivesTheNewPlansId()
+        {
+            CLService service = Sogou();
+            OperResult first = service.AddPlan(new[] { new SEPlan { PlanName = "节日花礼", Budget = 60 } });
+            long firstId = service.GetPlanIdByName("节日花礼");
+            OperResult deleted = service.DeletePlan(new[] { new SEPlan { PlanName = "节日花礼" } });
+            OperResult second = service.AddPlan(new[] { new SEPlan { PlanName = "节日花礼", Budget = 70 } });
+            long secondId = ((SEPlan[])second.Obj)[0].PlanId;
+            long found = service.GetPlanIdByName("节日花礼");
+            Console.WriteLine("sogou re-add: first={0}/{1} deleted={2} second={3}/{4} lookup={5}", first.Code, firstId, deleted.Code, second.Code, secondId, found);
+            Assert.Equal(new[] { AGSTATUS.SUCCESS, AGSTATUS.SUCCESS, AGSTATUS.SUCCESS }, new[] { first.Code, deleted.Code, second.Code });
+            Assert.NotEqual(firstId, secondId);
+            Assert.Equal(secondId, found);
+            service.DeletePlan(new[] { new SEPlan { PlanId = secondId } });
+        }
+
+        [Fact]
         public void DeleteKeyword_UnknownId_FailsOnTheCallersEntity()
         {
             SEKeyword known = new SEKeyword { KeywordId = 7004 };
