@@ -191,6 +191,11 @@ namespace SEAPICommons.Tests
                 Assert.Contains(lines[1], l => l.Split(',')[2] == "百合");
                 Assert.Contains(lines[2], l => l.Split(',')[3] == "红玫瑰");
                 Assert.Contains(lines[3], l => l.Contains("\"新鲜玫瑰,全城配送\""));
+                // a second download to the same file names replaces the four files
+                OperResult again = Sogou().GetAllStatusReportFile(files, DateTime.Now, DateTime.Now);
+                Console.WriteLine("sogou files again: code={0} left={1}", again.Code, string.Join(",", Directory.GetFiles(folder).Select(Path.GetFileName)));
+                Assert.Equal(AGSTATUS.SUCCESS, again.Code);
+                Assert.Equal(4, Directory.GetFiles(folder).Length);
             }
             finally
             {
