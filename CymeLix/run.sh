@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the program (CymeLix.exe, on Mono) with its stand-ins on 127.0.0.1: the backend (stubs/Backend,
 # sign-in and accounts, over the local MariaDB), the Baidu SEM API (stubs/BaiduApi), the search-results
-# pages (stubs/SearchPages, answering from 010_CymeLix/run-results.txt) and the Baidu console sign-in
+# pages (stubs/SearchPages, answering from CymeLix/run-results.txt) and the Baidu console sign-in
 # (stubs/BaiduConsole). Sign in as demo / demo; its Baidu account demo-account (the account of
 # stubs/BaiduApi) is written to MariaDB. On the first start enter the promoted domain example.com and
 # download the account (账户 → 下载账户数据); the crawl's console sign-in is demo-account / demo-password.
@@ -14,7 +14,7 @@ export MONO_IOMAP=all
 # the program, its data layer and the backend run in zh-CN (prices in ¥, dates as 2026/12/13 20:24:13)
 locale -a | grep -qi '^zh_CN\.utf-\?8$' || $SUDO localedef -i zh_CN -f UTF-8 zh_CN.UTF-8; export LC_ALL=zh_CN.UTF-8
 
-for p in 010_CymeLix/CymeLix.csproj stubs/Backend/Backend.csproj stubs/BaiduApi/BaiduApi.csproj \
+for p in CymeLix/CymeLix.csproj stubs/Backend/Backend.csproj stubs/BaiduApi/BaiduApi.csproj \
          stubs/SearchPages/SearchPages.csproj stubs/BaiduConsole/BaiduConsole.csproj; do
   dotnet build "$p" -nologo -v q
 done
@@ -25,7 +25,7 @@ if ! mysqladmin ping >/dev/null 2>&1; then
   $SUDO service mariadb start || ($SUDO mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
-$SUDO mysql < 009_FennoRix/schema.sql
+$SUDO mysql < FennoRix/schema.sql
 for h in localhost 127.0.0.1; do
   $SUDO mysql -e "CREATE USER IF NOT EXISTS 'fennorix'@'$h' IDENTIFIED BY 'fennorix'; GRANT ALL ON AD_MEDIA.* TO 'fennorix'@'$h'; GRANT ALL ON AD_BASE.* TO 'fennorix'@'$h';"
 done
@@ -47,7 +47,7 @@ $SUDO mysql -e "DELETE FROM AD_BASE.Account WHERE cid=1 AND accname='demo-accoun
 pids=()
 trap 'for pid in "${pids[@]}"; do kill "$pid" 2>/dev/null || true; done' EXIT
 for s in Backend BaiduApi SearchPages BaiduConsole; do
-  args=""; [ "$s" = SearchPages ] && args="8092 $PWD/010_CymeLix/run-results.txt"
+  args=""; [ "$s" = SearchPages ] && args="8092 $PWD/CymeLix/run-results.txt"
   (cd "stubs/$s/bin/Debug" && exec mono "$s.exe" $args) &
   pids+=($!)
 done
@@ -60,7 +60,7 @@ command -v netsurf-gtk >/dev/null && fc-list :lang=zh | grep -q . || { $SUDO apt
 export PATH="$PWD/stubs/Browser:$PATH" http_proxy=http://127.0.0.1:8092 no_proxy=127.0.0.1,localhost
 
 if [ -n "${DISPLAY:-}" ]; then
-  mono 010_CymeLix/bin/Debug/CymeLix.exe
+  mono CymeLix/bin/Debug/CymeLix.exe
 else
-  xvfb-run -a mono 010_CymeLix/bin/Debug/CymeLix.exe
+  xvfb-run -a mono CymeLix/bin/Debug/CymeLix.exe
 fi
