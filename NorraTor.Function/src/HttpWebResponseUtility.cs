@@ -6,6 +6,7 @@ using System.Net.Security;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Web;
 
 namespace NorraTor.Function
 {
@@ -138,11 +139,11 @@ namespace NorraTor.Function
                 {
                     if (i > 0)
                     {
-                        buffer.AppendFormat("&{0}={1}", UrlEncode(key, requestEncoding), UrlEncode(parameters[key], requestEncoding));
+                        buffer.AppendFormat("&{0}={1}", HttpUtility.UrlEncode(key, requestEncoding), HttpUtility.UrlEncode(parameters[key], requestEncoding));
                     }
                     else
                     {
-                        buffer.AppendFormat("{0}={1}", UrlEncode(key, requestEncoding), UrlEncode(parameters[key], requestEncoding));
+                        buffer.AppendFormat("{0}={1}", HttpUtility.UrlEncode(key, requestEncoding), HttpUtility.UrlEncode(parameters[key], requestEncoding));
                     }
                     i++;
                 }
@@ -155,28 +156,6 @@ namespace NorraTor.Function
             #endregion
 
             return request.GetResponse() as HttpWebResponse;
-        }
-
-        private static string UrlEncode(string value, Encoding encoding)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                return value;
-            }
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in encoding.GetBytes(value))
-            {
-                char c = (char)b;
-                if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~')
-                {
-                    sb.Append(c);
-                }
-                else
-                {
-                    sb.AppendFormat("%{0:X2}", b);
-                }
-            }
-            return sb.ToString();
         }
 
         private static bool CheckValidationResult(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
