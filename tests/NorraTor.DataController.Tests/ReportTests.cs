@@ -111,8 +111,6 @@ namespace NorraTor.DataController.Tests
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
             AccountOperator accounts = new AccountOperator();
-            // new accids are MAX(accid)+1 of the table, which must hold a row
-            accounts.AddAccount(new Account { AccName = "seed", CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, 0);
             accounts.AddAccount(new Account { AccName = acc, MediaId = 1, ChannelId = 1, CreateTime = DateTime.Now, UpdateTime = DateTime.Now }, cid);
             int accid = accounts.GetAllAccount(cid).Single(a => a.AccName == acc).Accid;
             foreach (var k in src3)
