@@ -31,7 +31,6 @@ namespace NorraTor.DataController.Report
 
         private string rptFileName = null;
         private string reportName = null;
-        private bool addREVReportFailed = false;
 
         #region IAGReport Members
         public bool DownLoadReport(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
@@ -75,7 +74,6 @@ namespace NorraTor.DataController.Report
                 //结束任务
                 if (!BaseAGReportCommon.ContinueDownloadFlag) return false;
                 CLLog.Info("GetAGReport() -- End --" + DateTime.Now);
-                BackGroundProManager.GetInstance().IsActive = true;
                 CLLog.Info("GetKeywordDailyReportDataAsync() -- End --" + DateTime.Now);
             }
             catch (Exception e)
@@ -169,8 +167,7 @@ namespace NorraTor.DataController.Report
             DataTable dt = GetReportData(downloadInfo.IsContainsRouteData, downloadInfo.FileName, ref result);
             if (!result) return;
             DeleteREVDataFromDB(downloadInfo);
-            addREVReportToDB(dt, downloadInfo.IsContainsRouteData,downloadInfo.CKey);
-            if (addREVReportFailed) return;
+            if (!addREVReportToDB(dt, downloadInfo.IsContainsRouteData,downloadInfo.CKey)) return;
             downloadInfo.Status = (int)DownloadStatus.Saved;
             UpdateTrackingREVDownLoadInfoStatus(downloadInfo);
             dt = null;
@@ -1492,13 +1489,12 @@ namespace NorraTor.DataController.Report
         #endregion
 
         #region addREVReportToDB
-        private void addREVReportToDB(DataTable dt, bool routeData,string ckey)
+        private bool addREVReportToDB(DataTable dt, bool routeData,string ckey)
         {
-            addREVReportFailed = false;
             #region
             if (dt == null || string.IsNullOrEmpty(ckey))
             {
-                return;
+                return true;
             }
             #endregion
 
@@ -1563,8 +1559,9 @@ namespace NorraTor.DataController.Report
             catch (Exception e)
             {
                 CLLog.Error("AddREVReportToDB() : ", e);
-                addREVReportFailed = true;
+                return false;
             }
+            return true;
         }
 
         private void GetParameter(DataRow row, DateTime startdiff, SQLiteParameter[] par, int haveRouteData, string ckey)
