@@ -237,11 +237,11 @@ namespace NorraTor.Common
             string url = kwURL.Trim();
 
             // In click mode, only the part after the last "&d=" is kept and URL-decoded; a URL
-            // with "welbetro.com" but no "&d=" has LastIndexOf -1, so +3 cuts off its first two
-            // characters.
+            // without "&d=" is returned as it is.
             if (UserInfoHelper.GetInstance().Custom.CustomerSetting.UseClickMode == 1)
             {
                 if (url.ToLower().IndexOf("welbetro.com") == -1 && url.ToLower().IndexOf("&d=") == -1) return url;
+                if (url.LastIndexOf("&d=") == -1) return url;
                 url = url.Substring(url.LastIndexOf("&d=")+3);
                 url = HttpUtility.UrlDecode(url);
                 return url;
@@ -272,8 +272,7 @@ namespace NorraTor.Common
                     dRequestParams.Remove("utm_content");
                     dRequestParams.Remove("utm_campaign");
                     dRequestParams.Remove("ag_kwid");
-                    // Parameters without "=" are put back directly after "?" with no separator
-                    // between them or before the next key.
+                    // Parameters without "=" are put back directly after "?", each followed by "&".
                     filters += specialParams;
                     if (dRequestParams.Count > 0)
                     {
@@ -287,8 +286,9 @@ namespace NorraTor.Common
                         if (filters.EndsWith("&"))
                             filters = filters.TrimEnd('&');
                     }
-                    // If nothing survives, the dangling "?" is trimmed so the bare address is
-                    // returned.
+                    // If nothing survives, the dangling "&" and "?" are trimmed so the bare address
+                    // is returned.
+                    filters = filters.TrimEnd('&');
                     if (filters.EndsWith("?"))
                         filters = filters.TrimEnd('?');
                     url = filters;
@@ -319,7 +319,7 @@ namespace NorraTor.Common
                     arrayRequest = arrayRequestParams[k].Split(new char[] { '=' });
                     if (arrayRequest == null || arrayRequest.Length < 2)
                     {
-                        specialParams += arrayRequestParams[k];
+                        if (arrayRequestParams[k].Length > 0) specialParams += arrayRequestParams[k] + "&";
                         continue;
                     }
                     string key = arrayRequest[0].Trim().ToLower();

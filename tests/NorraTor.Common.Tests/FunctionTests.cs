@@ -14,6 +14,9 @@ namespace NorraTor.Common.Tests
                 Assert.Equal("http://www.flowers.example/", Function.DecodeURL("http://www.flowers.example/?utm_campaign=c&utm_medium=cpc"));
                 Assert.Equal("http://www.flowers.example/a", Function.DecodeURL(" http://www.flowers.example/a "));
                 Assert.Equal(string.Empty, Function.DecodeURL(null));
+                // parameters without "=" keep their own place beside the others
+                Assert.Equal("http://www.flowers.example/?new&hot&page=2", Function.DecodeURL("http://www.flowers.example/?new&utm_term=x&hot&page=2"));
+                Assert.Equal("http://www.flowers.example/?new", Function.DecodeURL("http://www.flowers.example/?new&utm_term=x"));
             }
         }
 
@@ -26,6 +29,8 @@ namespace NorraTor.Common.Tests
                 Assert.Equal("http://www.flowers.example/?a=1&b=2",
                     Function.DecodeURL("http://t.welbetro.com/c?k=1&d=http%3A%2F%2Fwww.flowers.example%2F%3Fa%3D1%26b%3D2"));
                 Assert.Equal("http://plain.example/?utm_source=x", Function.DecodeURL("http://plain.example/?utm_source=x"));
+                // a tracking link without its target stays whole
+                Assert.Equal("http://t.welbetro.com/c?k=1", Function.DecodeURL("http://t.welbetro.com/c?k=1"));
             }
         }
 
