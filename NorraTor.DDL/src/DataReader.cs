@@ -667,20 +667,21 @@ namespace NorraTor.DDL
         public List<ZallaBexInfo> GetAGDefaultAccount(int mediaId, int channelId)
         {
             // Account lists are cached per mediaId in the shared UserInfoHelper account data, so
-            // only the first call for a mediaId reaches the service. channelId is not part of the
-            // key: a later call with the same mediaId and another channelId gets the list cached
-            // by the first call.
+            // only the first call for a mediaId reaches the service. A cached list whose accounts
+            // belong to another channel is fetched again for the asked channel and replaces it.
             List<ZallaBexInfo> zallaBexInfoList = null;
             // The cache lives in UserInfoHelper, not in DataReader, so it outlives this instance
             // and is shared by every DataReader.
-            if (!UserInfoHelper.GetInstance().Account.SuperAccoutInfo.ContainsKey(mediaId))
+            List<ZallaBexInfo> cached;
+            if (!UserInfoHelper.GetInstance().Account.SuperAccoutInfo.TryGetValue(mediaId, out cached)
+                || cached != null && cached.Count > 0 && cached[0].ChannelId != channelId)
             {
                 ZallaBexServiceDataSource dsa = new ZallaBexServiceDataSource();
                 zallaBexInfoList = dsa.GetAGDefaultAccount(mediaId,channelId);
 
                 // A null answer is cached too, so later calls for that mediaId return null without
-                // asking the service again. Add runs only after ContainsKey returned false.
-                UserInfoHelper.GetInstance().Account.SuperAccoutInfo.Add(mediaId, zallaBexInfoList);
+                // asking the service again.
+                UserInfoHelper.GetInstance().Account.SuperAccoutInfo[mediaId] = zallaBexInfoList;
             }
             else
             {

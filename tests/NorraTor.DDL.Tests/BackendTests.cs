@@ -130,8 +130,9 @@ namespace NorraTor.DDL.Tests
             Assert.Equal("g" + backend.Cid, account.Accname);
             Assert.Equal("dev" + backend.Cid, account.DeveloperToken);
             Assert.Equal("tok", account.AuthToken);
-            // the list is kept per media: another channel of the same media gets the same list
-            Assert.Same(accounts, new DataReader().GetAGDefaultAccount(backend.MediaId, 4));
+            // the list is kept per media: the same channel again gets the same list, another channel its own
+            Assert.Same(accounts, new DataReader().GetAGDefaultAccount(backend.MediaId, 3));
+            Assert.Equal("other" + backend.Cid, Assert.Single(new DataReader().GetAGDefaultAccount(backend.MediaId, 4)).Accname);
         }
     }
 }
