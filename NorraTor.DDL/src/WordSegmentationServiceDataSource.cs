@@ -65,7 +65,7 @@ namespace NorraTor.DDL
                         objSEkr.Click = listSEkr[i].click;
                         objSEkr.DateLine = listSEkr[i].dateline;
                         objSEkr.EPV = listSEkr[i].epv;
-                        objSEkr.Hour = listSEkr[i].epv;
+                        objSEkr.Hour = listSEkr[i].hour;
                         objSEkr.IMP = listSEkr[i].imp;
                         objSEkr.PV = listSEkr[i].pv;
                         objSEkr.Query = listSEkr[i].query;

@@ -12,6 +12,7 @@ namespace MongoDBWebService
         public int click { get; set; }
         public DateTime dateline { get; set; }
         public int epv { get; set; }
+        public int hour { get; set; }
         public int imp { get; set; }
         public int pv { get; set; }
         public string query { get; set; }
