@@ -668,12 +668,6 @@ namespace CymeLix.Controls
                     {
                         break;
                     }
-                    // A read shorter than the buffer is taken as the end of the stream, and the
-                    // loop stops there.
-                    if (bufSize < 2048)
-                    {
-                        break;
-                    }
                 }
 
                 //先删除sqlite数据库相关数据,再创意入库
