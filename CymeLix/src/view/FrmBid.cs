@@ -436,7 +436,7 @@ namespace CymeLix.view
                             }
                             if (custom_check.Checked)
                             {
-                                if (hour == customtimepicker.Value.Hour && minute == customtimepicker.Value.Minute-1 && isbidding_checkbox.Checked == false)
+                                if (hour == customtimepicker.Value.Hour && minute == customtimepicker.Value.Minute && isbidding_checkbox.Checked == false)
                                 {
                                     CLLog.Info("[调价器]自定义单次竞价启动 ");
                                     ExcuteBid();
