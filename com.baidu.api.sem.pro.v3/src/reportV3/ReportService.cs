@@ -27,6 +27,6 @@ namespace com.baidu.api.sem.pro.v3.reportV3 {
         
         [System.ServiceModel.OperationContractAttribute(Action="https://api.baidu.com/sem/sms/v3/ReportService/getRealTimePairData", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
-        getRealTimePairDataResponse getRealTimePairData(getRealTimeDataRequest request);
+        getRealTimePairDataResponse getRealTimePairData(getRealTimePairDataRequest request);
     }
 }

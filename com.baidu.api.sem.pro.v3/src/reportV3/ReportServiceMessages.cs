@@ -42,6 +42,10 @@ namespace com.baidu.api.sem.pro.v3.reportV3 {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    public partial class getRealTimePairDataRequest {
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     public partial class getRealTimePairDataResponse {
     }
 }
