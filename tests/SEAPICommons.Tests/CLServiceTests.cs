@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using BaiduApi;
+using SEAPICommons.API.baiduV3;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using Xunit;
@@ -88,6 +89,22 @@ namespace SEAPICommons.Tests
             SEKeyword lily = service.GetKeywordByName("鲜花速递", "百合", "百合花");
             Assert.False(lily.Pause);
             Assert.Equal(1.5, lily.Price, 3);
+        }
+
+        [Fact]
+        public void DeleteKeyword_ThenAddAgain_GivesTheNewKeywordsId()
+        {
+            CLService service = Baidu();
+            SEKeyword white = new SEKeyword { PlanName = "鲜花速递", UnitName = "玫瑰", Keyword = "白玫瑰", Price = 1.1, MatchType = "EXACT" };
+            long firstId = ((SEKeyword[])service.AddKeyword(new[] { white }).Obj)[0].KeywordId;
+            OperResult deleted = service.DeleteKeyword(new[] { new SEKeyword { PlanName = "鲜花速递", UnitName = "玫瑰", Keyword = "白玫瑰" } });
+            white.KeywordId = 0;
+            long secondId = ((SEKeyword[])service.AddKeyword(new[] { white }).Obj)[0].KeywordId;
+            long found = service.GetKeywordIdByName(2001, "白玫瑰", null);
+            Console.WriteLine("keyword re-add: first={0} deleted={1}/{2} second={3} lookup={4}", firstId, deleted.Code, deleted.Ivalue, secondId, found);
+            Assert.Equal(AGSTATUS.SUCCESS, deleted.Code);
+            Assert.NotEqual(firstId, secondId);
+            Assert.Equal(secondId, found);
         }
 
         [Fact]

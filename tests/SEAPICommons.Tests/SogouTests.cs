@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using SEAPICommons.common;
+using SEAPICommons.API.sogou;
 using SEAPICommons.common.Entity;
 using SogouApi;
 using Xunit;
@@ -156,6 +157,30 @@ namespace SEAPICommons.Tests
             Assert.NotEqual(firstId, secondId);
             Assert.Equal(secondId, found);
             service.DeletePlan(new[] { new SEPlan { PlanId = secondId } });
+        }
+
+        [Fact]
+        public void DeleteKeyword_ThenAddAgain_GivesTheNewKeywordsId()
+        {
+            CLService service = Sogou();
+            SEKeyword white = new SEKeyword { PlanName = "鲜花礼品", UnitName = "玫瑰", Keyword = "白玫瑰", Price = 1.1, MatchType = "EXACT" };
+            long firstId = ((SEKeyword[])service.AddKeyword(new[] { white }).Obj)[0].KeywordId;
+            OperResult deleted = service.DeleteKeyword(new[] { new SEKeyword { PlanName = "鲜花礼品", UnitName = "玫瑰", Keyword = "白玫瑰" } });
+            white.KeywordId = 0;
+            long secondId = ((SEKeyword[])service.AddKeyword(new[] { white }).Obj)[0].KeywordId;
+            long found = service.GetKeywordIdByName(6001, "白玫瑰", null);
+            Console.WriteLine("sogou keyword re-add: first={0} deleted={1}/{2} second={3} lookup={4}", firstId, deleted.Code, deleted.Svalue, secondId, found);
+            Assert.Equal(firstId.ToString(), deleted.Svalue);
+            Assert.NotEqual(firstId, secondId);
+            Assert.Equal(secondId, found);
+            service.DeleteKeyword(new[] { new SEKeyword { KeywordId = secondId } });
+        }
+
+        [Fact]
+        public void GetKeywordIdByUnit_OfARefusedCall_GivesNoIds()
+        {
+            SogouKeywordService keywords = new SogouKeywordService(new SEAuthHeader { User = "demo-sogou", Password = "wrong", Token = "demo-sogou-token", Se = 3 });
+            Assert.Empty(keywords.GetKeywordIdByUnit(6001));
         }
 
         [Fact]

@@ -123,7 +123,7 @@ namespace SEAPICommons.API.baiduV3
                 log.Error(message);
             }
             SEKeyword[] kws = buildSEKeyword(seKws);
-            adjustKeywordMap(kws);
+            if (kws != null) adjustKeywordMap(kws);
             return kws;
         }
         /// <summary>
@@ -207,7 +207,8 @@ namespace SEAPICommons.API.baiduV3
             KeywordServiceClient service = new KeywordServiceClient();
             QualityType[] qualityTypes = null;
 
-            ResHeader result = service.getKeywordQuality(header, ids, 0, ref qualityTypes);
+            // The service numbers the id kinds from 0 (keyword, plan, unit), one below type.
+            ResHeader result = service.getKeywordQuality(header, ids, type - 1, ref qualityTypes);
             string message = "[Baidu.GetKeywordQuality] - result" + ", status=" + result.status +
                 ", desc=" + result.desc + ", quota=" + result.quota + ", rquota=" + result.rquota;
             if (0 == result.status)
@@ -398,6 +399,10 @@ namespace SEAPICommons.API.baiduV3
             // Stays -1 unless the service writes a count back; it is returned in Ivalue.
             int resultCount = -1;
             ResHeader result = service.deleteKeyword(header, kwdIds, ref resultCount); //step 3
+            foreach (string key in new List<string>(_keywordMap.Keys))
+            {
+                if (Array.IndexOf(kwdIds, _keywordMap[key]) >= 0) _keywordMap.Remove(key);
+            }
             log.Debug("Keyword--DeleteKeyword--End--" + DateTime.Now.ToString());
 
             string failures = "";

@@ -550,6 +550,13 @@ namespace SEAPICommons.API.qihoo
             http.SystemParams = GetSystemParams_Qihoo(_seheader);
             string responeseJson = http.Post(path, dic);
             log.Debug("Keyword--DeleteKeyword(" + sKeywordId + ")--End--" + DateTime.Now.ToString());
+            foreach (SEKeyword kw in keyword)
+            {
+                foreach (string key in _keywordMap.Where(k => k.Value == kw.KeywordId).Select(k => k.Key).ToList())
+                {
+                    _keywordMap.Remove(key);
+                }
+            }
             // This is the affected-record count parsed from the response. It is -1 when the
             // response holds none, and it is only logged.
             int affecedRecords = TransDeleteKeywordResponse(responeseJson);

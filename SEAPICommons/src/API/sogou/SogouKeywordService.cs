@@ -388,6 +388,10 @@ namespace SEAPICommons.API.sogou
             ss.AuthHeaderValue = header;
             string retIds = ss.deleteCpc(kwIds);
             SogouCpcServiceClient.ResHeader resHeader = ss.ResHeaderValue;
+            foreach (string key in new List<string>(_keywordMap.Keys))
+            {
+                if (Array.IndexOf(kwIds, _keywordMap[key]) >= 0) _keywordMap.Remove(key);
+            }
             SEAPICommons.common.BaseService.log.Debug("Keyword--DeleteKeyword--End--" + DateTime.Now.ToString());
 
             if (resHeader.failures != null && resHeader.failures.Length > 0)
@@ -420,9 +424,8 @@ namespace SEAPICommons.API.sogou
                 log.Error(msg);
             }
             oresult.Code = (AGSTATUS)resHeader.status;
-            // Svalue carries the id string returned by deleteCpc unchanged; the cache is not
-            // updated on delete, so deleted keywords can still be found by GetKeywordIdByName
-            // until ClearCache.
+            // Svalue carries the id string returned by deleteCpc unchanged; the deleted ids were
+            // removed from the cache above.
             oresult.Svalue = retIds;
             oresult.Message = failures;
             oresult.Rquota = resHeader.rquota;
@@ -551,7 +554,8 @@ namespace SEAPICommons.API.sogou
         private Int64[] BuildCpcIds(SogouCpcServiceClient.CpcGrpCpcId[] cpcUnitCpc)
         {
             List<Int64> list = new List<Int64>();
-            // A null response from the service makes this loop throw.
+            // A null response from the service gives an empty list.
+            if (cpcUnitCpc == null) return list.ToArray();
             foreach (SogouCpcServiceClient.CpcGrpCpcId cpcUC in cpcUnitCpc)
             {
                 if (cpcUC.cpcIds != null)
