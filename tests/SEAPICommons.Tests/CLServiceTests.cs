@@ -108,6 +108,16 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void UpdateAccountInfo_ByRegions_ChangesTheRegions()
+        {
+            SEAuthHeader header = new SEAuthHeader { User = "demo-account", Password = "demo-password", Token = "demo-token", Se = 1 };
+            OperResult result = new BaiduV3AccountService(header).UpdateAccountInfo(new SEAccountInfo { Budget = 300, Regions = new[] { "Beijing" } });
+            SEAccountInfo info = Baidu().GetAccountInfo();
+            Console.WriteLine("regions: code={0} now={1}", result.Code, string.Join(",", info.Regions ?? new string[0]));
+            Assert.Equal(new[] { "Beijing" }, info.Regions);
+        }
+
+        [Fact]
         public void UpdateKeyword_UnknownKeyword_FailsOnTheCallersEntity()
         {
             SEKeyword known = new SEKeyword { PlanName = "鲜花速递", UnitName = "玫瑰", Keyword = "玫瑰花", Price = 2.8 };

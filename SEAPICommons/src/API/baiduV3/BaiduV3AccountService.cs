@@ -118,9 +118,8 @@ namespace SEAPICommons.API.baiduV3
             // ignored by the serializer.
             accountAc.accountInfoType.budgetTypeSpecified = si.BudgetTypeStatus == 1;
             accountAc.accountInfoType.budgetType = (double)si.BudgetType;
-            // This overwrites the converted Regions value set above, so only RegionTarget reaches
-            // the request.
-            accountAc.accountInfoType.regionTarget = si.RegionTarget;
+            // A RegionTarget that is set takes the place of the converted Regions value set above.
+            if (si.RegionTarget != null) accountAc.accountInfoType.regionTarget = si.RegionTarget;
             accountAc.accountInfoType.excludeIp = si.ExcludeIp;
             // The request object is passed by ref, so it may hold the returned account values
             // after the call.
