@@ -672,10 +672,10 @@ namespace SEAPICommons.API.google
         public long GetPlanIdByName(string planname)
         {
             long planId = 0;
-            // Keys are stored lowercased and trimmed, so lookups use the same form. This throws if
-            // the map has not been filled yet, because ClearCache and the initial state leave it
-            // null. A name that is not found returns 0.
-            if (_planMap.ContainsKey(planname.ToLower().Trim()))
+            // Keys are stored lowercased and trimmed, so lookups use the same form. A name that is
+            // not found, or a map not filled yet (the initial state and ClearCache leave it null),
+            // returns 0.
+            if (_planMap != null && _planMap.ContainsKey(planname.ToLower().Trim()))
             {
                 _planMap.TryGetValue(planname.ToLower().Trim(), out planId);
                 return planId;
