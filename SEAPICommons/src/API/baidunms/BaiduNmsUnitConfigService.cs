@@ -660,9 +660,7 @@ namespace SEAPICommons.API.baidunms
             for (int i = 0; i < targetInfoType.Length; i++)
             {
                 seTargetInfo[i] = new SETargetInfo();
-                // Every element must carry a non-null ctItem, whose Length is read directly. The
-                // converted keyword array is built here but is not assigned to the result, so
-                // callers receive no keywords from this method.
+                // Every element must carry a non-null ctItem, whose Length is read directly.
                 KeywordType[] temp1 = targetInfoType[i].ctItem;
                 SEKeyword[] seKeyword = new SEKeyword[temp1.Length];
                 for (int j = 0; j < temp1.Length; j++)
@@ -671,6 +669,7 @@ namespace SEAPICommons.API.baidunms
                     seKeyword[j].Status = temp1[j].status;
                     seKeyword[j].Keyword = temp1[j].word;
                 }
+                seTargetInfo[i].Keyword = seKeyword;
                 seTargetInfo[i].UnitID = targetInfoType[i].groupId;
                 QtItemType temp2 = targetInfoType[i].qtItem;
                 SEQtItem seQtItem = new SEQtItem();
@@ -780,9 +779,9 @@ namespace SEAPICommons.API.baidunms
 
         private TargetInfoType getTargetInfoType(SETargetInfo seTargetInfo)
         {
-            // Only groupId and the qtItem part are copied into the service object, so rtItem,
-            // vtItem, ctItem and targetType are not sent by SEtTargetInfo. A non-null input must
-            // carry a non-null QtItem.
+            // The mirror of getSETargetInfo. A non-null input must carry a non-null QtItem, and an
+            // RtItem a non-null RtRelation; the keywords, rtItem, vtItem and targetType are copied
+            // when they are set.
             if (seTargetInfo == null) return null;
             TargetInfoType targetInfoType = new TargetInfoType();
             targetInfoType.groupId = seTargetInfo.UnitID;
@@ -791,6 +790,42 @@ namespace SEAPICommons.API.baidunms
             qtItemType.aliveDays = temp1.AliveDays;
             qtItemType.qtWordList = temp1.QtWordList;
             targetInfoType.qtItem = qtItemType;
+            if (seTargetInfo.Keyword != null)
+            {
+                targetInfoType.ctItem = new KeywordType[seTargetInfo.Keyword.Length];
+                for (int j = 0; j < seTargetInfo.Keyword.Length; j++)
+                {
+                    targetInfoType.ctItem[j] = new KeywordType();
+                    targetInfoType.ctItem[j].status = seTargetInfo.Keyword[j].Status;
+                    targetInfoType.ctItem[j].word = seTargetInfo.Keyword[j].Keyword;
+                }
+            }
+            if (seTargetInfo.RtItem != null)
+            {
+                SERtRelation[] temp2 = seTargetInfo.RtItem.RtRelation;
+                RtItemType rtItemType = new RtItemType();
+                rtItemType.aliveDays = seTargetInfo.RtItem.AliveDays;
+                rtItemType.rtRelationList = new RtRelationType[temp2.Length];
+                for (int j = 0; j < temp2.Length; j++)
+                {
+                    rtItemType.rtRelationList[j] = new RtRelationType();
+                    rtItemType.rtRelationList[j].fcPlanId = temp2[j].FcPlanId;
+                    rtItemType.rtRelationList[j].fcPlanName = temp2[j].FcPlanName;
+                    rtItemType.rtRelationList[j].fcUnitId = temp2[j].FcUnitId;
+                    rtItemType.rtRelationList[j].fcUnitIdSpecified = temp2[j].FcUnitIdSpecified;
+                    rtItemType.rtRelationList[j].fcUnitName = temp2[j].FcUnitName;
+                    rtItemType.rtRelationList[j].relationType = temp2[j].RelationType;
+                }
+                targetInfoType.rtItem = rtItemType;
+            }
+            if (seTargetInfo.VtItem != null)
+            {
+                VtItemType vtItemType = new VtItemType();
+                vtItemType.relatedPeopleIds = seTargetInfo.VtItem.RelatedPeopleIds;
+                vtItemType.unRelatePeopleIds = seTargetInfo.VtItem.UnRelatePeopleIds;
+                targetInfoType.vtItem = vtItemType;
+            }
+            if (seTargetInfo.TargetType >= 0) targetInfoType.targetType = seTargetInfo.TargetType;
             return targetInfoType;
         }
 
