@@ -2864,9 +2864,10 @@ namespace NorraTor.DataController.SEMTool
         {
             foreach (AGSEMTool temp in agSEMToolList)
             {
-                // Matching is by keyword text only, so the first tool with that keyword is
-                // returned, whatever its engine or page.
-                if (temp.KeyWord == currKeywordRequest.KwName)
+                // Matching is by keyword text and engine, so the first such tool is returned,
+                // whatever its page.
+                if (temp.KeyWord == currKeywordRequest.KwName
+                    && DDL.Parser.CreateKeywordRequest(temp.KeyWord, temp.SeType, 1, temp.Agent).SeType == currKeywordRequest.SeType)
                 {
                     return temp;    
                 }
