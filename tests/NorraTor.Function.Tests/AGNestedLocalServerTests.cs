@@ -14,6 +14,7 @@ namespace NorraTor.Function.Tests
             string dataPath = Path.Combine(Path.GetTempPath(), "agnested-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataPath);
             File.WriteAllText(Path.Combine(dataPath, "snap.html"), "<p>saved rank page</p>");
+            File.WriteAllText(Path.Combine(dataPath, "snap.css"), "p { color: red }");
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -41,6 +42,15 @@ namespace NorraTor.Function.Tests
                 missing.Timeout = 10000;
                 var notFound = Assert.Throws<WebException>(() => missing.GetResponse());
                 Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)notFound.Response).StatusCode);
+
+                // the page's stylesheet, asked for without text/html, is served as it is
+                var style = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + port + "/snap.css");
+                style.Host = "localhost:" + port;
+                style.Accept = "text/css,*/*;q=0.1";
+                style.Timeout = 10000;
+                using (var response = (HttpWebResponse)style.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                    Assert.Equal("p { color: red }", reader.ReadToEnd());
             }
             finally
             {

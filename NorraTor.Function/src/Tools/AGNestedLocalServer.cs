@@ -113,6 +113,10 @@ namespace NorraTor.Function.Tools
                                 writer.WriteLine(line);
                             }
                         }
+                        else
+                        {
+                            reader.BaseStream.CopyTo(response.OutputStream);
+                        }
                     }
                     catch (Exception e)
                     {
