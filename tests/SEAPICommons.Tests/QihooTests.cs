@@ -151,5 +151,22 @@ namespace SEAPICommons.Tests
             Assert.NotEqual(first.PlanId, second.PlanId);
             Assert.Equal(second.PlanId, found);
         }
+
+        [Fact]
+        public void DeleteKeyword_ThenAddAgain_GivesTheNewKeywordsId()
+        {
+            CLService service = Qihoo();
+            long unitId = service.GetUnitIdByName("鲜花速递", "玫瑰");
+            service.AddKeyword(new[] { new SEKeyword { UnitId = unitId, Keyword = "白玫瑰", Price = 1.1, MatchType = "EXACT" } });
+            long firstId = service.GetKeywordIdByName(unitId, "白玫瑰", null);
+            OperResult deleted = service.DeleteKeyword(new[] { new SEKeyword { UnitId = unitId, Keyword = "白玫瑰" } });
+            service.AddKeyword(new[] { new SEKeyword { UnitId = unitId, Keyword = "白玫瑰", Price = 1.1, MatchType = "EXACT" } });
+            long found = service.GetKeywordIdByName(unitId, "白玫瑰", null);
+            Console.WriteLine("360 keyword re-add: first={0} deleted={1} lookup={2}", firstId, deleted.Code, found);
+            Assert.True(firstId > 0);
+            Assert.Equal(AGSTATUS.SUCCESS, deleted.Code);
+            Assert.NotEqual(firstId, found);
+            Assert.Equal(found, Qihoo().GetKeywordIdByName(unitId, "白玫瑰", null));
+        }
     }
 }

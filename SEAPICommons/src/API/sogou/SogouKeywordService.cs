@@ -580,8 +580,8 @@ namespace SEAPICommons.API.sogou
             foreach (SogouCpcServiceClient.CpcType kw in kws)
             {
                 // A keyword is cached only when the unit+name pair is not cached yet and the id is
-                // positive, so the first id seen for a pair stays until ClearCache; later ids for
-                // the same pair are ignored.
+                // positive, so the first id seen for a pair stays until it is deleted or ClearCache
+                // runs; later ids for the same pair are ignored.
                 if (!_keywordMap.ContainsKey(buildKey(kw.cpcGrpId, kw.cpc)) && kw.cpcId > 0)
                 {
                     _keywordMap.Add(buildKey(kw.cpcGrpId, kw.cpc), kw.cpcId);
