@@ -165,6 +165,17 @@ namespace CrawlerLibrary.Tests
         }
 
         [Fact]
+        public void Sogou_Parse_OtherResultDivsAreNoResults()
+        {
+            string page = "<html><body><span id=\"scd_num\">找到相关网页约1,000篇，用时0.02秒</span><div class=\"results\"><div class=\"hint\">您是不是要找：鲜花店</div>"
+                + "<div class=\"rb\"><h3 class=\"pt\"><a href=\"http://www.site1.com/p1\">鲜花站1</a></h3><div class=\"ft\">第1条</div><div class=\"fb\"><cite>www.site1.com/p1</cite></div></div></div></body></html>";
+            KeywordResult r = CrawlerFactory.CreateCralwer(SE_TYPE.SOGOU).Parse(page);
+
+            Assert.Equal(new[] { "0:0:1:1:site1.com" }, Ranks(r));
+            Assert.Equal(1, r.RankInfoSet[0].position);
+        }
+
+        [Fact]
         public void Google_Parse_TopAdCiteWithSurroundingWhitespace()
         {
             string page = "<html><body><div id=\"resultStats\">获得约 1,000 条结果</div><div id=\"center_col\"><div id=\"tads\"><ol>"

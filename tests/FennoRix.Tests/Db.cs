@@ -7,8 +7,8 @@ using MySQLPackage;
 namespace FennoRix.Tests
 {
     /// <summary>
-    /// The operators format dates into their SQL text with the thread culture, as on the zh-CN
-    /// servers they were written for; each test runs under that culture and a cid of its own run.
+    /// Each test runs under en-US, whose date text ("12/17/2026 3:18:36 PM") MariaDB does not
+    /// parse, so the operators' times must reach it as parameters; and under a cid of its own run.
     /// </summary>
     static class Db
     {
@@ -16,7 +16,7 @@ namespace FennoRix.Tests
 
         public static void Init()
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
 
         /// <summary>Writes rows that no FennoRix operator writes (units), or seeds a table; @cid is this run's cid.</summary>

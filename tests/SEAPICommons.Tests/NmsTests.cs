@@ -125,6 +125,21 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void CampaignService_RefusedCall_GivesTheFailureResult()
+        {
+            BaiduNmsCampaignService service = new BaiduNmsCampaignService(Header("wrong"));
+            OperResult added = service.AddCampaign(new SECampaign { PlanName = "端午粽子", Budget = 99.5 });
+            OperResult updated = service.UpdateCampaign(new SECampaign { PlanId = 2001, PlanName = "鲜花网盟推广", Budget = 50 });
+            Console.WriteLine("nms refused campaign: add code={0} failures={1} obj={2}; update code={3} obj={4}", added.Code, added.FailureCollection.Count, added.Obj, updated.Code, updated.Obj);
+            foreach (OperResult r in new[] { added, updated })
+            {
+                Assert.NotEqual(AGSTATUS.SUCCESS, r.Code);
+                Assert.Equal(8202, r.FailureCollection.Single().FailureCode);
+                Assert.Null(r.Obj);
+            }
+        }
+
+        [Fact]
         public void UnitService_ReadsAddsAndUpdatesGroups()
         {
             BaiduNmsUnitService service = new BaiduNmsUnitService(Header());

@@ -328,12 +328,12 @@ namespace CrawlerLibrary.Common
                     if (curStyle == "display:none;") continue;//隐藏的节点跳过
 
                     string curClass = item.Attributes["class"] != null ? item.Attributes["class"].Value.ToString() : string.Empty;
+                    // A div whose class is neither "rb" nor contains "vrwrap" is no result.
+                    if (curClass != "rb" && curClass.IndexOf("vrwrap") == -1) continue;
                     List<string> redWords = new List<string>();
                     RankInfo rankInfo = new RankInfo();
 
-                    // An entry of class "rb" is a natural result with semType 0. A div whose class
-                    // is neither "rb" nor contains "vrwrap" is still added, with only RedWords and
-                    // isLeft set.
+                    // An entry of class "rb" is a natural result with semType 0.
                     if (curClass == "rb")  //rb为自然搜索区
                     {
                         HtmlNode urlNode = item.SelectSingleNode(".//cite");

@@ -30,10 +30,10 @@ namespace FennoRix.Operation
             // the insert; concurrent adds are serialised by addAccountLock.
             int accid = GetMaxAccid(cid)+1;
 
-            // Numeric, date and float values are formatted straight into the SQL text, while every
-            // string field goes through a parameter; dates and floats therefore take the thread
+            // Numeric and float values are formatted straight into the SQL text, while every
+            // string field and date goes through a parameter; floats therefore take the thread
             // culture's ToString form.
-            string sql = "INSERT INTO {0}(cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,budget,balance,errcode,errmsg,checktime,quota,pause,deleteflag,createtime,updatetime)values({1},{2},@accname,@accpass,@token,@devtoken,{3},{4},@clientid,@mccname,@mccpass,@mccclientid,'{5}','{6}',{7},@errmsg,'{8}',{9},{10},{11},'{12}','{13}')";
+            string sql = "INSERT INTO {0}(cid,accid,accname,accpass,token,devtoken,mediaid,channelid,clientid,mccname,mccpass,mccclientid,budget,balance,errcode,errmsg,checktime,quota,pause,deleteflag,createtime,updatetime)values({1},{2},@accname,@accpass,@token,@devtoken,{3},{4},@clientid,@mccname,@mccpass,@mccclientid,'{5}','{6}',{7},@errmsg,@checktime,{8},{9},{10},@createtime,@updatetime)";
             sql = string.Format(sql,
                 CidConfigHelper.GetTableName("AD_BASE.Account", cid),
                 cid,
@@ -43,12 +43,9 @@ namespace FennoRix.Operation
                 accountInfo.Budget,
                 accountInfo.Balance,
                 accountInfo.ErrCode,
-                accountInfo.CheckTime,
                 accountInfo.Quota,
                 accountInfo.Pause,
-                accountInfo.DeleteFlag,
-                accountInfo.CreateTime,
-                accountInfo.UpdateTime);
+                accountInfo.DeleteFlag);
 
             // Null strings are stored as empty strings, so a row read back never distinguishes
             // "not set" from "empty".
@@ -62,7 +59,10 @@ namespace FennoRix.Operation
                 new MySqlParameter("@mccname", accountInfo.MccName ?? string.Empty),
                 new MySqlParameter("@mccpass", accountInfo.MccPass ?? string.Empty),
                 new MySqlParameter("@mccclientid", accountInfo.MccClientId ?? string.Empty),
-                new MySqlParameter("@errmsg", accountInfo.ErrMsg ?? string.Empty)
+                new MySqlParameter("@errmsg", accountInfo.ErrMsg ?? string.Empty),
+                new MySqlParameter("@checktime", accountInfo.CheckTime),
+                new MySqlParameter("@createtime", accountInfo.CreateTime),
+                new MySqlParameter("@updatetime", accountInfo.UpdateTime)
             };
 
             try

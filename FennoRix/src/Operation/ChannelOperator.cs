@@ -28,13 +28,13 @@ namespace FennoRix.Operation
             int channelid = this.GetMaxChannelId()+1;//通过最大id+1添加自定义id
             OpResult operResult = new OpResult(OpResult.OPER_TYPE.ADD);
 
-            string strSql = "INSERT INTO {0}(mediaid,channelid,channelname,channeltypeid,createtime,updatetime)values({1},{2},@channelname,{3},'{4}','{5}')";
-            // Ids and timestamps are formatted straight into the SQL text. The DateTime values use
-            // the current culture's ToString, so the database must accept that text format. Only
-            // the channel name is bound as a parameter.
-            strSql = string.Format(strSql, "AD_MEDIA.Channel", channelInfo.MediaId, channelid, channelInfo.ChannelTypeId, channelInfo.CreateTime, channelInfo.UpdateTime);
+            string strSql = "INSERT INTO {0}(mediaid,channelid,channelname,channeltypeid,createtime,updatetime)values({1},{2},@channelname,{3},@createtime,@updatetime)";
+            // Ids are formatted straight into the SQL text. The name and the timestamps are bound
+            // as parameters.
+            strSql = string.Format(strSql, "AD_MEDIA.Channel", channelInfo.MediaId, channelid, channelInfo.ChannelTypeId);
             // A null name is stored as an empty string rather than NULL.
-            MySqlParameter[] parms = new MySqlParameter[] { new MySqlParameter("@channelname", channelInfo.ChannelName ?? "") };
+            MySqlParameter[] parms = new MySqlParameter[] { new MySqlParameter("@channelname", channelInfo.ChannelName ?? ""),
+                new MySqlParameter("@createtime", channelInfo.CreateTime), new MySqlParameter("@updatetime", channelInfo.UpdateTime) };
             MySqlConnection conn = null;
             try
             {
@@ -135,7 +135,8 @@ namespace FennoRix.Operation
             }
             if (channelInfo.UpdateTime != DateTime.MinValue)
             {
-                updateContent += ",updatetime='" + channelInfo.UpdateTime + "'";
+                updateContent += ",updatetime=@updatetime";
+                parms.Add(new MySqlParameter("@updatetime", channelInfo.UpdateTime));
             }
             string strSql = "UPDATE {0} SET {1} WHERE mediaid={2} and channelid={3}";
             strSql = string.Format(strSql, "AD_MEDIA.Channel", updateContent, channelInfo.MediaId, channelInfo.ChannelId);

@@ -26,19 +26,18 @@ namespace FennoRix.Operation
 
             // The column is spelled "channeltpyeid" in the table and entity; the spelling must
             // stay as is to match.
-            string sql = "INSERT INTO {0}(channeltpyeid,channeltypename,createtime,updatetime)values({1},@channeltypename,'{2}','{3}')";
+            string sql = "INSERT INTO {0}(channeltpyeid,channeltypename,createtime,updatetime)values({1},@channeltypename,@createtime,@updatetime)";
             sql = string.Format(sql,
                 "AD_MEDIA.ChannelType",
-                channelTypeInfo.ChannelTpyeId,
-                channelTypeInfo.CreateTime,
-                channelTypeInfo.UpdateTime);
+                channelTypeInfo.ChannelTpyeId);
 
             MySqlConnection conn = null;
             try
             {
                 // Channel types live in one shared store, not a per-cid one, so no cid is taken.
                 conn = ConnectionFactory.GetInstance().CreateNormalConnection(ReadFlag.Write, "admedia");
-                int resCnt = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, new MySqlParameter("@channeltypename", channelTypeInfo.ChannelTypeName ?? string.Empty));
+                int resCnt = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, new MySqlParameter("@channeltypename", channelTypeInfo.ChannelTypeName ?? string.Empty),
+                    new MySqlParameter("@createtime", channelTypeInfo.CreateTime), new MySqlParameter("@updatetime", channelTypeInfo.UpdateTime));
                 if (resCnt > 0)
                     result.code = OpResult.STATUS.SUCCESS;
                 else

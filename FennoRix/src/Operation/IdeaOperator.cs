@@ -420,9 +420,8 @@ namespace FennoRix.Operation
             }
 			if (ideaInfo.UpdateTime != DateTime.MinValue)
 			{
-				// The DateTime is written through ToString under the current culture, so MySQL
-				// must be able to parse that format.
-				updateSql += ",updatetime='" + ideaInfo.UpdateTime + "'";
+				updateSql += ",updatetime=@updatetime";
+				parameters.Add(new MySqlParameter("@updatetime", ideaInfo.UpdateTime));
 			}
 			//更新数据库操作
             string sql = string.Empty;
@@ -525,11 +524,13 @@ namespace FennoRix.Operation
             // Only this method lets the create time be overwritten.
             if (ideaInfo.CreateTime != DateTime.MinValue)
             {
-                updateSql += ",createtime='" + ideaInfo.CreateTime + "'";
+                updateSql += ",createtime=@createtime";
+                parameters.Add(new MySqlParameter("@createtime", ideaInfo.CreateTime));
             }
             if (ideaInfo.UpdateTime != DateTime.MinValue)
             {
-                updateSql += ",updatetime='" + ideaInfo.UpdateTime + "'";
+                updateSql += ",updatetime=@updatetime";
+                parameters.Add(new MySqlParameter("@updatetime", ideaInfo.UpdateTime));
             }
             //更新数据库操作
             string sql = string.Empty;
@@ -883,9 +884,8 @@ namespace FennoRix.Operation
             string updateSql = "id=id";
             updateSql += ",pause=-1";
             
-			// The update time is the server's local clock, written through culture-dependent
-			// ToString.
-			updateSql += ",updatetime='" + DateTime.Now + "'";
+			// The update time is the server's local clock.
+			updateSql += ",updatetime=@updatetime";
            
             //更新数据库操作
             string sql = string.Empty;
@@ -898,7 +898,8 @@ namespace FennoRix.Operation
                 {
                     new MySqlParameter("@src1", dbValue(ideaInfo.Src1)),
                     new MySqlParameter("@src2", dbValue(ideaInfo.Src2)),
-                    new MySqlParameter("@seid", dbValue(ideaInfo.SeId))
+                    new MySqlParameter("@seid", dbValue(ideaInfo.SeId)),
+                    new MySqlParameter("@updatetime", DateTime.Now)
                 };
                 int ret = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, parameters);
                 if (ret > 0)

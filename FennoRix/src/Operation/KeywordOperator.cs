@@ -68,10 +68,9 @@ namespace FennoRix.Operation
             {
                 conn = getMySqlConnection(cid);
 
-                // Only the text fields go in as parameters. Numbers, price, miniprice and the two
-                // times are formatted into the SQL text, and the DateTime values use their default
-                // ToString form.
-                sql = string.Format("INSERT INTO {0}(cid,accid,uid,seid,src1,src2,src3,des1,des2,des3,matchtype,ukey,url,trackingurl,price,miniprice,pause,status,qs,tag,createtime,updatetime)values({1},{2},{3}, @seid, @src1, @src2, @src3,@des1,@des2,@des3,{4}, @ukey, @url,@trackingurl,'{5}','{6}',{7},{8},{9},{10},'{11}','{12}')",
+                // Only the text fields and the two times go in as parameters. Numbers, price and
+                // miniprice are formatted into the SQL text.
+                sql = string.Format("INSERT INTO {0}(cid,accid,uid,seid,src1,src2,src3,des1,des2,des3,matchtype,ukey,url,trackingurl,price,miniprice,pause,status,qs,tag,createtime,updatetime)values({1},{2},{3}, @seid, @src1, @src2, @src3,@des1,@des2,@des3,{4}, @ukey, @url,@trackingurl,'{5}','{6}',{7},{8},{9},{10},@createtime,@updatetime)",
                     CidConfigHelper.GetTableName("AD_BASE.AD3", cid),
                     cid,
                     keywordInfo.Accid,
@@ -82,9 +81,7 @@ namespace FennoRix.Operation
                     keywordInfo.Pause,
                     keywordInfo.Status,
                     keywordInfo.Qs,
-                    keywordInfo.Tag,
-                    keywordInfo.CreateTime,
-                    keywordInfo.UpdateTime
+                    keywordInfo.Tag
                     );
 
                 MySqlParameter[] insertParameters = new MySqlParameter[] {
@@ -97,7 +94,9 @@ namespace FennoRix.Operation
                     buildParameter("@des3", keywordInfo.Des3),
                     buildParameter("@ukey", keywordInfo.Ukey),
                     buildParameter("@url", keywordInfo.Url),
-                    buildParameter("@trackingurl", keywordInfo.TrackingUrl)
+                    buildParameter("@trackingurl", keywordInfo.TrackingUrl),
+                    new MySqlParameter("@createtime", keywordInfo.CreateTime),
+                    new MySqlParameter("@updatetime", keywordInfo.UpdateTime)
                 };
 
                 // A zero row count gives FAIL with no failType set. Only the exception path marks
@@ -407,7 +406,8 @@ namespace FennoRix.Operation
 
             if (keywordInfo.UpdateTime != DateTime.MinValue)
             {
-                sql += ",updatetime='" + keywordInfo.UpdateTime + "'";
+                sql += ",updatetime=@updatetime";
+                parameters.Add(new MySqlParameter("@updatetime", keywordInfo.UpdateTime));
             }
 
             string sqlUpdate = string.Empty;
@@ -530,11 +530,13 @@ namespace FennoRix.Operation
             // createtime can be overwritten here, which updateKeywordBySrc3 never does.
             if (keywordInfo.CreateTime != DateTime.MinValue)
             {
-                sql += ",createtime='" + keywordInfo.CreateTime + "'";
+                sql += ",createtime=@createtime";
+                parameters.Add(new MySqlParameter("@createtime", keywordInfo.CreateTime));
             }
             if (keywordInfo.UpdateTime != DateTime.MinValue)
             {
-                sql += ",updatetime='" + keywordInfo.UpdateTime + "'";
+                sql += ",updatetime=@updatetime";
+                parameters.Add(new MySqlParameter("@updatetime", keywordInfo.UpdateTime));
             }
 
             string sqlUpdate = string.Empty;
@@ -930,9 +932,8 @@ namespace FennoRix.Operation
 
             string sql = "id=id";
             sql += ",pause=-1";
-            // The timestamp comes from the application clock's local time and is formatted with
-            // the default DateTime ToString form.
-            sql += ",updatetime='" + DateTime.Now + "'";
+            // The timestamp comes from the application clock's local time.
+            sql += ",updatetime=@updatetime";
 
 
             string sqlDelete = string.Empty;
@@ -946,7 +947,7 @@ namespace FennoRix.Operation
                                  CidConfigHelper.GetTableName("AD_BASE.AD3", cid), sql, cid);
 
                 int count = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sqlDelete,
-                    new MySqlParameter[] { buildParameter("@src3", src3) });
+                    new MySqlParameter[] { buildParameter("@src3", src3), new MySqlParameter("@updatetime", DateTime.Now) });
                 if (count > 0)
                 {
                     opResult.code = OpResult.STATUS.SUCCESS;
@@ -984,7 +985,7 @@ namespace FennoRix.Operation
 
             string sql = "id=id";
             sql += ",pause=1";
-            sql += ",updatetime='" + DateTime.Now + "'";
+            sql += ",updatetime=@updatetime";
 
 
             string sqlDelete = string.Empty;
@@ -998,7 +999,7 @@ namespace FennoRix.Operation
                                  CidConfigHelper.GetTableName("AD_BASE.AD3", cid), sql, cid);
 
                 int count = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sqlDelete,
-                    new MySqlParameter[] { buildParameter("@src3", src3) });
+                    new MySqlParameter[] { buildParameter("@src3", src3), new MySqlParameter("@updatetime", DateTime.Now) });
                 if (count > 0)
                 {
                     opResult.code = OpResult.STATUS.SUCCESS;
@@ -1040,7 +1041,7 @@ namespace FennoRix.Operation
 
             string sql = "id=id";
             sql += ",pause=-1";
-            sql += ",updatetime='" + DateTime.Now + "'";
+            sql += ",updatetime=@updatetime";
             string sqlDelete = string.Empty;
             try
             {
@@ -1056,7 +1057,7 @@ namespace FennoRix.Operation
                 // A zero row count, for example when the row was already deleted, gives FAIL with
                 // no failType.
                 int count = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sqlDelete,
-                    new MySqlParameter[] { buildParameter("@src1", keywordInfo.Src1), buildParameter("@src2", keywordInfo.Src2), buildParameter("@seid", keywordInfo.SeId), buildParameter("@src3", keywordInfo.Src3), buildParameter("@des3", keywordInfo.Des3) });
+                    new MySqlParameter[] { buildParameter("@src1", keywordInfo.Src1), buildParameter("@src2", keywordInfo.Src2), buildParameter("@seid", keywordInfo.SeId), buildParameter("@src3", keywordInfo.Src3), buildParameter("@des3", keywordInfo.Des3), new MySqlParameter("@updatetime", DateTime.Now) });
                 if (count > 0)
                 {
                     opResult.code = OpResult.STATUS.SUCCESS;

@@ -175,8 +175,9 @@ namespace SEAPICommons.API.baidunms
 
             opresult.Svalue = rh.desc;
             opresult.Rquota = rh.rquota;
-            // Obj is a one-element array here, while UpdateCampaign returns a bare SECampaign.
-            opresult.Obj = new SECampaign[] { seC2baiduC(baiduplan[0]) };
+            // Obj is a one-element array here, while UpdateCampaign returns a bare SECampaign. A
+            // refused call returns no plans and leaves Obj null.
+            opresult.Obj = getSECampaigns(baiduplan);
             return opresult;
             
 
@@ -230,7 +231,7 @@ namespace SEAPICommons.API.baidunms
 
             opresult.Svalue = rh.desc;
             opresult.Rquota = rh.rquota;
-            opresult.Obj = seC2baiduC(baiduplan[0]);
+            opresult.Obj = baiduplan == null || baiduplan.Length == 0 ? null : seC2baiduC(baiduplan[0]);
             return opresult;
         }
 
